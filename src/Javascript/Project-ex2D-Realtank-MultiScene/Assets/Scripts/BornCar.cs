@@ -1,0 +1,46 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class BornCar : MonoBehaviour
+{
+	public GameObject carPrefab;
+
+	public GameObject car1;
+
+	public GameObject car2;
+
+	public	BornCar()
+	{
+	}
+
+	public virtual void Start()
+	{
+		Invoke("InstantiateCar1", (float)3);
+		Invoke("InstantiateCar2", (float)6);
+		InvokeRepeating("CheckCar", (float)10, (float)10);
+	}
+
+	public virtual void CheckCar()
+	{
+		if (car1 == null)
+		{
+			Invoke("InstantiateCar1", (float)0);
+		}
+		if (car2 == null)
+		{
+			Invoke("InstantiateCar2", (float)0);
+		}
+	}
+
+	public virtual void InstantiateCar1()
+	{
+		car1 = (GameObject)UnityEngine.Object.Instantiate(carPrefab, transform.position, carPrefab.transform.rotation);
+	}
+
+	public virtual void InstantiateCar2()
+	{
+		car2 = (GameObject)UnityEngine.Object.Instantiate(carPrefab, transform.position, carPrefab.transform.rotation);
+	}
+
+}

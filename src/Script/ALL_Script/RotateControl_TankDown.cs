@@ -1,0 +1,65 @@
+using System;
+using UnityEngine;
+using System.Runtime.CompilerServices;
+
+[Serializable]
+public class RotateControl_TankDown : MonoBehaviour
+{
+	public float rotationX;
+
+	public float rotationZ;
+
+	public float minHeight;
+
+	public RotateControl_TankDown()
+	{
+	}
+	
+	public virtual void Start()
+	{
+		if (GetComponent<NetworkView>().isMine) 
+		{
+			InvokeRepeating("LimitHeightAndRotation", 1f, 0.5f);
+		}
+	}
+
+	public virtual void LimitHeightAndRotation()
+	{
+		float num;
+		Vector3 position;
+		if (!(gameObject.transform.position.y >= minHeight))
+		{
+			num = minHeight + 8;
+			position = gameObject.transform.position;
+			float single;
+            position.y = single = num;
+            gameObject.transform.position = position;
+		}
+		
+		rotationX = transform.eulerAngles.x;
+		if (!(rotationX >= -0.5f)) rotationX = 0;
+		if (!(rotationX <= 30) && !(rotationX > 180)) rotationX = 30;
+		if (!(rotationX <= 180) && !(rotationX >= 330)) rotationX = 330;
+		if (!(rotationX <= 360)) rotationX = 360;
+		
+		rotationZ = transform.eulerAngles.z;
+		if (!(rotationZ >= -0.5f)) rotationZ = 0;
+		if (!(rotationZ <= 30) && !(rotationZ > 180)) rotationZ = 30;
+		if (!(rotationZ <= 180) && !(rotationZ >= 330)) rotationZ = 330;
+		if (!(rotationZ <= 360)) rotationZ = 360;
+		
+		float single1;
+        float single2;
+        Vector3 vector3;
+        Vector3 vector31;
+		single1 = rotationX;
+		vector3 = transform.eulerAngles;
+		vector3.x = single2 = single1;
+		transform.eulerAngles = vector3;
+		
+		single1 = rotationZ;
+		vector31 = transform.eulerAngles;
+		vector31.z = single2 = single1;
+		transform.eulerAngles = vector31;
+	}
+}
