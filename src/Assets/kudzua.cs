@@ -1,4 +1,5 @@
 using UnityEngine;
+using m = RotateShootSkill;
 
 [System.Serializable]
 public class k : MonoBehaviour
@@ -12,7 +13,7 @@ public class k : MonoBehaviour
 	public GameObject tank_root;
 	public bool  @bool = false;
 	public float time = 0.0f;
-	public int STATE;
+	public int STATE = 1;
 	public Hide ownHideSkill = null;
 	public l ownMinifySkill = null;
 	public j ownLargenSkill = null;

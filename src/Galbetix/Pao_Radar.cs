@@ -27,7 +27,7 @@ public class Pao_Radar : MonoBehaviour
 		
 		if(other.tag == "Player")
 		{
-			if(other.GetComponent<PlayerProperty>().playerteam != team)
+			if(other.transform.root.GetComponent<PlayerProperty>().playerteam != team)
 			{
 				if(tanks.Count == 0)
 					tanks.Add(other.gameObject);

@@ -88,14 +88,14 @@ public class SceneControl : MonoBehaviour
 				is_waitTimeStart = true;
 				waitTime = Time.realtimeSinceStartup;
 
-				networkView.RPC ("StartGameSound", RPCMode.Others);
+				networkView.RPC ("StartGameSound", RPCMode.All);
 				AllotPlayerID();
 			}
 			if(is_waitTimeStart
 			   && Time.realtimeSinceStartup - waitTime > 3)
 			{
 				is_waitTimeStart = false;
-				networkView.RPC ("StartGame", RPCMode.Others);
+				networkView.RPC ("StartGame", RPCMode.All);
 			}
 		}
 

@@ -1,4 +1,7 @@
 using UnityEngine;
+using Minify = l;
+using Largen = j;
+using Levitation = k;
 
 [System.Serializable]
 public class RotateShootSkill : MonoBehaviour {
@@ -150,6 +153,7 @@ public class RotateShootSkill : MonoBehaviour {
 		bulletobj.GetComponent<BulletProperty>().is_player = true;
 		
 		bulletobj.GetComponent<BulletProperty>().sender = sender;
+		bulletobj.GetComponent<BulletProperty>().playerTank = touchaddforce.playerCollider;
 		
 		bulletobj.GetComponent<BulletProperty>().is_rotateShoot = true;
 		

@@ -93,6 +93,7 @@ public class PlayerCollider : MonoBehaviour {
 	[RPC]
 	public void AddHP(){
 		playerproperty.hp += 1;
+		checkPlayerProperty.SetOldHp(playerproperty.hp);
 		bloodVolume.UpdateBlood(playerproperty.Max_hp,playerproperty.hp);
 	}
 }

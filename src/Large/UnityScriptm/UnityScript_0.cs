@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using m = RotateShootSkill;
 
 [Serializable()]
 public class j : MonoBehaviour
@@ -19,7 +20,7 @@ public class j : MonoBehaviour
     public UnityEngine.Transform cam;
     public bool @bool;
     public bool bool2;
-    public int STATE;
+    public int STATE = 1;
     public Hide ownHideSkill;
     public l ownMinifySkill;
     public k ownLevitationSkill;

@@ -1,5 +1,9 @@
 using System;
 using UnityEngine;
+using SkillLargen = j;
+using SkillMinify = l;
+using SkillLevitation = k;
+using SkillRotateShoot = RotateShootSkill;
 using Boo.Lang.Runtime;
 using UnityScript.Lang;
 using System.Runtime.CompilerServices;

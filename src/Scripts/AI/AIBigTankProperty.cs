@@ -63,7 +63,7 @@ public class AIBigTankProperty : MonoBehaviour
 		{
 			if (move_target == null)
 			{
-				this.networkView.RPC("GetAITankPathPoint", RPCMode.OthersBuffered);
+				this.networkView.RPC("GetAITankPathPoint", RPCMode.AllBuffered);
 			}
 
 				if(STATE == MOVE)
@@ -157,7 +157,7 @@ public class AIBigTankProperty : MonoBehaviour
 		{
 			if (tanks.Count > 0)
 			{
-				tanks.Remove((int)0);
+				tanks.RemoveAt(0);
 				CheckArr();
 				if (tanks.Count != 0)
 				{

@@ -25,7 +25,7 @@ public class AITankCollider : MonoBehaviour {
 			if (other.tag == "PathPoint" && other.gameObject != oldPathPoint)
 			{
 				oldPathPoint = other.gameObject;
-				this.networkView.RPC("SetAITankMoveTarget", RPCMode.OthersBuffered);
+				this.networkView.RPC("SetAITankMoveTarget", RPCMode.AllBuffered);
 			}
 
 			if (other.tag == "bullet")  //判断和子弹碰撞
@@ -37,13 +37,13 @@ public class AITankCollider : MonoBehaviour {
 					if (other_bp.tankname == "AITank")
 					{
 						AItankproperty.whoLastHit = other_bp.tankname;
-						this.networkView.RPC("AIBeHit", RPCMode.OthersBuffered, GlobalStaticValue.s_bulletDamage-5);
+						this.networkView.RPC("AIBeHit", RPCMode.AllBuffered, GlobalStaticValue.s_bulletDamage-5);
 
 					}
 					else if (other_bp.tankname == "Pao")
 					{
 						AItankproperty.whoLastHit = other_bp.tankname;
-						this.networkView.RPC("AIBeHit", RPCMode.OthersBuffered, GlobalStaticValue.s_grenadeDamage * 3);
+						this.networkView.RPC("AIBeHit", RPCMode.AllBuffered, GlobalStaticValue.s_grenadeDamage * 3);
 					}
 					else if (other_bp.is_player == isReading)
 					{
@@ -56,12 +56,12 @@ public class AITankCollider : MonoBehaviour {
 						{
 							this.networkView.RPC("RPCShowHpDownUI", other_bp.sender, other_bp.damage * 2);
 						}
-						this.networkView.RPC("AIBeHit", RPCMode.OthersBuffered, other_bp.damage * 2);
+						this.networkView.RPC("AIBeHit", RPCMode.AllBuffered, other_bp.damage * 2);
 					}
 					else
 					{
 						AItankproperty.whoLastHit = other_bp.tankname;
-						this.networkView.RPC("AIBeHit", RPCMode.OthersBuffered, other_bp.damage);
+						this.networkView.RPC("AIBeHit", RPCMode.AllBuffered, other_bp.damage);
 					}
 
 				}
@@ -83,7 +83,7 @@ public class AITankCollider : MonoBehaviour {
                     {
                         this.networkView.RPC("RPCShowHpDownUI", other_gp.sender, other_gp.damage * 2);
                     }
-					this.networkView.RPC("AIBeHit", RPCMode.OthersBuffered, other_gp.damage * 2);
+					this.networkView.RPC("AIBeHit", RPCMode.AllBuffered, other_gp.damage * 2);
                     
                 }
                                
@@ -112,12 +112,12 @@ public class AITankCollider : MonoBehaviour {
 					if (other_bp.tankname == "AITank")
 					{
 						AItankproperty.whoLastHit = other_bp.tankname;
-						this.networkView.RPC("AIBeHit", RPCMode.OthersBuffered, GlobalStaticValue.s_bulletDamage-5);
+						this.networkView.RPC("AIBeHit", RPCMode.AllBuffered, GlobalStaticValue.s_bulletDamage-5);
 					}
 					else if (other_bp.tankname == "Pao")
 					{
 						AItankproperty.whoLastHit = other_bp.tankname;
-						this.networkView.RPC("AIBeHit", RPCMode.OthersBuffered, GlobalStaticValue.s_grenadeDamage * 3);
+						this.networkView.RPC("AIBeHit", RPCMode.AllBuffered, GlobalStaticValue.s_grenadeDamage * 3);
 					}
 					else if (other_bp.is_player == isReading)
 					{
@@ -130,12 +130,12 @@ public class AITankCollider : MonoBehaviour {
 						{
 					        this.networkView.RPC("RPCShowHpDownUI", other_bp.sender, other_bp.damage * 2);
 						}
-						this.networkView.RPC("AIBeHit", RPCMode.OthersBuffered, other_bp.damage * 2);
+						this.networkView.RPC("AIBeHit", RPCMode.AllBuffered, other_bp.damage * 2);
 					}
 					else
 					{
 						AItankproperty.whoLastHit = other_bp.tankname;
-						this.networkView.RPC("AIBeHit", RPCMode.OthersBuffered, other_bp.damage);
+						this.networkView.RPC("AIBeHit", RPCMode.AllBuffered, other_bp.damage);
 					}
 				}
 
@@ -157,7 +157,7 @@ public class AITankCollider : MonoBehaviour {
                     {
                         this.networkView.RPC("RPCShowHpDownUI", other_gp.sender, other_gp.damage * 2);
                     }
-					this.networkView.RPC("AIBeHit", RPCMode.OthersBuffered, other_gp.damage * 2);
+					this.networkView.RPC("AIBeHit", RPCMode.AllBuffered, other_gp.damage * 2);
                     
                 }
                                
@@ -220,6 +220,7 @@ public class AITankCollider : MonoBehaviour {
 	[RPC]
 	public virtual void SetAITankMoveTarget()
 	{
+		if (i < AItankproperty.pathPoint.Length - 1)
 		i ++;
 		AItankproperty.move_target = AItankproperty.pathPoint[i];
 	}

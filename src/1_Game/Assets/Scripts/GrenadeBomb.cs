@@ -19,6 +19,11 @@ public class GrenadeBomb : MonoBehaviour {
 	public float time;
 	public bool @bool = false;
 	
+	void Start()
+	{
+		InvokeRepeating("CheckTime", 0, 1);
+	}
+	
 	public void CheckTime()
 	{
 		if(Time.timeSinceLevelLoad > 3)

@@ -1,4 +1,7 @@
 using UnityEngine;
+using MinifySkill = l;
+using LargenSkill = j;
+using LevitationSkill = k;
 using System.Collections;
 
 [System.Serializable]

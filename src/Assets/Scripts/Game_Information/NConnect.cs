@@ -431,6 +431,8 @@ public class NConnect : MonoBehaviour
 	{
 		//Get Host List from MasterServerEvent
 		hostDataList = MasterServer.PollHostList();
+		oneTime = true;
+		is_hostListReceived = false;
 		CheckHostData();
 	}
 	
@@ -504,7 +506,7 @@ public class NConnect : MonoBehaviour
 					}
 				}
 			}
-			FetchHostList();
+			Invoke("FetchHostList",2);
 		}
 	}
 	
@@ -538,12 +540,13 @@ public class NConnect : MonoBehaviour
 								Network.Connect(hostDataList[i].guid,"");
 								
 								Invoke("TryToConnectTime",8);
-								break;
+								return;
 							}
 						}
 					}
 				}
 			}
+			Invoke("FetchHostList",2);
 		}
 	}
 	
@@ -576,7 +579,7 @@ public class NConnect : MonoBehaviour
 					}
 				}
 			}
-			FetchHostList();
+			Invoke("FetchHostList",2);
 		}
 	}
 	

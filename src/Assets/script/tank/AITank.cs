@@ -33,7 +33,7 @@ public class AITankProperty : MonoBehaviour {
 		//client的AItank檢查enemy並轉頭看敵人
 		if(Network.isServer){
 			if(move_target == null)
-				networkView.RPC("GetAITankPathPoint", RPCMode.Others);
+				networkView.RPC("GetAITankPathPoint", RPCMode.All);
 			if(this.STATE == MOVE)	Move();
 			else if(this.STATE == FIRE) Fire();
 		}

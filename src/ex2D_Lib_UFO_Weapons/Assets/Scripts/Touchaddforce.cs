@@ -1,4 +1,5 @@
 using UnityEngine;
+using m = RotateShootSkill;
 using System.Collections;
 
 [System.Serializable]

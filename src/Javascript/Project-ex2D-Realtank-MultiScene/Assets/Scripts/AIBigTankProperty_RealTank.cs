@@ -168,7 +168,7 @@ public class AIBigTankProperty_RealTank : MonoBehaviour
 		{
 			if (tanks.Count > 0)
 			{
-				tanks.Remove((object)0);
+				tanks.RemoveAt(0);
 				CheckArr();
 				if (tanks.Count != 0)
 				{

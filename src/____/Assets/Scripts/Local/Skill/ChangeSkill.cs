@@ -1,4 +1,5 @@
 using UnityEngine;
+using m = RotateShootSkill;
 [System.Serializable]
 public partial class ChangeSkill : MonoBehaviour 
 {

@@ -1,0 +1,9 @@
+public static partial class Scenes
+{
+	public static void RegisterAll()
+	{
+		RegisterMenus();
+		RegisterBattle();
+		RegisterNewYork();
+	}
+}

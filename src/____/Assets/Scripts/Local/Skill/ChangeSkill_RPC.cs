@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public partial class ChangeSkill
+{
+	[RPC]
+	public void SetSkillNumber(int number)
+	{
+		SKILLNUMBER = number;
+	}
+}
