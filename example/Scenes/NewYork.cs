@@ -15,7 +15,7 @@ public static partial class Scenes
 	{
 		P.Part("Ground", null, 0, -0.5f, 0).transform.localScale = new Vector3(140, 1, 140);
 		for (int i = 0; i < 4; i++)
-			Building("Building" + (i + 1), i % 2 == 0 ? -20 : 20, i < 2 ? -20 : 20, 26, 12, 26);
+			Building("Building" + (i + 1), i % 2 == 0 ? -20 : 20, i < 2 ? -20 : 20);
 		List<Transform> path = new List<Transform>();
 		foreach (float z in streets)
 			foreach (float x in streets)
@@ -39,11 +39,11 @@ public static partial class Scenes
 		return new[] { -1, 0, 1, 1, 1, 0, -1, -1 }[i % 8];
 	}
 
-	static void Building(string name, float x, float z, float sx, float sy, float sz)
+	static void Building(string name, float x, float z)
 	{
 		GameObject b = P.Part(name, null, x, 0, z).gameObject;
 		b.tag = "Wall";
-		P.Box(b, sx, sy, sz, sy / 2, true);
+		P.Box(b, 26, 12, 26, 6, true);
 	}
 
 	static Transform Point(string name, string tag, float x, float z, float size)

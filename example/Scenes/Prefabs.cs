@@ -199,6 +199,7 @@ public static partial class Prefabs
 
 		GameObject skill1 = Button(cam, "SkillButton1", 12.5f, -6.5f);
 		made.Add(skill1.AddComponent(skills[n]));
+		root.GetComponent<PlayerEquip>().has_grenadeskill = n == 7;
 		GameObject skill2 = Button(cam, "SkillButton2", 12.5f, -2.5f);
 		Button(cam, "Menu", 13.5f, 8.5f);
 		PlayerTankMenu menu = root.GetComponent<PlayerTankMenu>();
@@ -325,7 +326,9 @@ public static partial class Prefabs
 			Add<CheckEnemyOut>(outer);
 			col.AddComponent<NetworkView>();
 			Add<BloodVolumeWithBigAI>(blood);
-			refs["AIName"] = Font(blood, "AIName", 0, 0.6f, 0, "");
+			exSpriteFont name = Font(blood, "AIName", 0, 0.6f, 0, "");
+			name.enabled = false;
+			refs["AIName"] = name;
 			refs["AIbigTankProperty"] = p;
 		}
 		else

@@ -9,7 +9,6 @@ public static partial class Prefabs
 	static void BuildNewYorkBigAI(GameObject root)
 	{
 		Dictionary<string, object> refs = new Dictionary<string, object>();
-		Add<NetworkView>(root);
 		Body(root, true);
 		SphereCollider radar = Radar(root, 30);
 		root.tag = "BigAITankRadar";

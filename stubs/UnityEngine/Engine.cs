@@ -25,7 +25,7 @@ namespace UnityEngine
 		static Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 		static readonly string[] levels = { "Logo", "MainMenu", "Loading", "Modern", "EndMenu", "Modern Local", "VSPCMenu", "EndMenu Local", "RealTank_Modern" };
 		static readonly object[] none = new object[0];
-		static readonly string[] phases = { "Start", "FixedUpdate", "Update", "LateUpdate", "OnGUI" };
+		static readonly string[] phases = { "Start", "FixedUpdate", "Update", "LateUpdate", "OnGUI", "OnTriggerEnter", "OnTriggerStay", "OnTriggerExit" };
 		static Dictionary<Type, MethodInfo[]> kinds = new Dictionary<Type, MethodInfo[]>();
 		static Dictionary<ValueTuple<Type, string, int>, MethodInfo> methods = new Dictionary<ValueTuple<Type, string, int>, MethodInfo>();
 		static Dictionary<Type, FieldInfo[]> fields = new Dictionary<Type, FieldInfo[]>();
@@ -65,16 +65,12 @@ namespace UnityEngine
 			if (dt > 0)
 			{
 				Phase(1);
-				double t0 = psw.Elapsed.TotalMilliseconds;
 				Physics.Step(dt);
-				prof[5] += psw.Elapsed.TotalMilliseconds - t0;
 				RunStarts();
 			}
 			Phase(2);
-			double t1 = psw.Elapsed.TotalMilliseconds;
 			RunInvokes();
 			RunRoutines();
-			prof[6] += psw.Elapsed.TotalMilliseconds - t1;
 			Phase(3);
 			Phase(4);
 			GUILayout.EndFrame();
@@ -197,7 +193,7 @@ namespace UnityEngine
 			if (!kinds.TryGetValue(mb.GetType(), out k))
 			{
 				k = new MethodInfo[phases.Length];
-				for (int i = 0; i < k.Length; i++) k[i] = Method(mb.GetType(), phases[i], 0);
+				for (int i = 0; i < k.Length; i++) k[i] = Method(mb.GetType(), phases[i], i < 5 ? 0 : 1);
 				kinds[mb.GetType()] = k;
 			}
 			mb.kind = k;
@@ -235,15 +231,7 @@ namespace UnityEngine
 			}
 		}
 
-		public static double[] prof = new double[8];
-		static System.Diagnostics.Stopwatch psw = System.Diagnostics.Stopwatch.StartNew();
 		static void Phase(int p)
-		{
-			double t0 = psw.Elapsed.TotalMilliseconds;
-			Phase0(p);
-			prof[p] += psw.Elapsed.TotalMilliseconds - t0;
-		}
-		static void Phase0(int p)
 		{
 			for (int i = 0, n = behaviours.Count; i < n; i++)
 			{
@@ -443,7 +431,7 @@ namespace UnityEngine
 			return true;
 		}
 
-		static void Invoke(Component target, MethodInfo m, object[] args)
+		internal static void Invoke(Component target, MethodInfo m, object[] args)
 		{
 			try
 			{

@@ -225,11 +225,11 @@ namespace UnityEngine
 			}
 			Dictionary<long, Collider[]> old = pairs;
 			pairs = now;
-			foreach (KeyValuePair<long, Collider[]> p in now) Send(p.Value, old.ContainsKey(p.Key) ? "OnTriggerStay" : "OnTriggerEnter");
-			foreach (KeyValuePair<long, Collider[]> p in old) if (!now.ContainsKey(p.Key) && p.Value[0].Live && p.Value[1].Live) Send(p.Value, "OnTriggerExit");
+			foreach (KeyValuePair<long, Collider[]> p in now) Send(p.Value, old.ContainsKey(p.Key) ? 6 : 5);
+			foreach (KeyValuePair<long, Collider[]> p in old) if (!now.ContainsKey(p.Key) && p.Value[0].Live && p.Value[1].Live) Send(p.Value, 7);
 		}
 
-		static void Send(Collider[] p, string message)
+		static void Send(Collider[] p, int message)
 		{
 			for (int i = 0; i < 2; i++)
 			{
@@ -241,9 +241,14 @@ namespace UnityEngine
 			}
 		}
 
-		static void SendTo(GameObject g, string message, Collider other)
+		static void SendTo(GameObject g, int message, Collider other)
 		{
-			foreach (Component c in g.comps.ToArray()) if (c is MonoBehaviour && !c.destroyed) Engine.Call(c, message, other);
+			object[] args = null;
+			foreach (Component c in g.comps.ToArray())
+			{
+				MonoBehaviour mb = c as MonoBehaviour;
+				if (mb != null && !mb.destroyed && mb.kind != null && mb.kind[message] != null) Engine.Invoke(mb, mb.kind[message], args ?? (args = new object[] { other }));
+			}
 		}
 	}
 }
