@@ -20,7 +20,7 @@ public class Commands
 	{
 		public bool self, playing, player;
 		public Vector3 pos, view;
-		public string text, border;
+		public string text, border, tint;
 		public Color color;
 	}
 
@@ -248,6 +248,8 @@ public class Commands
 			s.border = b.guiBorder.name;
 		AudioSource a = g.GetComponent<AudioSource>();
 		s.playing = a != null && a.isPlaying;
+		Renderer r = g.GetComponent<Renderer>();
+		s.tint = r != null ? Tint(r.sharedMaterial) : null;
 		return s;
 	}
 
@@ -285,11 +287,16 @@ public class Commands
 				borders.Add(g.name);
 			if (now.playing != was.playing)
 				changes.Add("sound " + g.name + (now.playing ? " playing" : " stopped"));
+			if (now.tint != was.tint)
+				changes.Add(g.name + " tint: " + (was.tint ?? "none") + " -> " + now.tint);
 		}
 		if (!loaded)
 			foreach (GameObject g in Engine.SceneObjects())
 				if (!before.ContainsKey(g) && (g.transform.parent == null || before.ContainsKey(g.transform.parent.gameObject)))
-					added.Add(g.name);
+				{
+					exSpriteFont f = g.GetComponent<exSpriteFont>();
+					added.Add(g.name + (f != null && !string.IsNullOrEmpty(f.text) ? " \"" + f.text + "\"" : ""));
+				}
 		List(on, "on: ");
 		List(off, "off: ");
 		List(added, "+ ");
@@ -342,6 +349,15 @@ public class Commands
 		return "(" + c.r.ToString("0.##", inv) + ", " + c.g.ToString("0.##", inv) + ", " + c.b.ToString("0.##", inv) + ")";
 	}
 
+	static readonly FieldInfo colors = typeof(Material).GetField("colors", BindingFlags.NonPublic | BindingFlags.Instance);
+
+	static string Tint(Material m)
+	{
+		Dictionary<string, Color> c = m != null ? (Dictionary<string, Color>)colors.GetValue(m) : null;
+		Color t;
+		return c != null && c.TryGetValue("_TintColor", out t) ? "(" + t.r.ToString("0.##", inv) + ", " + t.g.ToString("0.##", inv) + ", " + t.b.ToString("0.##", inv) + ", " + t.a.ToString("0.##", inv) + ")" : null;
+	}
+
 	static string PathOf(GameObject g)
 	{
 		string p = g.name;
@@ -374,8 +390,10 @@ public class Commands
 			if (c is Transform)
 				continue;
 			bool game = c.GetType().Namespace == null && c.GetType().Assembly != typeof(Object).Assembly;
-			foreach (MemberInfo m in c.GetType().GetMembers(BindingFlags.Public | BindingFlags.Instance | (game ? 0 : BindingFlags.DeclaredOnly)))
+			foreach (MemberInfo m in c.GetType().GetMembers(BindingFlags.Public | BindingFlags.Instance))
 			{
+				if (!game && (m.DeclaringType == typeof(Component) || m.DeclaringType == typeof(Behaviour) || !m.DeclaringType.IsSubclassOf(typeof(Component)) || m.Name == "material"))
+					continue;
 				object v;
 				if (m is FieldInfo)
 					v = ((FieldInfo)m).GetValue(c);
@@ -402,6 +420,8 @@ public class Commands
 
 	static string Value(object v)
 	{
+		if (v is Material)
+			return ((Material)v).name + (Tint((Material)v) != null ? " _TintColor " + Tint((Material)v) : "");
 		if (v is Object)
 			return (Object)v ? ((Object)v).name : "null";
 		if (v == null)

@@ -201,6 +201,7 @@ public static partial class Prefabs
 		made.Add(skill1.AddComponent(skills[n]));
 		root.GetComponent<PlayerEquip>().has_grenadeskill = n == 7;
 		GameObject skill2 = Button(cam, "SkillButton2", 12.5f, -2.5f);
+		Add<Skill_Find>(skill2);
 		Button(cam, "Menu", 13.5f, 8.5f);
 		PlayerTankMenu menu = root.GetComponent<PlayerTankMenu>();
 		menu.menu = cam.transform.Find("Menu").gameObject;
@@ -278,7 +279,7 @@ public static partial class Prefabs
 
 	static GameObject Button(GameObject cam, string name, float x, float y)
 	{
-		GameObject b = Part(name, cam, x, y, 2).gameObject;
+		GameObject b = Part(name, cam, x, y, 1.2f).gameObject;
 		b.tag = "skill";
 		Box(b, 2, 2, 0.2f, 0, true);
 		b.AddComponent<NetworkView>();
@@ -324,12 +325,12 @@ public static partial class Prefabs
 			GameObject outer = Obj("CheckOut", root, 0, 0, 0);
 			p.checkOutRadar = Radar(outer, 37);
 			Add<CheckEnemyOut>(outer);
-			col.AddComponent<NetworkView>();
-			Add<BloodVolumeWithBigAI>(blood);
+			Net<AIBigTankCollider>(col);
+			refs["bloodVolumeWithBigAI"] = Add<BloodVolumeWithBigAI>(blood);
 			exSpriteFont name = Font(blood, "AIName", 0, 0.6f, 0, "");
 			name.enabled = false;
 			refs["AIName"] = name;
-			refs["AIbigTankProperty"] = p;
+			refs["AIbigTankProperty"] = refs["AIbigTankproperty"] = p;
 		}
 		else
 		{

@@ -68,6 +68,7 @@ public partial class ChangeSkill : MonoBehaviour
 			obj.AddComponent(typeof(SpeedUp));
 			break;
 		}
+		obj.GetComponent<Skill_Find>().FindSkill();
 	}
 	#endregion
 	#region RPC
