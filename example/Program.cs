@@ -16,7 +16,8 @@ public static class Program
 			else
 				file = a;
 		}
-		GameServer.Start();
+		if (Environment.GetEnvironmentVariable("TANKGAME_SERVER") == null)
+			GameServer.Start();
 		Scenes.RegisterAll();
 		Console.WriteLine("tank game start (" + (Real ? "Real" : "Mini") + "), type commands; an unknown one shows the list");
 		Console.Write(Commands.Begin());

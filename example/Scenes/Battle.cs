@@ -13,7 +13,10 @@ public static partial class Scenes
 	static void BuildBattle(bool local)
 	{
 		Dictionary<string, object> scene = new Dictionary<string, object>();
-		P.Part("Ground", null, 0, -0.5f, 0).transform.localScale = new Vector3(70, 1, 100);
+		List<GameObject> kept = new List<GameObject>(Engine.SceneObjects());
+		Renderer ground = P.Part("Ground", null, 0, -0.5f, 0);
+		ground.transform.localScale = new Vector3(70, 1, 100);
+		P.Box(ground.gameObject, 1, 1, 1, 0, false);
 		P.Font(new GameObject("WaitUI"), "Text", 0, 0, 0, "Waiting for players");
 		foreach (string t in new[] { "A", "B" })
 		{
@@ -72,6 +75,9 @@ public static partial class Scenes
 			scene[m + "_Mini"] = scene[m + "_Real"] = new Mesh();
 		P.Add<StaticSceneObj>(new GameObject("StaticSceneObj"));
 		P.LinkAll(scene);
+		foreach (GameObject g in Engine.SceneObjects())
+			if (g.transform.parent == null && !kept.Contains(g))
+				g.transform.position += new Vector3(0, -8, 0);
 	}
 
 	static void Spawner(string team, GameObject box, GameObject tank, bool big, bool local)

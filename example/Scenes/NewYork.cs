@@ -13,7 +13,9 @@ public static partial class Scenes
 
 	static void BuildNewYork()
 	{
-		P.Part("Ground", null, 0, -0.5f, 0).transform.localScale = new Vector3(140, 1, 140);
+		Renderer ground = P.Part("Ground", null, 0, -0.5f, 0);
+		ground.transform.localScale = new Vector3(140, 1, 140);
+		P.Box(ground.gameObject, 1, 1, 1, 0, false);
 		for (int i = 0; i < 4; i++)
 			Building("Building" + (i + 1), i % 2 == 0 ? -20 : 20, i < 2 ? -20 : 20);
 		List<Transform> path = new List<Transform>();

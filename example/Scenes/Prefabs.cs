@@ -142,7 +142,7 @@ public static partial class Prefabs
 			made.Add(root.AddComponent(t));
 		view.observed = root.GetComponent<PlayerSerializeNetworking>();
 		root.GetComponent<PlayerProperty>().tankNumber = n;
-		root.GetComponent<RotateControl>().minHeight = -5;
+		root.GetComponent<RotateControl>().minHeight = -15;
 		PlayerTankSound sound = root.GetComponent<PlayerTankSound>();
 		sound.OpenFireClip = (AudioClip)Resources.Load("Sound/OpenFire", typeof(AudioClip));
 		sound.move = Obj("MoveSound", root, 0, 0, 0).AddComponent<AudioSource>();
@@ -155,7 +155,7 @@ public static partial class Prefabs
 
 		GameObject down = Obj("TankDown", root, 0, 0, 0);
 		Net<Touchaddforce>(down);
-		Add<RotateControl_TankDown>(down).minHeight = -5;
+		Add<RotateControl_TankDown>(down).minHeight = -15;
 		GameObject body = Obj("Body", down, 0, 0.5f, 0);
 		GameObject col = Obj("TankCollider", down, 0, 1, 0);
 		col.tag = "Player";

@@ -53,6 +53,7 @@ namespace UnityEngine
 		public void Serialize(ref bool v) { Pass(ref v); }
 		public void Serialize(ref Vector3 v) { Pass(ref v); }
 		public void Serialize(ref Quaternion v) { Pass(ref v); }
+		public override string ToString() { return string.Join(", ", values); }
 	}
 
 	public class HostData
@@ -290,6 +291,7 @@ namespace UnityEngine
 
 		public static void RegisterHost(string gameTypeName, string gameName, string comment)
 		{
+			if (!Network.isServer) { Engine.Output("error: MasterServer.RegisterHost: this peer is not a server"); return; }
 			HostData self = rooms.FirstOrDefault(r => r.guid == "self");
 			if (self == null) rooms.Add(self = new HostData { guid = "self", connectedPlayers = 1 });
 			self.gameType = gameTypeName;

@@ -77,6 +77,7 @@ namespace UnityEngine
 		public float drag { get; set; }
 		public float mass { get; set; } = 1;
 		public bool isKinematic { get; set; }
+		public bool useGravity { get; set; } = true;
 		public bool freezeRotation { get; set; }
 		public RigidbodyConstraints constraints { get; set; }
 		public Vector3 centerOfMass { get; set; }
@@ -89,10 +90,24 @@ namespace UnityEngine
 			else if (mode == ForceMode.Impulse) velocity += force / mass;
 			else velocity += force;
 		}
+		void Land(float dy)
+		{
+			Vector3 p = transform.position;
+			foreach (Collider c in Collider.all)
+			{
+				if (c.isTrigger || !c.Live || c.attachedRigidbody != null) continue;
+				c.Bounds();
+				if (p.x < c.min.x || p.x > c.max.x || p.z < c.min.z || p.z > c.max.z || p.y >= c.max.y || p.y - dy < c.max.y - 0.5f) continue;
+				p.y = c.max.y;
+				transform.position = p;
+				velocity = new Vector3(velocity.x, 0, velocity.z);
+			}
+		}
 		internal void Step(float dt)
 		{
 			Vector3 v = velocity + accel * dt;
 			accel = Vector3.zero;
+			if (useGravity && !isKinematic) v.y -= 9.81f * dt;
 			v *= Math.Max(0, 1 - drag * dt);
 			RigidbodyConstraints k = constraints;
 			if ((k & RigidbodyConstraints.FreezePositionX) != 0) v.x = 0;
@@ -101,6 +116,7 @@ namespace UnityEngine
 			velocity = v;
 			if (isKinematic) return;
 			if (v.sqrMagnitude > 0) transform.position += v * dt;
+			if (useGravity) Land(v.y * dt);
 			Vector3 w = angularVelocity;
 			if (freezeRotation) return;
 			if ((k & RigidbodyConstraints.FreezeRotationX) != 0) w.x = 0;

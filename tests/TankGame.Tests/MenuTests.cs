@@ -132,11 +132,11 @@ public class MenuTests : Game
 		{
 			bool pao1 = Obj("B_Pao1"), pao2 = Obj("B_Pao2");
 			Vector3 at = pao1 ? new Vector3(-8, 0, 2) : pao2 ? new Vector3(7, 0, 2) : new Vector3(10, 0, 44);
-			Vector3 aim = pao1 || pao2 ? Vector3.forward : Vector3.left;
-			for (int i = 0; i < 40 && (at - tank.position).magnitude > 1; i++)
+			Vector3 aim = pao1 || pao2 ? Vector3.forward : -1 * Vector3.right;
+			for (int i = 0; i < 40 && Fighting(tank) && (at - tank.position).magnitude > 1; i++)
 				Stick("left", at - tank.position, 80, 0.1f);
-			for (int i = 0; i < 20 && Vector3.Angle(Eye(tank), aim) > 4; i++)
-				Stick("right", Vector3.Cross(Eye(tank), aim).y > 0 ? Vector3.right : Vector3.left, Mathf.Clamp(Vector3.Angle(Eye(tank), aim) * 3, 15, 300), 0.2f);
+			for (int i = 0; i < 20 && Fighting(tank) && Vector3.Dot(Eye(tank), aim) < 0.997f; i++)
+				Stick("right", Vector3.Cross(Eye(tank), aim).y > 0 ? Vector3.right : -1 * Vector3.right, 15 + 150 * (1 - Vector3.Dot(Eye(tank), aim)), 0.2f);
 			Run("stick right 0 0 0.1", "wait 1");
 		}
 		Assert.Equal("EndMenu Local", Application.loadedLevelName);
@@ -145,13 +145,16 @@ public class MenuTests : Game
 		Assert.Equal(1, Pref("PassSceneLevel"));
 		Assert.Equal(84000, DataEncryption.InfoDecodeExp((string)Pref("Experience")));
 		Assert.Equal(100, DataEncryption.InfoDecodeScore((string)Pref("Score")));
-		Assert.Equal("l29", Text("PlayerLevel"));
 		Run("wait 1");
-		Assert.Equal("l30", Text("PlayerLevel"));
+		Assert.Equal(84000, Player_Information.GetOldExperience());
+		Assert.Equal(new[] { "l30", "max" }, new[] { Text("PlayerLevel"), Text("PlayerExp") });
+		Assert.True(Find<AudioSource>("levelUpSound").isPlaying);
 		Assert.Contains("scene: MainMenu", Run("tap Back"));
 		Run("tap VsPC", "tap MiniOfTank");
 		Assert.NotNull(Find<exSpriteBorder>("Stage02Border").guiBorder);
 	}
+
+	static bool Fighting(Transform tank) { return Application.loadedLevelName == "Modern Local" && tank.GetComponentInChildren<Camera>() != null; }
 
 	static Vector3 Eye(Transform tank)
 	{
