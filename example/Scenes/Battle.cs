@@ -45,8 +45,8 @@ public static partial class Scenes
 			P.Box(gate, 12, 6, 1, 0, true);
 			P.Net<WallHp>(gate).team = t;
 			WallUpDownG g = gate.AddComponent<WallUpDownG>();
-			g.normal_height = -3;
-			g.up_height = 3;
+			g.normal_height = -3 - 8;
+			g.up_height = 3 - 8;
 		}
 		for (int s = -1; s <= 1; s += 2)
 		{
@@ -179,8 +179,8 @@ public static partial class Scenes
 		pop.tag = "Radar";
 		P.Net<Pao_Radar>(pop).team = "B";
 		GunlUpDown gun = P.Part("Gun", pop, 0, -2, 0).gameObject.AddComponent<GunlUpDown>();
-		gun.normal_height = -2;
-		gun.up_height = 2;
+		gun.normal_height = -2 - 8;
+		gun.up_height = 2 - 8;
 		GameObject fan = P.Obj("B_FanYinWall", null, 0, 0, 25);
 		P.Box(fan, 12, 6, 4, 3, true);
 		fan.tag = "Radar";
@@ -199,7 +199,8 @@ public static partial class Scenes
 			w.tag = "Wall";
 			P.Box(w, 2, 4, 4, 2, false);
 			WallUpDown u = w.AddComponent<WallUpDown>();
-			u.up_height = 4;
+			u.normal_height = -8;
+			u.up_height = 4 - 8;
 			GameObject c = P.Obj("WallControl", w, 0, 0, 0);
 			P.Box(c, 2.2f, 4, 4.2f, 2, true);
 			c.tag = "Radar";
