@@ -286,16 +286,11 @@ public static partial class Prefabs
 		return b;
 	}
 
-	static void BuildAI(GameObject root, bool big)
+	static GameObject AIParts(GameObject root, Dictionary<string, object> refs, float fireZ)
 	{
-		Dictionary<string, object> refs = new Dictionary<string, object>();
-		Add<NetworkView>(root).observed = Add<AISerializeNetworking>(root);
-		Body(root, true);
-		SphereCollider radar = Radar(root, big ? 30 : 18);
-		Add<ChangeMaterial>(root);
 		GameObject up = Obj("TankUp", root, 0, 1.5f, 0);
 		GameObject point = Obj("TurretPoint", up, 0, 0.5f, 0);
-		GameObject fire = Obj("FirePoint", point, 0, 0, 3);
+		GameObject fire = Obj("FirePoint", point, 0, 0, fireZ);
 		fire.layer = FirePointLayer;
 		foreach (string s in new[] { "", "_Real" })
 		{
@@ -303,19 +298,30 @@ public static partial class Prefabs
 			refs["AITankTurret01" + s] = Part("Turret" + s, up, 0, 0, 0);
 			refs["AITankGun01" + s] = Part("Gun" + s, point, 0, 0, 1.5f);
 		}
-		GameObject col = Obj(big ? "BigAITankCollider" : "AITankCollider", root, 0, 0, 0);
-		col.tag = big ? "BigAITank" : "AITank";
-		Box(col, big ? 4 : 3, 2.5f, big ? 5 : 4, 1.25f, false);
 		GameObject size;
 		GameObject blood = Bar(Obj("Blood Volume", root, 0, 5, 0), out size);
 		refs["bloodSize"] = size;
-		refs["bloodVolume"] = blood;
 		refs["tankup"] = up;
 		refs["turretpoint"] = point;
 		refs["firepoint"] = fire;
 		refs["bullet"] = Bullet;
 		refs["boom"] = Boom;
 		refs["HpDownUI"] = HpDown;
+		return blood;
+	}
+
+	static void BuildAI(GameObject root, bool big)
+	{
+		Dictionary<string, object> refs = new Dictionary<string, object>();
+		Add<NetworkView>(root).observed = Add<AISerializeNetworking>(root);
+		Body(root, true);
+		SphereCollider radar = Radar(root, big ? 30 : 18);
+		Add<ChangeMaterial>(root);
+		GameObject blood = AIParts(root, refs, 3);
+		GameObject col = Obj(big ? "BigAITankCollider" : "AITankCollider", root, 0, 0, 0);
+		col.tag = big ? "BigAITank" : "AITank";
+		Box(col, big ? 4 : 3, 2.5f, big ? 5 : 4, 1.25f, false);
+		refs["bloodVolume"] = blood;
 		if (big)
 		{
 			AIBigTankProperty p = Add<AIBigTankProperty>(root);

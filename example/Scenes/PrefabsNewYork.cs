@@ -17,16 +17,7 @@ public static partial class Prefabs
 		p.AIName = "NewYorkBigAITank";
 		p.radar = radar;
 		Add<ChangeMaterial>(root);
-		GameObject up = Obj("TankUp", root, 0, 1.5f, 0);
-		GameObject point = Obj("TurretPoint", up, 0, 0.5f, 0);
-		GameObject fire = Obj("FirePoint", point, 0, 0, 3.5f);
-		fire.layer = FirePointLayer;
-		foreach (string s in new[] { "", "_Real" })
-		{
-			refs["AITankBody01" + s] = Part("Body" + s, root, 0, 0.7f, 0);
-			refs["AITankTurret01" + s] = Part("Turret" + s, up, 0, 0, 0);
-			refs["AITankGun01" + s] = Part("Gun" + s, point, 0, 0, 1.5f);
-		}
+		GameObject blood = AIParts(root, refs, 3.5f);
 		GameObject hull = Obj("BigAITankCollider", root, 0, 0, 0);
 		hull.tag = "BigAITankReal";
 		Box(hull, 4, 2.5f, 5, 1.25f, false);
@@ -37,19 +28,10 @@ public static partial class Prefabs
 		outer.tag = "BigAITankRadar";
 		Body(outer, true);
 		Add<CheckEnemyOut_RealTank>(outer);
-		GameObject size;
-		GameObject blood = Bar(Obj("Blood Volume", root, 0, 5, 0), out size);
 		Add<BloodVolumeWithBigAI_RealTank>(blood);
 		exSpriteFont name = Font(blood, "AIName", 0, 0.6f, 0, "");
 		name.enabled = false;
 		refs["AIName"] = name;
-		refs["bloodSize"] = size;
-		refs["tankup"] = up;
-		refs["turretpoint"] = point;
-		refs["firepoint"] = fire;
-		refs["bullet"] = Bullet;
-		refs["boom"] = Boom;
-		refs["HpDownUI"] = HpDown;
 		refs["AIbigTankproperty"] = refs["AIbigTankProperty"] = refs["AIbigTankProperty_RealTank"] = p;
 		refs["bloodVolumeWithBigAI"] = blood;
 		LinkAll(refs);
