@@ -199,7 +199,6 @@ public static partial class Prefabs
 
 		GameObject skill1 = Button(cam, "SkillButton1", 12.5f, -6.5f);
 		made.Add(skill1.AddComponent(skills[n]));
-		root.GetComponent<PlayerEquip>().has_grenadeskill = n == 7;
 		GameObject skill2 = Button(cam, "SkillButton2", 12.5f, -2.5f);
 		Add<Skill_Find>(skill2);
 		Button(cam, "Menu", 13.5f, 8.5f);

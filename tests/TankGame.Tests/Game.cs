@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -15,6 +17,11 @@ public class Game : IDisposable
 
 	static Game()
 	{
+		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+		free.Start();
+		Environment.SetEnvironmentVariable("TANKGAME_SERVER", "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/");
+		free.Stop();
+		GameServer.Start();
 		Scenes.RegisterAll();
 		statics = typeof(Player_Information).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters)
 			.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
@@ -28,7 +35,6 @@ public class Game : IDisposable
 			s.Key.SetValue(null, s.Value);
 		Environment.SetEnvironmentVariable("TANKGAME_PREFS", prefs);
 		Environment.SetEnvironmentVariable("TANKGAME_NAT", null);
-		GameServer.Start();
 	}
 
 	public void Dispose()
@@ -42,7 +48,11 @@ public class Game : IDisposable
 
 	public static string Run(params string[] lines) { return string.Concat(lines.Select(Commands.Run)); }
 
-	public static string Player(string name = "Tanker_1") { return Begin("wait 1", "tap Textfield_userName", "type " + name, "tap confirm"); }
+	public static string Player()
+	{
+		PlayerPrefs.SetString("PlayerName", "Tanker_1");
+		return Begin("wait 1");
+	}
 
 	public static GameObject Obj(string name) { return Engine.SceneObjects().FirstOrDefault(g => g.name == name); }
 

@@ -133,8 +133,8 @@ public class MenuTests : Game
 			bool pao1 = Obj("B_Pao1"), pao2 = Obj("B_Pao2");
 			Vector3 at = pao1 ? new Vector3(-8, 0, 2) : pao2 ? new Vector3(7, 0, 2) : new Vector3(10, 0, 44);
 			Vector3 aim = pao1 || pao2 ? Vector3.forward : -1 * Vector3.right;
-			for (int i = 0; i < 40 && Fighting(tank) && (at - tank.position).magnitude > 1; i++)
-				Stick("left", at - tank.position, 80, 0.1f);
+			for (int i = 0; i < 40 && Fighting(tank) && Flat(at - tank.position).magnitude > 1; i++)
+				Stick("left", Flat(at - tank.position), 80, 0.1f);
 			for (int i = 0; i < 20 && Fighting(tank) && Vector3.Dot(Eye(tank), aim) < 0.997f; i++)
 				Stick("right", Vector3.Cross(Eye(tank), aim).y > 0 ? Vector3.right : -1 * Vector3.right, 15 + 150 * (1 - Vector3.Dot(Eye(tank), aim)), 0.2f);
 			Run("stick right 0 0 0.1", "wait 1");
@@ -156,11 +156,9 @@ public class MenuTests : Game
 
 	static bool Fighting(Transform tank) { return Application.loadedLevelName == "Modern Local" && tank.GetComponentInChildren<Camera>() != null; }
 
-	static Vector3 Eye(Transform tank)
-	{
-		Vector3 f = tank.GetComponentInChildren<Camera>().transform.forward;
-		return new Vector3(f.x, 0, f.z).normalized;
-	}
+	static Vector3 Flat(Vector3 v) { return new Vector3(v.x, 0, v.z); }
+
+	static Vector3 Eye(Transform tank) { return Flat(tank.GetComponentInChildren<Camera>().transform.forward).normalized; }
 
 	static void Stick(string side, Vector3 world, float pixels, float seconds)
 	{

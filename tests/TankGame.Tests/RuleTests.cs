@@ -118,7 +118,6 @@ public class RuleTests : Game
 			MasterServer.ListRoom("TankOfMini 1vs1", r.Substring(0, r.LastIndexOf(' ')), int.Parse(places[0]), int.Parse(places[1]));
 		}
 		string said = Run("tap 1vs1", "wait 8");
-		System.IO.File.AppendAllText("/tmp/tgp/nc.log", "=== " + nat + " " + rooms + "\n" + said);
 		if (choice.StartsWith("host"))
 			Assert.Contains("net: room registered TankOfMini 1vs1 \"" + choice.Substring(5) + "\"", said);
 		else if (choice == "none")
