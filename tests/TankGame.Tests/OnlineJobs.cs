@@ -173,4 +173,18 @@ public class OnlineJobs : Game
 			bs.player01_score, bs.player02_score, bs.player03_score, bs.player04_score });
 		Assert.Equal(killsThenScores.Take(4), new[] { bs.player01_killtank, bs.player02_killtank, bs.player03_killtank, bs.player04_killtank });
 	}
+
+	[Fact]
+	public void M8_LeavingAnOnlineBattleShowsTheScoresAndBackCleansThemUp()
+	{
+		Battle();
+		string said = Run("tap Menu", "tap MainmenuButton");
+		Assert.Equal("EndMenu", Application.loadedLevelName);
+		Assert.Contains("net: disconnected", said);
+		Assert.True(On("disconnect"));
+		Assert.Equal("Tanker_1", Text("player01_name"));
+		Run("tap Back");
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.Equal("", Find<BatterScore>("NetWork").player01_name);
+	}
 }
