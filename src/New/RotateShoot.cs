@@ -182,6 +182,7 @@ public class RotateShootSkill : MonoBehaviour {
 		bulletobj.GetComponent<BulletProperty>().is_player = true;
 		
 		bulletobj.GetComponent<BulletProperty>().sender = sender;
+		bulletobj.GetComponent<BulletProperty>().playerTank = touchaddforce.playerCollider;
 		
 	}
 	

@@ -93,7 +93,8 @@ public class PlayerJobs : Stage
 		Assert.True(Until(() => p.hp == p.Max_hp, 3));
 		Run("wait 1");
 		Assert.Equal(p.Max_hp, p.hp);
-		Assert.True(Until(() => Obj("HPBox(Clone)") != null, 62));
+		Find<InstantiateHP>("InstantiateHP").time -= 60;
+		Assert.True(Until(() => Obj("HPBox(Clone)") != null, 1));
 		int hp = p.hp;
 		Run("stick left 40 60 1.4", "wait 0.5");
 		Assert.Null(Obj("HPBox(Clone)"));

@@ -146,6 +146,24 @@ public class RuleTests : Game
 	}
 
 	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void AIColliders_TowerBulletTakesTheTowerRule(bool big)
+	{
+		Stage.Mini(1, "MiniOfTank", 2);
+		Func<dynamic> target = () => big ? (dynamic)Stage.All<AIBigTankProperty>().FirstOrDefault() : Stage.All<AITankProperty>().FirstOrDefault(t => t.team == "B");
+		Assert.True(Stage.Until(() => target() != null, 25));
+		dynamic ai = target();
+		int was = ai.hp;
+		PaoProperty pao = Find<PaoProperty>("A_Pao1");
+		pao.OpenFire();
+		Stage.All<BulletProperty>().OrderBy(b => (b.transform.position - pao.firepoint.transform.position).magnitude).First().transform.position = ai.transform.position;
+		Run("wait 0.05");
+		Assert.Equal(was - GlobalStaticValue.s_grenadeDamage * 3, (int)ai.hp);
+		Assert.Equal("defensive tower", (string)ai.whoLastHit);
+	}
+
+	[Theory]
 	[InlineData(1, 1, 1, 1, 60, 200, 40, 200)]
 	[InlineData(5, 2, 2, 1, 35, 500, 50, 1000)]
 	[InlineData(12, 3, 3, 1, 35, 800, 64, 1000)]

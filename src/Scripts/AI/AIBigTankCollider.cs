@@ -34,7 +34,7 @@ public class AIBigTankCollider : MonoBehaviour
 				if (bp.team != AIbigTankproperty.team && AIbigTankproperty.hp > 0)
 				{
 					AIbigTankproperty.whoLastHit = bp.tankname;
-					networkView.RPC("AIBeHit", RPCMode.All, bp.tankname == "AITank" ? GlobalStaticValue.s_bulletDamage - 5 : bp.damage);
+					networkView.RPC("AIBeHit", RPCMode.All, bp.tankname == "AITank" ? GlobalStaticValue.s_bulletDamage - 5 : bp.tankname == "defensive tower" ? GlobalStaticValue.s_grenadeDamage * 3 : bp.damage);
 					if (bp.is_player)
 						PlayerHit(bp.sender, bp.damage, bp.playerTank);
 				}

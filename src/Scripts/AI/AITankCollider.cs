@@ -40,7 +40,7 @@ public class AITankCollider : MonoBehaviour {
 						this.networkView.RPC("AIBeHit", RPCMode.AllBuffered, GlobalStaticValue.s_bulletDamage-5);
 
 					}
-					else if (other_bp.tankname == "Pao")
+					else if (other_bp.tankname == "defensive tower")
 					{
 						AItankproperty.whoLastHit = other_bp.tankname;
 						this.networkView.RPC("AIBeHit", RPCMode.AllBuffered, GlobalStaticValue.s_grenadeDamage * 3);
@@ -114,7 +114,7 @@ public class AITankCollider : MonoBehaviour {
 						AItankproperty.whoLastHit = other_bp.tankname;
 						this.networkView.RPC("AIBeHit", RPCMode.AllBuffered, GlobalStaticValue.s_bulletDamage-5);
 					}
-					else if (other_bp.tankname == "Pao")
+					else if (other_bp.tankname == "defensive tower")
 					{
 						AItankproperty.whoLastHit = other_bp.tankname;
 						this.networkView.RPC("AIBeHit", RPCMode.AllBuffered, GlobalStaticValue.s_grenadeDamage * 3);

@@ -75,7 +75,7 @@ public class AIBigTankCollider_RealTank : MonoBehaviour
 							30
 						});
 					}
-					else if (bulletProperty.tankname == "Pao")
+					else if (bulletProperty.tankname == "defensive tower")
 					{
 						AIbigTankproperty.whoLastHit = bulletProperty.tankname;
 						networkView.RPC("AIBeHit", RPCMode.All, new object[1]
