@@ -109,6 +109,19 @@ public class WorldJobs : Stage
 	}
 
 	[Fact]
+	public void W5_NewYorkPlayerKilledLosesTheStage()
+	{
+		Mini(1, "NewYork");
+		BatterScore score = Find<BatterScore>("NetWork");
+		Assert.True(Until(() => Application.loadedLevelName == "EndMenu Local", 60));
+		Run("wait 0.1");
+		Assert.Equal("B", score.whoTeamWin);
+		Assert.True(On("lose"));
+		Assert.Equal(new[] { "1", "+0" }, new[] { Text("player01_death"), Text("player01_exp") });
+		Assert.Null(Pref("RealPassSceneLevel"));
+	}
+
+	[Fact]
 	public void W6_NewYorkCarsDriveTheCarPathShowAndDropABoxWhenShot()
 	{
 		Mini(1, "NewYork");

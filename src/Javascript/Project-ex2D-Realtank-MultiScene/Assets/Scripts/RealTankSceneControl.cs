@@ -10,8 +10,6 @@ public class RealTankSceneControl : MonoBehaviour
 
 	public int destroyNum;
 
-	public int playerDeathNum;
-
 	public bool is_StageEnd;
 
 	public virtual void Start()
@@ -37,7 +35,16 @@ public class RealTankSceneControl : MonoBehaviour
 
 	public virtual void PlayerIsDeath()
 	{
-		playerDeathNum++;
+		if (!is_StageEnd)
+		{
+			is_StageEnd = true;
+			BatterScore batterScore = GameObject.Find("NetWork").GetComponent<BatterScore>();
+			batterScore.networkView.RPC("RPCWhoTeamWin", RPCMode.AllBuffered, new object[1]
+			{
+				"B"
+			});
+			Application.LoadLevel("EndMenu Local");
+		}
 	}
 
 	public virtual void CountEnemy()
