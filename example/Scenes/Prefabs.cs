@@ -135,7 +135,7 @@ public static partial class Prefabs
 	{
 		Dictionary<string, object> refs = new Dictionary<string, object>();
 		NetworkView view = Add<NetworkView>(root);
-		Body(root, false).drag = 2;
+		Body(root, false).drag = 0.1f;
 		foreach (Type t in new[] { typeof(PlayerProperty), typeof(RayTouchSkillButton), typeof(PlayerTankMenu), typeof(RotateControl),
 			typeof(ChangeMaterial), typeof(TankRenderer), typeof(PlayerEquip), typeof(PlayerTankObjControl), typeof(CheckPlayerProperty),
 			typeof(PlayerDeathPunishment), typeof(PlayerSerializeNetworking), typeof(PlayerTankSound) })

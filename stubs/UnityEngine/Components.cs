@@ -36,7 +36,7 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		Material shared;
-		bool instanced;
+		[System.NonSerialized] bool instanced;
 		public bool enabled { get; set; } = true;
 		public Material sharedMaterial { get { return shared; } set { shared = value; instanced = false; } }
 		public Material material

@@ -383,7 +383,7 @@ namespace UnityEngine
 			{
 				List<FieldInfo> l = new List<FieldInfo>();
 				for (Type t = s.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
-					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) l.Add(f);
+					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) if (!f.IsNotSerialized) l.Add(f);
 				fields[s.GetType()] = fs = l.ToArray();
 			}
 			foreach (FieldInfo f in fs) f.SetValue(d, Remap(f.GetValue(s), f.GetValue(d), map));

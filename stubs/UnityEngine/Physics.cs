@@ -90,7 +90,7 @@ namespace UnityEngine
 			else if (mode == ForceMode.Impulse) velocity += force / mass;
 			else velocity += force;
 		}
-		void Land(float dy)
+		void Land(float dy, float dt)
 		{
 			Vector3 p = transform.position;
 			foreach (Collider c in Collider.all)
@@ -100,7 +100,9 @@ namespace UnityEngine
 				if (p.x < c.min.x || p.x > c.max.x || p.z < c.min.z || p.z > c.max.z || p.y >= c.max.y || p.y - dy < c.max.y - 0.5f) continue;
 				p.y = c.max.y;
 				transform.position = p;
-				velocity = new Vector3(velocity.x, 0, velocity.z);
+				Vector3 h = new Vector3(velocity.x, 0, velocity.z);
+				float slow = 9.81f * dt;
+				velocity = h.magnitude > slow ? h - h.normalized * slow : Vector3.zero;
 			}
 		}
 		internal void Step(float dt)
@@ -116,7 +118,7 @@ namespace UnityEngine
 			velocity = v;
 			if (isKinematic) return;
 			if (v.sqrMagnitude > 0) transform.position += v * dt;
-			if (useGravity) Land(v.y * dt);
+			if (useGravity) Land(v.y * dt, dt);
 			Vector3 w = angularVelocity;
 			if (freezeRotation) return;
 			if ((k & RigidbodyConstraints.FreezeRotationX) != 0) w.x = 0;

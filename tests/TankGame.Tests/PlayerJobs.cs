@@ -109,7 +109,7 @@ public class PlayerJobs : Stage
 	{
 		PlayerProperty p = Mini();
 		Assert.True(Until(() => Obj("SkillBox(Clone)") != null, 12));
-		Run("stick left 0 80 1.2", "wait 0.5");
+		Run("stick left 0 80 1", "wait 0.5");
 		Assert.Null(Obj("SkillBox(Clone)"));
 		GameObject button = Obj("SkillButton2");
 		Hide given = button.GetComponent<Hide>();
@@ -139,6 +139,8 @@ public class PlayerJobs : Stage
 		Assert.InRange(Time.time - t0, cd, cd + 0.3f);
 		Run("tap SkillButton1");
 		Assert.True(p.touchaddforce.is_speedup);
+		Run("tap Menu", "tap MainmenuButton", "tap Back", "tap VsPC", "tap MiniOfTank", "tap Stage01", "wait 3.5");
+		Assert.DoesNotContain("_TintColor", Run("show Tanker_1/TankUp/TurretPoint/Main Camera/SkillButton1"));
 	}
 
 	[Fact]

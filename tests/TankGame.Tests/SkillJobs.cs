@@ -86,6 +86,10 @@ public class SkillJobs : Stage
 		Assert.Equal(0.1f, p.rigidbody.drag);
 		Assert.Equal(RigidbodyConstraints.FreezeRotationY, p.rigidbody.constraints);
 		Assert.NotEqual(ground, p.transform.position.y);
+		Run("stick left 0 80 1", "wait 2");
+		Vector3 at = p.transform.position;
+		Run("wait 1");
+		Assert.Equal(at, p.transform.position);
 	}
 
 	[Fact]
