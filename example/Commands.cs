@@ -137,11 +137,11 @@ public class Commands
 			Say("note: the touch lands on " + (hit != null ? hit.name : "nothing"));
 		Vector2 s = new Vector2(at.x, at.y);
 		Input.mousePosition = new Vector3(at.x, at.y, 0);
-		Input.SetTouches(new Touch(0, s, TouchPhase.Began));
+		Input.SetTouches(new Touch(s, TouchPhase.Began));
 		Engine.Step();
 		Input.mousePosition = new Vector3(at.x, at.y, 0);
 		Input.SetMouseUp(0);
-		Input.SetTouches(new Touch(0, s, TouchPhase.Ended));
+		Input.SetTouches(new Touch(s, TouchPhase.Ended));
 		Engine.Step();
 		Frames(few);
 	}
@@ -149,14 +149,14 @@ public class Commands
 	static void Stick(bool right, float dx, float dy, float seconds)
 	{
 		Vector2 o = new Vector2(Screen.width * (right ? 0.75f : 0.25f), Screen.height * 0.35f), m = o + new Vector2(dx, dy);
-		Input.SetTouches(new Touch(0, o, TouchPhase.Began));
+		Input.SetTouches(new Touch(o, TouchPhase.Began));
 		Engine.Step();
 		for (int n = (int)Math.Round(seconds / Engine.frameTime); n > 0 && !Engine.quitRequested; n--)
 		{
-			Input.SetTouches(new Touch(0, m, TouchPhase.Moved));
+			Input.SetTouches(new Touch(m, TouchPhase.Moved));
 			Engine.Step();
 		}
-		Input.SetTouches(new Touch(0, m, TouchPhase.Ended));
+		Input.SetTouches(new Touch(m, TouchPhase.Ended));
 		Engine.Step();
 		Frames(few);
 	}

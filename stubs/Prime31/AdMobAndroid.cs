@@ -7,26 +7,20 @@ public enum AdMobAdPlacement { BottomCenter }
 
 public static class AdMobAndroid
 {
-	public static string publisherId;
 	public static bool bannerCreated, bannerShown;
-	public static AdMobAndroidAd bannerType;
-	public static AdMobAdPlacement bannerPlacement;
 
 	static AdMobAndroid()
 	{
-		Engine.resetting += () => { publisherId = null; bannerCreated = bannerShown = false; };
+		Engine.resetting += () => { bannerCreated = bannerShown = false; };
 	}
 
 	public static void init(string publisherId)
 	{
-		AdMobAndroid.publisherId = publisherId;
 		Engine.Output("ad: init " + publisherId);
 	}
 
 	public static void createBanner(AdMobAndroidAd type, AdMobAdPlacement placement)
 	{
-		bannerType = type;
-		bannerPlacement = placement;
 		bannerCreated = bannerShown = true;
 		Engine.Output("ad: banner " + type + " at " + placement + " shown");
 	}

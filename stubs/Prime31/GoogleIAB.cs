@@ -4,11 +4,8 @@ using UnityEngine;
 
 public static class GoogleIAB
 {
-	public static string publicKey;
-
 	public static void init(string publicKey)
 	{
-		GoogleIAB.publicKey = publicKey;
 		Engine.Output("iab: init");
 	}
 

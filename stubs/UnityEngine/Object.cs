@@ -12,7 +12,6 @@ namespace UnityEngine
 		internal bool destroyed;
 		string _name = "";
 		public virtual string name { get { return _name; } set { _name = value; } }
-		public int GetInstanceID() { return id; }
 		internal Object Copy() { Object o = (Object)MemberwiseClone(); o.id = ++nextId; return o; }
 		static bool Alive(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
 		public static implicit operator bool(Object o) { return Alive(o); }
@@ -56,7 +55,6 @@ namespace UnityEngine
 		public Transform transform { get { return _transform; } }
 		public GameObject gameObject { get { return this; } }
 		public string tag { get { return _tag; } set { _tag = value; } }
-		public bool CompareTag(string t) { return _tag == t; }
 		public bool activeSelf { get { return self; } }
 		public bool activeInHierarchy { get { return self && (_transform.parentT == null || _transform.parentT.go.activeInHierarchy); } }
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
@@ -70,7 +68,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public NetworkView networkView { get { return GetComponent<NetworkView>(); } }
@@ -149,12 +146,10 @@ namespace UnityEngine
 		public Transform transform { get { return go.transform; } }
 		public override string name { get { return go != null ? go.name : base.name; } set { if (go != null) go.name = value; else base.name = value; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
-		public bool CompareTag(string t) { return go.tag == t; }
 		public bool active { get { return go.active; } set { go.active = value; } }
 		public Rigidbody rigidbody { get { return go.rigidbody; } }
 		public Renderer renderer { get { return go.renderer; } }
 		public Collider collider { get { return go.collider; } }
-		public Camera camera { get { return go.camera; } }
 		public Animation animation { get { return go.animation; } }
 		public AudioSource audio { get { return go.audio; } }
 		public NetworkView networkView { get { return go.networkView; } }
@@ -195,7 +190,6 @@ namespace UnityEngine
 			return false;
 		}
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartRoutine(this, routine); }
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -244,8 +238,6 @@ namespace UnityEngine
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 		public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 		public Vector3 TransformPoint(Vector3 p)
 		{

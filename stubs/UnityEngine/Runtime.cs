@@ -14,7 +14,6 @@ namespace UnityEngine
 		public static float time { get { return (float)now; } }
 		public static float deltaTime { get; private set; }
 		public static int frameCount { get; private set; }
-		public static float fixedDeltaTime { get { return deltaTime; } }
 		public static float realtimeSinceStartup { get { return (float)real; } }
 		public static float timeSinceLevelLoad { get { return (float)(now - levelStart); } }
 		public static float timeScale { get { return scale; } set { scale = Math.Max(0, value); } }
@@ -27,7 +26,6 @@ namespace UnityEngine
 	{
 		public static string loadedLevelName { get; internal set; } = "";
 		public static int loadedLevel { get; internal set; } = -1;
-		public static bool isLoadingLevel { get { return Engine.nextLevel != null; } }
 		public static void LoadLevel(string name) { Engine.nextLevel = name; }
 		public static void LoadLevel(int index) { Engine.nextLevel = Engine.SceneName(index); }
 		public static void Quit() { PlayerPrefs.Flush(); Engine.Output("quit"); Engine.quitRequested = true; }
@@ -128,8 +126,7 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public Touch(int fingerId, Vector2 position, TouchPhase phase) { this.fingerId = fingerId; this.position = position; this.phase = phase; }
-		public int fingerId { get; private set; }
+		public Touch(Vector2 position, TouchPhase phase) { this.position = position; this.phase = phase; }
 		public Vector2 position { get; private set; }
 		public TouchPhase phase { get; private set; }
 	}

@@ -53,7 +53,6 @@ namespace UnityEngine
 			shown = null;
 		}
 
-		public bool isDone { get { return task.IsCompleted; } }
 		public override bool keepWaiting { get { Finish(); return !task.IsCompleted; } }
 		public string error { get { Finish(); return task.IsCompleted ? failure : null; } }
 		public string text { get { Finish(); return result ?? ""; } }

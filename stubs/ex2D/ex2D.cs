@@ -25,12 +25,10 @@ public class exSpriteBorder : exSpriteBase
 {
 	public float width { get; set; }
 	public exGUIBorder guiBorder { get; private set; }
-	public exAtlas atlas { get; private set; }
 	public int index { get; private set; }
 	public void SetBorder(exGUIBorder _border, exAtlas _atlas, int _index)
 	{
 		guiBorder = _border;
-		atlas = _atlas;
 		index = _index;
 	}
 }

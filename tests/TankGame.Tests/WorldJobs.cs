@@ -241,9 +241,9 @@ public class WorldJobs : Stage
 		Assert.Equal(3001, Obj("B_Pao1").transform.Find("Blood Volume/Background").renderer.material.renderQueue);
 		Assert.Equal(3001, Obj("Tower a").transform.Find("EnergyVolume/Background").renderer.material.renderQueue);
 		Vector2 stick = new Vector2(Screen.width * 0.75f, Screen.height * 0.35f);
-		Input.SetTouches(new Touch(0, stick, TouchPhase.Began));
+		Input.SetTouches(new Touch(stick, TouchPhase.Began));
 		Engine.Step();
-		Input.SetTouches(new Touch(0, stick, TouchPhase.Ended));
+		Input.SetTouches(new Touch(stick, TouchPhase.Ended));
 		Engine.Step();
 		Assert.NotNull(Obj("FireEffect(Clone)"));
 		Run("wait 0.06");

@@ -96,8 +96,7 @@ public class AIBigTankCollider : MonoBehaviour
 	[RPC]
 	public virtual void SetAITankMoveTarget()
 	{
-		if (i < AIbigTankproperty.pathPoint.Length - 1)
-			i++;
+		i++;
 		AIbigTankproperty.move_target = AIbigTankproperty.pathPoint[i];
 	}
 }

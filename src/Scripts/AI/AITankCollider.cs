@@ -220,7 +220,6 @@ public class AITankCollider : MonoBehaviour {
 	[RPC]
 	public virtual void SetAITankMoveTarget()
 	{
-		if (i < AItankproperty.pathPoint.Length - 1)
 		i ++;
 		AItankproperty.move_target = AItankproperty.pathPoint[i];
 	}
