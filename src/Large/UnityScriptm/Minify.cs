@@ -5,296 +5,450 @@ using m = RotateShootSkill;
 [Serializable()]
 public class l : MonoBehaviour
 {
-	public PlayerProperty playerproperty;
-	public Touchaddforce touchaddforce;
-	public PlayerTankSound playerTankSound;
-	public TankRenderer tankRenderer;
-	public GameObject whiteSmoke;
-	public GameObject tank_body;
-	public GameObject tank_turret;
-	public GameObject tank_gun;
-	public GameObject tank_turretpoint;
-	public GameObject speedUpEffect;
-	public bool @bool;
-	public bool bool2;
-	public int STATE = 1;
-	public Hide ownHideSkill;
-	public j ownLargenSkill;
-	public k ownLevitationSkill;
-	public m ownRotateShootSkill;
-	public string ownWhatSkill;
+    public PlayerProperty playerproperty;
+    public Touchaddforce touchaddforce;
+    public PlayerTankSound playerTankSound;
+    public TankRenderer tankRenderer;
+    public UnityEngine.GameObject whiteSmoke;
+    public UnityEngine.GameObject tank_body;
+    public UnityEngine.GameObject tank_turret;
+    public UnityEngine.GameObject tank_gun;
+    public UnityEngine.GameObject tank_turretpoint;
+    public UnityEngine.GameObject speedUpEffect;
+    public bool @bool;
+    public bool bool2;
+    public int STATE = 1;
+    public Hide ownHideSkill;
+    public j ownLargenSkill;
+    public k ownLevitationSkill;
+    public m ownRotateShootSkill;
+    public string ownWhatSkill;
+    public l()
+    {
+    }
 
-	public void Update()
-	{
-		if (@bool)
-		{
-			if (STATE == 1)
-			{
-				@bool = false;
-				if (speedUpEffect == null && transform.root.Find("TankDown/SpeedUpEffectPoint/SpeedUpEffect") != null)
-					speedUpEffect = transform.root.Find("TankDown/SpeedUpEffectPoint/SpeedUpEffect").gameObject;
-				if (speedUpEffect != null)
-					speedUpEffect.transform.localScale = new Vector3(1, 1, 1);
-				if (ownHideSkill == null && ownLargenSkill == null && ownLevitationSkill == null && ownRotateShootSkill == null)
-					CheckOwnSkill();
-				CheckSkillState(false);
-				Minify();
-				Invoke("Normal", 8);
-			}
-			else if (STATE == 2)
-			{
-				CancelInvoke("Normal");
-				Normal();
-				@bool = false;
-			}
-		}
-		if (STATE == 1 && touchaddforce.is_minify)
-			touchaddforce.is_minify = false;
-		if (playerproperty.STATE == 4)
-		{
-			if (bool2)
-			{
-				ResetMinify();
-				STATE = 1;
-				bool2 = false;
-				CancelInvoke("Normal");
-				No06(false);
-				No01(true);
-			}
-		}
-		else if (playerproperty.STATE == 0)
-			bool2 = true;
-	}
+    public void Update()
+    {
+        if (this.@bool)
+        {
+            if (this.STATE == 1)
+            {
+                this.@bool = false;
+                if (this.speedUpEffect == null && this.transform.root.Find("TankDown/SpeedUpEffectPoint/SpeedUpEffect") != null)
+                {
+                    this.speedUpEffect = this.transform.root.Find("TankDown/SpeedUpEffectPoint/SpeedUpEffect").gameObject;
+                }
+                if (this.speedUpEffect != null)
+                {
+                    this.speedUpEffect.transform.localScale = new Vector3(1, 1, 1);
+                }
+                if (this.ownHideSkill == null && this.ownLargenSkill == null && this.ownLevitationSkill == null && this.ownRotateShootSkill == null)
+                {
+                    this.CheckOwnSkill();
+                }
+                this.CheckSkillState(false);
+                this.Minify();
+                this.Invoke("Normal", 8);
+            }
+            else
+            {
+                if (this.STATE == 2)
+                {
+                    this.CancelInvoke("Normal");
+                    this.Normal();
+                    this.@bool = false;
+                }
+            }
+        }
+        if (this.STATE == 1 && this.touchaddforce.is_minify)
+        {
+            this.touchaddforce.is_minify = false;
+        }
+        if (this.playerproperty.STATE == 4)
+        {
+            if (this.bool2)
+            {
+                this.ResetMinify();
+                this.STATE = 1;
+                this.bool2 = false;
+                this.CancelInvoke("Normal");
+                this.tankRenderer.tankBodyNo06.active = false;
+                this.tankRenderer.tankBodyNo06_1.active = false;
+                this.tankRenderer.tankTurretNo06.active = false;
+                this.tankRenderer.tankBodyNo01.active = true;
+                this.tankRenderer.tankGunNo01.active = true;
+                this.tankRenderer.tankTurretNo01.active = true;
+            }
+        }
+        else
+        {
+            if (this.playerproperty.STATE == 0)
+            {
+                this.bool2 = true;
+            }
+        }
+    }
 
-	public void Normal()
-	{
-		ResetMinify();
-		if (ownHideSkill == null && ownLargenSkill == null && ownLevitationSkill == null && ownRotateShootSkill == null)
-			CheckOwnSkill();
-		CheckSkillState(false);
-		STATE = 1;
-	}
+    public void Normal()
+    {
+        this.ResetMinify();
+        if (this.ownHideSkill == null && this.ownLargenSkill == null && this.ownLevitationSkill == null && this.ownRotateShootSkill == null)
+        {
+            this.CheckOwnSkill();
+        }
+        this.CheckSkillState(false);
+        this.STATE = 1;
+    }
 
-	public void Minify()
-	{
-		tank_body.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
-		tank_turret.transform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
-		tank_gun.transform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
-		tank_turret.transform.localPosition = new Vector3(0, 1.14f, 0);
-		tank_turretpoint.transform.localPosition = new Vector3(0, 2.5f, 0);
-		tank_gun.transform.localPosition = new Vector3(0, 0.65f, 0.26f);
-		touchaddforce.is_minify = true;
-		STATE = 2;
-	}
+    public void Minify()
+    {
+        this.tank_body.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
+        this.tank_turret.transform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
+        this.tank_gun.transform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
+        this.tank_turret.transform.localPosition = new Vector3(0, 1.14f, 0);
+        this.tank_turretpoint.transform.localPosition = new Vector3(0, 2.5f, 0);
+        this.tank_gun.transform.localPosition = new Vector3(0, 0.65f, 0.26f);
+        this.touchaddforce.is_minify = true;
+        this.STATE = 2;
+    }
 
-	public void OnDestroy()
-	{
-		if (STATE == 2)
-			ResetMinify();
-		CheckSkillState(true);
-	}
+    public void OnDestroy()
+    {
+        if (this.STATE == 2)
+        {
+            this.ResetMinify();
+        }
+        this.CheckSkillState(true);
+    }
 
-	public void ResetMinify()
-	{
-		tank_turret.transform.localPosition = new Vector3(0, 2.27f, 0);
-		tank_turret.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
-		tank_body.transform.localScale = new Vector3(1, 1, 1);
-		tank_gun.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
-		tank_turretpoint.transform.localPosition = new Vector3(0, 3.6f, 0);
-		tank_gun.transform.localPosition = new Vector3(0, 1.3f, 0.52f);
-		touchaddforce.is_minify = false;
-	}
+    public void ResetMinify()
+    {
+        this.tank_turret.transform.localPosition = new Vector3(0, 2.27f, 0);
+        this.tank_turret.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
+        this.tank_body.transform.localScale = new Vector3(1, 1, 1);
+        this.tank_gun.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
+        this.tank_turretpoint.transform.localPosition = new Vector3(0, 3.6f, 0);
+        this.tank_gun.transform.localPosition = new Vector3(0, 1.3f, 0.52f);
+        this.touchaddforce.is_minify = false;
+    }
 
-	public void CheckOwnSkill()
-	{
-		if (transform.root.GetComponentInChildren<Hide>() != null)
-		{
-			ownHideSkill = transform.root.GetComponentInChildren<Hide>();
-			ownWhatSkill = "Hide";
-		}
-		else if (transform.root.GetComponentInChildren<j>() != null)
-		{
-			ownLargenSkill = transform.root.GetComponentInChildren<j>();
-			ownWhatSkill = "Largen";
-		}
-		else if (transform.root.GetComponentInChildren<k>() != null)
-		{
-			ownLevitationSkill = transform.root.GetComponentInChildren<k>();
-			ownWhatSkill = "Levitation";
-		}
-		else if (transform.root.GetComponentInChildren<m>() != null)
-		{
-			ownRotateShootSkill = transform.root.GetComponentInChildren<m>();
-			ownWhatSkill = "RotateShoot";
-		}
-		else
-			ownWhatSkill = "Nothing";
-	}
+    public void CheckOwnSkill()
+    {
+        if (this.transform.root.GetComponentInChildren<Hide>() != null)
+        {
+            this.ownHideSkill = this.transform.root.GetComponentInChildren<Hide>();
+            this.ownWhatSkill = "Hide";
+        }
+        else
+        {
+            if (this.transform.root.GetComponentInChildren<j>() != null)
+            {
+                this.ownLargenSkill = this.transform.root.GetComponentInChildren<j>();
+                this.ownWhatSkill = "Largen";
+            }
+            else
+            {
+                if (this.transform.root.GetComponentInChildren<k>() != null)
+                {
+                    this.ownLevitationSkill = this.transform.root.GetComponentInChildren<k>();
+                    this.ownWhatSkill = "Levitation";
+                }
+                else
+                {
+                    if (this.transform.root.GetComponentInChildren<m>() != null)
+                    {
+                        this.ownRotateShootSkill = this.transform.root.GetComponentInChildren<m>();
+                        this.ownWhatSkill = "RotateShoot";
+                    }
+                    else
+                    {
+                        this.ownWhatSkill = "Nothing";
+                    }
+                }
+            }
+        }
+    }
 
-	public void CheckSkillState(bool is_Destroy)
-	{
-		switch (ownWhatSkill)
-		{
-		case "Minify":
-			if (is_Destroy && STATE == 2)
-			{
-				WhiteSmoke();
-				No06(false);
-				No01(true);
-			}
-			break;
-		case "Nothing":
-			WhiteSmoke();
-			No06(STATE == 1);
-			No01(STATE != 1);
-			break;
-		case "Hide":
-			if (is_Destroy)
-			{
-				if (STATE == 2)
-				{
-					if (!ownHideSkill.bool2)
-						WhiteSmoke();
-					No06(false);
-					No01(true);
-				}
-			}
-			else if (STATE == 1)
-			{
-				if (!ownHideSkill.bool2)
-				{
-					WhiteSmoke();
-					No06(true);
-					No01(false);
-				}
-			}
-			else if (STATE == 2)
-			{
-				if (!ownHideSkill.bool2)
-					WhiteSmoke();
-				No06(false);
-				No01(true);
-			}
-			break;
-		case "Largen":
-			if (is_Destroy)
-			{
-				if (STATE == 2 && ownLargenSkill.STATE == 1)
-				{
-					WhiteSmoke();
-					No06(false);
-					No01(true);
-				}
-			}
-			else if (STATE == 1)
-			{
-				if (ownLargenSkill.STATE == 1)
-				{
-					WhiteSmoke();
-					No06(true);
-					No01(false);
-				}
-				else if (ownLargenSkill.STATE == 2)
-				{
-					WhiteSmoke();
-					No05(false);
-					No06(true);
-					ownLargenSkill.CancelInvoke("Normal");
-					ownLargenSkill.ResetLargen();
-					ownLargenSkill.STATE = 1;
-				}
-			}
-			else
-			{
-				WhiteSmoke();
-				No06(false);
-				if (ownLargenSkill.STATE == 1)
-					No01(true);
-				else
-					No05(true);
-			}
-			break;
-		case "Levitation":
-			if (is_Destroy)
-			{
-				if (ownLevitationSkill.STATE == 1)
-				{
-					No06(false);
-					No01(true);
-				}
-			}
-			else if (STATE == 1 || STATE == 2)
-			{
-				WhiteSmoke();
-				if (ownLevitationSkill.STATE == 1)
-				{
-					No06(STATE == 1);
-					No01(STATE != 1);
-				}
-			}
-			break;
-		case "RotateShoot":
-			if (is_Destroy)
-			{
-				if (!ownRotateShootSkill.bool2)
-				{
-					No06(false);
-					No01(true);
-				}
-			}
-			else if (STATE == 1)
-			{
-				WhiteSmoke();
-				if (!ownRotateShootSkill.bool2)
-				{
-					No06(true);
-					No01(false);
-				}
-			}
-			else if (STATE == 2)
-			{
-				WhiteSmoke();
-				No06(false);
-				if (!ownRotateShootSkill.bool2)
-					No01(true);
-				else
-					No03(true);
-			}
-			break;
-		}
-	}
-
-	void WhiteSmoke()
-	{
-		playerTankSound.WhiteSmokeSound();
-		UnityEngine.Object.Instantiate(whiteSmoke, transform.root.position, whiteSmoke.transform.rotation);
-	}
-
-	void No01(bool show)
-	{
-		tankRenderer.tankBodyNo01.active = show;
-		tankRenderer.tankGunNo01.active = show;
-		tankRenderer.tankTurretNo01.active = show;
-	}
-
-	void No03(bool show)
-	{
-		tankRenderer.tankBodyNo03.active = show;
-		tankRenderer.tankGunNo03.active = show;
-		tankRenderer.tankTurretNo03.active = show;
-	}
-
-	void No05(bool show)
-	{
-		tankRenderer.tankBodyNo05.active = show;
-		tankRenderer.tankGunNo05.active = show;
-		tankRenderer.tankTurretNo05.active = show;
-	}
-
-	void No06(bool show)
-	{
-		tankRenderer.tankBodyNo06.active = show;
-		tankRenderer.tankBodyNo06_1.active = show;
-		tankRenderer.tankTurretNo06.active = show;
-	}
+    public void CheckSkillState(System.Boolean is_Destroy)
+    {
+        var skill = this.ownWhatSkill;
+        if (skill == "Minify")
+        {
+            if (is_Destroy && this.STATE == 2)
+            {
+                this.playerTankSound.WhiteSmokeSound();
+                UnityEngine.Object.Instantiate(this.whiteSmoke, this.transform.root.position, this.whiteSmoke.transform.rotation);
+                this.tankRenderer.tankBodyNo06.active = false;
+                this.tankRenderer.tankBodyNo06_1.active = false;
+                this.tankRenderer.tankTurretNo06.active = false;
+                this.tankRenderer.tankBodyNo01.active = true;
+                this.tankRenderer.tankGunNo01.active = true;
+                this.tankRenderer.tankTurretNo01.active = true;
+            }
+        }
+        else
+        {
+            if (skill == "Nothing")
+            {
+                if (this.STATE == 1)
+                {
+                    this.playerTankSound.WhiteSmokeSound();
+                    UnityEngine.Object.Instantiate(this.whiteSmoke, this.transform.root.position, this.whiteSmoke.transform.rotation);
+                    this.tankRenderer.tankBodyNo06.active = true;
+                    this.tankRenderer.tankBodyNo06_1.active = true;
+                    this.tankRenderer.tankTurretNo06.active = true;
+                    this.tankRenderer.tankBodyNo01.active = false;
+                    this.tankRenderer.tankGunNo01.active = false;
+                    this.tankRenderer.tankTurretNo01.active = false;
+                }
+                else
+                {
+                    this.playerTankSound.WhiteSmokeSound();
+                    UnityEngine.Object.Instantiate(this.whiteSmoke, this.transform.root.position, this.whiteSmoke.transform.rotation);
+                    this.tankRenderer.tankBodyNo06.active = false;
+                    this.tankRenderer.tankBodyNo06_1.active = false;
+                    this.tankRenderer.tankTurretNo06.active = false;
+                    this.tankRenderer.tankBodyNo01.active = true;
+                    this.tankRenderer.tankGunNo01.active = true;
+                    this.tankRenderer.tankTurretNo01.active = true;
+                }
+            }
+            else
+            {
+                if (skill == "Hide")
+                {
+                    if (is_Destroy)
+                    {
+                        if (this.STATE == 2)
+                        {
+                            if (!this.ownHideSkill.bool2)
+                            {
+                                this.playerTankSound.WhiteSmokeSound();
+                                UnityEngine.Object.Instantiate(this.whiteSmoke, this.transform.root.position, this.whiteSmoke.transform.rotation);
+                            }
+                            this.tankRenderer.tankBodyNo06.active = false;
+                            this.tankRenderer.tankBodyNo06_1.active = false;
+                            this.tankRenderer.tankTurretNo06.active = false;
+                            this.tankRenderer.tankBodyNo01.active = true;
+                            this.tankRenderer.tankGunNo01.active = true;
+                            this.tankRenderer.tankTurretNo01.active = true;
+                        }
+                    }
+                    else
+                    {
+                        if (this.STATE == 1)
+                        {
+                            if (!this.ownHideSkill.bool2)
+                            {
+                                this.playerTankSound.WhiteSmokeSound();
+                                UnityEngine.Object.Instantiate(this.whiteSmoke, this.transform.root.position, this.whiteSmoke.transform.rotation);
+                                this.tankRenderer.tankBodyNo06.active = true;
+                                this.tankRenderer.tankBodyNo06_1.active = true;
+                                this.tankRenderer.tankTurretNo06.active = true;
+                                this.tankRenderer.tankBodyNo01.active = false;
+                                this.tankRenderer.tankGunNo01.active = false;
+                                this.tankRenderer.tankTurretNo01.active = false;
+                            }
+                        }
+                        else
+                        {
+                            if (this.STATE == 2)
+                            {
+                                if (!this.ownHideSkill.bool2)
+                                {
+                                    this.playerTankSound.WhiteSmokeSound();
+                                    UnityEngine.Object.Instantiate(this.whiteSmoke, this.transform.root.position, this.whiteSmoke.transform.rotation);
+                                }
+                                this.tankRenderer.tankBodyNo06.active = false;
+                                this.tankRenderer.tankBodyNo06_1.active = false;
+                                this.tankRenderer.tankTurretNo06.active = false;
+                                this.tankRenderer.tankBodyNo01.active = true;
+                                this.tankRenderer.tankGunNo01.active = true;
+                                this.tankRenderer.tankTurretNo01.active = true;
+                            }
+                        }
+                    }
+                }
+                else
+                {
+                    if (skill == "Largen")
+                    {
+                        if (is_Destroy)
+                        {
+                            if (this.STATE == 2 && this.ownLargenSkill.STATE == 1)
+                            {
+                                this.playerTankSound.WhiteSmokeSound();
+                                UnityEngine.Object.Instantiate(this.whiteSmoke, this.transform.root.position, this.whiteSmoke.transform.rotation);
+                                this.tankRenderer.tankBodyNo06.active = false;
+                                this.tankRenderer.tankBodyNo06_1.active = false;
+                                this.tankRenderer.tankTurretNo06.active = false;
+                                this.tankRenderer.tankBodyNo01.active = true;
+                                this.tankRenderer.tankGunNo01.active = true;
+                                this.tankRenderer.tankTurretNo01.active = true;
+                            }
+                        }
+                        else
+                        {
+                            if (this.STATE == 1)
+                            {
+                                if (this.ownLargenSkill.STATE == 1)
+                                {
+                                    this.playerTankSound.WhiteSmokeSound();
+                                    UnityEngine.Object.Instantiate(this.whiteSmoke, this.transform.root.position, this.whiteSmoke.transform.rotation);
+                                    this.tankRenderer.tankBodyNo06.active = true;
+                                    this.tankRenderer.tankBodyNo06_1.active = true;
+                                    this.tankRenderer.tankTurretNo06.active = true;
+                                    this.tankRenderer.tankBodyNo01.active = false;
+                                    this.tankRenderer.tankGunNo01.active = false;
+                                    this.tankRenderer.tankTurretNo01.active = false;
+                                }
+                                else
+                                {
+                                    if (this.ownLargenSkill.STATE == 2)
+                                    {
+                                        this.playerTankSound.WhiteSmokeSound();
+                                        UnityEngine.Object.Instantiate(this.whiteSmoke, this.transform.root.position, this.whiteSmoke.transform.rotation);
+                                        this.tankRenderer.tankBodyNo05.active = false;
+                                        this.tankRenderer.tankGunNo05.active = false;
+                                        this.tankRenderer.tankTurretNo05.active = false;
+                                        this.tankRenderer.tankBodyNo06.active = true;
+                                        this.tankRenderer.tankBodyNo06_1.active = true;
+                                        this.tankRenderer.tankTurretNo06.active = true;
+                                        this.ownLargenSkill.CancelInvoke("Normal");
+                                        this.ownLargenSkill.ResetLargen();
+                                        this.ownLargenSkill.STATE = 1;
+                                    }
+                                }
+                            }
+                            else
+                            {
+                                this.playerTankSound.WhiteSmokeSound();
+                                UnityEngine.Object.Instantiate(this.whiteSmoke, this.transform.root.position, this.whiteSmoke.transform.rotation);
+                                this.tankRenderer.tankBodyNo06.active = false;
+                                this.tankRenderer.tankBodyNo06_1.active = false;
+                                this.tankRenderer.tankTurretNo06.active = false;
+                                if (this.ownLargenSkill.STATE == 1)
+                                {
+                                    this.tankRenderer.tankBodyNo01.active = true;
+                                    this.tankRenderer.tankGunNo01.active = true;
+                                    this.tankRenderer.tankTurretNo01.active = true;
+                                }
+                                else
+                                {
+                                    this.tankRenderer.tankBodyNo05.active = true;
+                                    this.tankRenderer.tankGunNo05.active = true;
+                                    this.tankRenderer.tankTurretNo05.active = true;
+                                }
+                            }
+                        }
+                    }
+                    else
+                    {
+                        if (skill == "Levitation")
+                        {
+                            if (is_Destroy)
+                            {
+                                if (this.ownLevitationSkill.STATE == 1)
+                                {
+                                    this.tankRenderer.tankBodyNo06.active = false;
+                                    this.tankRenderer.tankBodyNo06_1.active = false;
+                                    this.tankRenderer.tankTurretNo06.active = false;
+                                    this.tankRenderer.tankBodyNo01.active = true;
+                                    this.tankRenderer.tankGunNo01.active = true;
+                                    this.tankRenderer.tankTurretNo01.active = true;
+                                }
+                            }
+                            else
+                            {
+                                if (this.STATE == 1 || this.STATE == 2)
+                                {
+                                    this.playerTankSound.WhiteSmokeSound();
+                                    UnityEngine.Object.Instantiate(this.whiteSmoke, this.transform.root.position, this.whiteSmoke.transform.rotation);
+                                    if (this.ownLevitationSkill.STATE == 1)
+                                    {
+                                        if (this.STATE == 1)
+                                        {
+                                            this.tankRenderer.tankBodyNo06.active = true;
+                                            this.tankRenderer.tankBodyNo06_1.active = true;
+                                            this.tankRenderer.tankTurretNo06.active = true;
+                                            this.tankRenderer.tankBodyNo01.active = false;
+                                            this.tankRenderer.tankGunNo01.active = false;
+                                            this.tankRenderer.tankTurretNo01.active = false;
+                                        }
+                                        else
+                                        {
+                                            this.tankRenderer.tankBodyNo06.active = false;
+                                            this.tankRenderer.tankBodyNo06_1.active = false;
+                                            this.tankRenderer.tankTurretNo06.active = false;
+                                            this.tankRenderer.tankBodyNo01.active = true;
+                                            this.tankRenderer.tankGunNo01.active = true;
+                                            this.tankRenderer.tankTurretNo01.active = true;
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                        else
+                        {
+                            if (skill == "RotateShoot")
+                            {
+                                if (is_Destroy)
+                                {
+                                    if (!this.ownRotateShootSkill.bool2)
+                                    {
+                                        this.tankRenderer.tankBodyNo06.active = false;
+                                        this.tankRenderer.tankBodyNo06_1.active = false;
+                                        this.tankRenderer.tankTurretNo06.active = false;
+                                        this.tankRenderer.tankBodyNo01.active = true;
+                                        this.tankRenderer.tankGunNo01.active = true;
+                                        this.tankRenderer.tankTurretNo01.active = true;
+                                    }
+                                }
+                                else
+                                {
+                                    if (this.STATE == 1)
+                                    {
+                                        this.playerTankSound.WhiteSmokeSound();
+                                        UnityEngine.Object.Instantiate(this.whiteSmoke, this.transform.root.position, this.whiteSmoke.transform.rotation);
+                                        if (!this.ownRotateShootSkill.bool2)
+                                        {
+                                            this.tankRenderer.tankBodyNo06.active = true;
+                                            this.tankRenderer.tankBodyNo06_1.active = true;
+                                            this.tankRenderer.tankTurretNo06.active = true;
+                                            this.tankRenderer.tankBodyNo01.active = false;
+                                            this.tankRenderer.tankGunNo01.active = false;
+                                            this.tankRenderer.tankTurretNo01.active = false;
+                                        }
+                                    }
+                                    else
+                                    {
+                                        if (this.STATE == 2)
+                                        {
+                                            this.playerTankSound.WhiteSmokeSound();
+                                            UnityEngine.Object.Instantiate(this.whiteSmoke, this.transform.root.position, this.whiteSmoke.transform.rotation);
+                                            this.tankRenderer.tankBodyNo06.active = false;
+                                            this.tankRenderer.tankBodyNo06_1.active = false;
+                                            this.tankRenderer.tankTurretNo06.active = false;
+                                            if (!this.ownRotateShootSkill.bool2)
+                                            {
+                                                this.tankRenderer.tankBodyNo01.active = true;
+                                                this.tankRenderer.tankGunNo01.active = true;
+                                                this.tankRenderer.tankTurretNo01.active = true;
+                                            }
+                                            else
+                                            {
+                                                this.tankRenderer.tankBodyNo03.active = true;
+                                                this.tankRenderer.tankGunNo03.active = true;
+                                                this.tankRenderer.tankTurretNo03.active = true;
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+        }
+    }
 }
