@@ -23,9 +23,9 @@ public class TestAddTypeNum : MonoBehaviour {
 			newVersion							= wUpdate.data;
 			
 			checkUpdateFinish					= true;
-			
-			wUpdate.Dispose();
 		}
+		
+		wUpdate.Dispose();
 	}
 	
 	public virtual string GetNewVersion () {
@@ -53,7 +53,8 @@ public class TestAddTypeNum : MonoBehaviour {
 		if(w.error != null)	{
 		}			
 		else {
-			w.Dispose();
 		}
+		
+		w.Dispose();
 	}
 }

@@ -36,7 +36,7 @@ public static partial class Scenes
 				Pao(t, t + "_Pao" + i, i == 1 ? -7 : 7, 22 * dir, local);
 			}
 			string c = t == "A" ? "Blue" : "Red";
-			scene["matMaterial_" + c] = new Material(c);
+			scene["matMaterial_" + c] = (Material)Resources.Load(c, typeof(Material));
 			scene["matTexture_" + c + "_Mini"] = scene["matTexture_" + c + "_Real"] = new Texture2D(1, 1);
 			if (t == "B")
 				Spawner(t, P.Part("B_BigTankBox", wall, 0, 0, -4).gameObject, P.BigAITank, true, local);

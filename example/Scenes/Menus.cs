@@ -124,8 +124,8 @@ public static partial class Scenes
 		mr.miniTanks = mini;
 		mr.realTanks = real;
 		mr.moerGamesIcon = more.AddComponent<MeshRenderer>();
-		mr.realIconMaterial = new Material("RealIcon");
-		mr.miniIconMaterial = new Material("MiniIcon");
+		mr.realIconMaterial = (Material)Resources.Load("RealIcon", typeof(Material));
+		mr.miniIconMaterial = (Material)Resources.Load("MiniIcon", typeof(Material));
 		mt.buttons = new[] { connect, mt.left.gameObject, mt.right.gameObject, Button("BuyExp", null, -8, 6), Button("SoundButton", null, 12, 8), more,
 			Button("ShowRoom", null, 12, -8), Button("LvUpTo30", null, -12, -8), Button("CleanData", null, -8, -8), Button("UnlockAllTank", null, -4, -8) };
 

@@ -42,7 +42,7 @@ public static partial class Prefabs
 		GameObject go = Obj(name, parent, x, y, z);
 		go.AddComponent<MeshFilter>();
 		Renderer r = go.AddComponent<MeshRenderer>();
-		r.material = new Material(name);
+		r.sharedMaterial = (Material)Resources.Load(name, typeof(Material));
 		return r;
 	}
 
@@ -104,7 +104,7 @@ public static partial class Prefabs
 					continue;
 				GameObject g = v as GameObject ?? (v is Component ? ((Component)v).gameObject : null);
 				if (g != null && !f.FieldType.IsInstanceOfType(v))
-					v = f.FieldType == typeof(GameObject) ? g : typeof(Component).IsAssignableFrom(f.FieldType) ? g.GetComponent(f.FieldType) : null;
+					v = f.FieldType == typeof(GameObject) ? (object)g : typeof(Component).IsAssignableFrom(f.FieldType) ? g.GetComponent(f.FieldType) : null;
 				if (v != null && f.FieldType.IsInstanceOfType(v))
 					f.SetValue(c, v);
 			}

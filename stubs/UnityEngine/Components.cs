@@ -80,7 +80,7 @@ namespace UnityEngine
 		public Vector2 mainTextureOffset { get; set; }
 		public int renderQueue { get; set; } = 2000;
 		Material() { }
-		public Material(string name) { this.name = name; }
+		internal Material(string name) { this.name = name; }
 		public Material(Material source)
 		{
 			name = source.name + " (Instance)";

@@ -17,9 +17,12 @@ public class OnlineJobs : Game
 		return said + Run("wait 4");
 	}
 
-	[Fact]
-	public void N1_RandomMatchHostsARoomWhenNoneFitsThenLoadsModern()
+	[Theory]
+	[InlineData(null)]
+	[InlineData("PublicIPNoServerStarted")]
+	public void N1_RandomMatchHostsARoomWhenNoneFitsThenLoadsModern(string nat)
 	{
+		Environment.SetEnvironmentVariable("TANKGAME_NAT", nat);
 		string said = Match();
 		Assert.Contains("net: room registered TankOfMini 1vs1 \"NAT fully\"", said);
 		Assert.Contains("scene: Loading", said);

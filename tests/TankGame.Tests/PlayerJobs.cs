@@ -162,6 +162,7 @@ public class PlayerJobs : Stage
 		Assert.False(On("ResumeButton"));
 		Run("tap Menu", "tap MainmenuButton");
 		Assert.Equal("EndMenu Local", Application.loadedLevelName);
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]

@@ -45,11 +45,11 @@ public class Connect : MonoBehaviour
 				int num = UnityEngine.Random.Range(0, 2);
 				if (num == 0)
 				{
-					connectToIP = GUILayout.TextField("192.168.1.113", GUILayout.MinWidth(100f));
+					connectToIP = "192.168.1.113";
 				}
 				else if (num == 1)
 				{
-					connectToIP = GUILayout.TextField("192.168.1.111", GUILayout.MinWidth(100f));
+					connectToIP = "192.168.1.111";
 				}
 			}
 			GUILayout.EndHorizontal();

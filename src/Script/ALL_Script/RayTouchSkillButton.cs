@@ -133,6 +133,7 @@ public class RayTouchSkillButton : MonoBehaviour
 									}
 									else if (Application.loadedLevelName == "Modern Local" || Application.loadedLevelName == "RealTank_Modern")
 									{
+										Time.timeScale = 1;
 										Application.LoadLevel("EndMenu Local");
 									}
 								}

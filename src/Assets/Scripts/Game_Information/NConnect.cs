@@ -179,7 +179,7 @@ public class NConnect : MonoBehaviour
 			CancelInvoke("NatCapable");
 			UndeterminedTime = 0;
 			is_TestNatCapableAgain = false;
-		}else if(Checker == ConnectionTesterStatus.PublicIPIsConnectable)
+		}else if(Checker == ConnectionTesterStatus.PublicIPIsConnectable || Checker == ConnectionTesterStatus.PublicIPNoServerStarted)
 		{
 			//IP is UNLIMITED
 			
