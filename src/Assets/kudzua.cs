@@ -50,11 +50,20 @@ public class k : MonoBehaviour
 				}
 				break;
 			case 2:
+				CheckSkillState(false);
 				STATE = 1;
 				@bool = false;
 				tank_root.rigidbody.freezeRotation = false;
 				tank_root.rigidbody.constraints = RigidbodyConstraints.FreezeRotationY;
 				ResetLevitation();
+				if (speedUpEffect != null)
+				{
+					Renderer[] tmp_Renderers1 = speedUpEffect.GetComponentsInChildren<Renderer>();
+					for (int i = 0, isEnd = tmp_Renderers1.Length; i < isEnd; ++i)
+					{
+						tmp_Renderers1[i].renderer.enabled = true;
+					}
+				}
 				break;
 			}
 		}
@@ -212,7 +221,7 @@ public class k : MonoBehaviour
 			}
 			break;
 		case "Nothing":
-			if (STATE == 1)
+			if (STATE == 1 && !is_Destroy)
 			{
 				playerTankSound.WhiteSmokeSound();
 				Instantiate(whiteSmoke, transform.root.position, whiteSmoke.transform.rotation);
@@ -223,7 +232,7 @@ public class k : MonoBehaviour
 				tankRenderer.tankBodyNo01.active = false;
 				tankRenderer.tankGunNo01.active = false;
 				tankRenderer.tankTurretNo01.active = false;
-			} else {
+			} else if (STATE == 2) {
 				playerTankSound.WhiteSmokeSound();
 				Instantiate(whiteSmoke, transform.root.position, whiteSmoke.transform.rotation);
 				tankRenderer.tankBodyNo02_1.active = false;

@@ -241,7 +241,7 @@ public class RotateShootSkill : MonoBehaviour {
 				tankRenderer.tankBodyNo01.active = true;
 				tankRenderer.tankGunNo01.active = true;
 				tankRenderer.tankTurretNo01.active = true;
-			}else{
+			}else if (is_Destroy == false) {
 				playerTankSound.WhiteSmokeSound();
 				Instantiate(whiteSmoke,transform.root.position,whiteSmoke.transform.rotation);
 				tankRenderer.tankBodyNo03.active = true;

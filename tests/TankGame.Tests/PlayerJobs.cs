@@ -44,6 +44,12 @@ public class PlayerJobs : Stage
 		Vector3 from = b.transform.position;
 		Engine.Step();
 		Assert.True((b.transform.position - from).magnitude > 4);
+		Vector2 left = new Vector2(Screen.width * 0.25f, Screen.height * 0.35f), right = new Vector2(Screen.width * 0.75f, Screen.height * 0.35f);
+		yaw = turret.eulerAngles.y;
+		Input.SetTouches(new Touch(left, TouchPhase.Began), new Touch(right, TouchPhase.Began));
+		Engine.Step();
+		Until(() => { Input.SetTouches(new Touch(left, TouchPhase.Moved), new Touch(right + new Vector2(100, 0), TouchPhase.Moved)); return false; }, 1);
+		Assert.InRange(turret.eulerAngles.y - yaw, 30, 45);
 	}
 
 	[Fact]

@@ -66,6 +66,9 @@ public class SkillJobs : Stage
 		Run("stick left 0 80 1", "wait 1.1", "stick right 0 0 0");
 		Assert.True((p.transform.position - at).magnitude > 3);
 		Assert.Equal(p.atk, All<BulletProperty>().Last(b => b.is_player).damage);
+		p.GetComponent<RayTouchSkillButton>().largenCD = 3;
+		Run("tap SkillButton1", "wait 3.5", "tap SkillButton1", "wait 5");
+		Assert.Equal(new[] { "BodyNo01", "GunNo01", "TurretNo01" }, Model(p));
 	}
 
 	[Fact]
@@ -90,6 +93,11 @@ public class SkillJobs : Stage
 		Vector3 at = p.transform.position;
 		Run("wait 1");
 		Assert.Equal(at, p.transform.position);
+		p.GetComponent<RayTouchSkillButton>().levitationCD = 3;
+		Run("tap SkillButton1", "wait 3.5", "tap SkillButton1");
+		Assert.Equal(new[] { "BodyNo01", "GunNo01", "TurretNo01" }, Model(p));
+		Run("tap Menu", "tap MainmenuButton");
+		Assert.Null(Obj("WhiteSmoke(Clone)"));
 	}
 
 	[Fact]
@@ -106,6 +114,8 @@ public class SkillJobs : Stage
 		Assert.InRange(Time.time - t0, 7.85f, 8.15f);
 		Assert.Equal(new[] { "BodyNo01", "GunNo01", "TurretNo01" }, Model(p));
 		Assert.Equal(1, Part(p, "TankDown/Body").localScale.x);
+		Run("tap Menu", "tap MainmenuButton");
+		Assert.Null(Obj("WhiteSmoke(Clone)"));
 	}
 
 	[Fact]
@@ -124,6 +134,8 @@ public class SkillJobs : Stage
 		Assert.True(Until(() => !p.touchaddforce.is_rotateShoot, 5));
 		Assert.Equal(new[] { "BodyNo01", "GunNo01", "TurretNo01" }, Model(p));
 		Assert.True(Obj("SkillButton1").collider.enabled);
+		Run("tap Menu", "tap MainmenuButton");
+		Assert.Null(Obj("WhiteSmoke(Clone)"));
 	}
 
 	[Fact]

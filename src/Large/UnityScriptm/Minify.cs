@@ -190,7 +190,7 @@ public class l : MonoBehaviour
         {
             if (skill == "Nothing")
             {
-                if (this.STATE == 1)
+                if (this.STATE == 1 && !is_Destroy)
                 {
                     this.playerTankSound.WhiteSmokeSound();
                     UnityEngine.Object.Instantiate(this.whiteSmoke, this.transform.root.position, this.whiteSmoke.transform.rotation);
@@ -201,7 +201,7 @@ public class l : MonoBehaviour
                     this.tankRenderer.tankGunNo01.active = false;
                     this.tankRenderer.tankTurretNo01.active = false;
                 }
-                else
+                else if (this.STATE == 2)
                 {
                     this.playerTankSound.WhiteSmokeSound();
                     UnityEngine.Object.Instantiate(this.whiteSmoke, this.transform.root.position, this.whiteSmoke.transform.rotation);

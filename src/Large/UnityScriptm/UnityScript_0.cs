@@ -61,6 +61,7 @@ public class j : MonoBehaviour
             {
                 if (this.STATE == 2)
                 {
+                    this.CancelInvoke("Normal");
                     this.Normal();
                     this.@bool = false;
                 }
@@ -217,7 +218,7 @@ public class j : MonoBehaviour
         {
             if (skill == "Nothing")
             {
-                if (this.STATE == 1)
+                if (this.STATE == 1 && !is_Destroy)
                 {
                     this.playerTankSound.WhiteSmokeSound();
                     UnityEngine.Object.Instantiate(this.whiteSmoke, this.transform.root.position, this.whiteSmoke.transform.rotation);
@@ -228,7 +229,7 @@ public class j : MonoBehaviour
                     this.tankRenderer.tankGunNo01.active = false;
                     this.tankRenderer.tankTurretNo01.active = false;
                 }
-                else
+                else if (this.STATE == 2)
                 {
                     this.playerTankSound.WhiteSmokeSound();
                     UnityEngine.Object.Instantiate(this.whiteSmoke, this.transform.root.position, this.whiteSmoke.transform.rotation);

@@ -182,8 +182,11 @@ public class Hide : MonoBehaviour {
 			}
 			break;
 		case "Nothing":
-			playerTankSound.WhiteSmokeSound();
-			Instantiate(whiteSmoke,transform.root.position,whiteSmoke.transform.rotation);
+			if(is_Destroy == false || bool2 == temp)
+			{
+				playerTankSound.WhiteSmokeSound();
+				Instantiate(whiteSmoke,transform.root.position,whiteSmoke.transform.rotation);
+			}
 			break;
 		case "Minify":
 			if(is_Destroy == true)		//移除技能时

@@ -187,7 +187,7 @@ public class Touchaddforce : MonoBehaviour {
 
 			///Ended
 
-			if (Input.touches[i].phase == TouchPhase.Ended) {
+			if (Input.touches[i].phase == TouchPhase.Ended || Input.touches[i].phase == TouchPhase.Canceled) {
 				
 				if(whoisthefirst == L && Input.touchCount == 1){	
 					if(pressingL == 1)
@@ -425,6 +425,7 @@ public class Touchaddforce : MonoBehaviour {
 
 				StartCoroutine(CheckTouchCount());
 			}
+		}
 			
 			if(pressingL == 1){
 				playerTankSound.StartMoveSound();
@@ -507,7 +508,6 @@ public class Touchaddforce : MonoBehaviour {
 					}
 				}
 			}
-		}
 		
 		if(tankturret_updown.transform.localEulerAngles.x < 360 && tankturret_updown.transform.localEulerAngles.x > 320){
 			float TEMP01 = 0;

@@ -10,6 +10,7 @@ public class GrenadeProperty : MonoBehaviour
     public GameObject boom;
     public bool is_network;
     public bool is_player;
+    public bool is_boom;
     public NetworkPlayer sender;
     public virtual void Start()
     {
@@ -51,6 +52,9 @@ public class GrenadeProperty : MonoBehaviour
     }
     public virtual void DestroyBullet()
     {
+        if (is_boom)
+            return;
+        is_boom = true;
         Object.Instantiate(boom, transform.position, transform.rotation);
         gameObject.GetComponent<BoxCollider>().size = new Vector3(20,20,5);
         Object.Destroy(gameObject,1);
