@@ -35,7 +35,7 @@ public class Pao_Radar : MonoBehaviour
 				if(tanks.Count > 0)
 				{
 					foreach(GameObject tank in tanks)
-						if(tank.gameObject == other.gameObject)
+						if(tank == other.gameObject)
 						check = false;
 					
 					if(check)
@@ -53,7 +53,7 @@ public class Pao_Radar : MonoBehaviour
 				if(tanks.Count > 0)
 				{
 					foreach(GameObject tank in tanks)		
-						if(tank.gameObject == other.gameObject)
+						if(tank == other.gameObject)
 						check = false;
 					
 					if(check)

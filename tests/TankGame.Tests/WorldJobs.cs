@@ -213,6 +213,20 @@ public class WorldJobs : Stage
 	}
 
 	[Fact]
+	public void W9_TowerWonBackFromTeamBTakesItsBoxBonus()
+	{
+		Mini();
+		TankBoxCapture_Local tower = Find<TankBoxCapture_Local>("Tower a");
+		Assert.True(Until(() => tower.whoTeamCapture == "B" && tower.whoTeamEnter == "", 50));
+		Assert.Equal(2, Find<Start_point_Local>("B_TankBox1").tanknumber);
+		All<AIBigTankCollider>().Single().networkView.RPC("AIBeHit", RPCMode.All, 1000);
+		Run("stick left -80 0 0.45", "stick left 0 80 2.9");
+		Assert.True(Until(() => tower.energy <= 0, 15));
+		Run("wait 0.5");
+		Assert.Equal(new[] { 1, 1 }, new[] { Find<Start_point_Local>("A_TankBox1").tanknumber, Find<Start_point_Local>("B_TankBox1").tanknumber });
+	}
+
+	[Fact]
 	public void W10_WallsGatesAndPopGunRiseAndFall()
 	{
 		PlayerProperty p = Mini();

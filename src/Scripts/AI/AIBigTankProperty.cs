@@ -347,6 +347,8 @@ public class AIBigTankProperty : MonoBehaviour
 					tanks.Add(temp);
 
 					enemy = (GameObject)tanks[0];
+					if (enemy != null)
+						this.networkView.RPC("SetEnemy", RPCMode.Others, enemy.networkView.viewID);
 				}
 				
 			}
@@ -363,6 +365,7 @@ public class AIBigTankProperty : MonoBehaviour
 			if ((GameObject)tanks[i] == null)
 			{
 				tanks.RemoveAt(i);
+				i--;
 			}
 		}
 	}
@@ -374,6 +377,7 @@ public class AIBigTankProperty : MonoBehaviour
 		{
 			CancelInvoke("ResetEnemy");
 			InvokeRepeating("LookAtMoveTarget", 0, 1);
+			@bool = true;
 			bool2 = true;
 			STATE = MOVE;
 			
@@ -404,6 +408,8 @@ public class AIBigTankProperty : MonoBehaviour
 						tanks.Add(temp);
 
 						enemy = (GameObject)tanks[0];
+						if (enemy != null)
+							this.networkView.RPC("SetEnemy", RPCMode.Others, enemy.networkView.viewID);
 					}
 
 				}
@@ -436,6 +442,12 @@ public class AIBigTankProperty : MonoBehaviour
 	public virtual void SetEnemy(NetworkViewID ID)
 	{
 		this.enemy = NetworkView.Find(ID).gameObject;
+	}
+
+	[RPC]
+	public virtual void ClearEnemy()
+	{
+		this.enemy = null;
 	}
 
 	[RPC]

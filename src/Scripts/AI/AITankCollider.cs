@@ -176,7 +176,7 @@ public class AITankCollider : MonoBehaviour {
 		if (AItankproperty.hp <= 0)				  //判断是否被杀
 		{
             batterScore.networkView.RPC("RPCAITankIsDeath", RPCMode.AllBuffered, AItankproperty.whoLastHit, 10);
-			this.networkView.RPC("DestroyAITank", RPCMode.All);
+			this.networkView.RPC("DestroyAITank", RPCMode.AllBuffered);
 		}
 		
 	}

@@ -351,10 +351,12 @@ public void OnTriggerEnter (Collider other){
 						//   显示出材质的亮光球体   
 						glowLight_blue.active = true;
 						//  开启看到跑动光线的方法   
+						CancelInvoke ("GlowLight_Blue_Offset");
 						InvokeRepeating ("GlowLight_Blue_Offset", 0.05f, 0.05f);
 				} else if (teamName == "B") {
 						glowLight_red.active = true;
 						//  开启看到跑动光线的方法   
+						CancelInvoke ("GlowLight_Red_Offset");
 						InvokeRepeating ("GlowLight_Red_Offset", 0.05f, 0.05f);
 				}
 		}

@@ -172,6 +172,10 @@ public class AITankProperty : MonoBehaviour {
 						if(enemy!=null)
 							networkView.RPC("SetEnemy", RPCMode.Others, enemy.networkView.viewID);
 					}
+					if(tanks.Count == 0){
+						this.enemy = null;
+						networkView.RPC("ClearEnemy", RPCMode.Others);
+					}
 				}
 			}
 		}
@@ -194,6 +198,10 @@ public class AITankProperty : MonoBehaviour {
 	[RPC]
 	public void SetEnemy (NetworkViewID ID){
 		enemy = NetworkView.Find (ID).gameObject;
+	}
+	[RPC]
+	public void ClearEnemy (){
+		enemy = null;
 	}
 	[RPC]
 	public void GetAITankPathPoint(){

@@ -6,8 +6,10 @@ public class CheckEnemyOut : MonoBehaviour {
 	
 	public void OnTriggerExit (Collider other) {
 		if(Network.isServer){
-			if(other.gameObject == AIbigTankProperty.enemy)
+			if(other.gameObject == AIbigTankProperty.enemy){
 				AIbigTankProperty.enemy = null;
+				AIbigTankProperty.networkView.RPC("ClearEnemy", RPCMode.Others);
+			}
 		}
 	}
 }

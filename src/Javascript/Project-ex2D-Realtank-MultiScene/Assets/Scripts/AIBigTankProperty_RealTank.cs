@@ -391,6 +391,7 @@ public class AIBigTankProperty_RealTank : MonoBehaviour
 			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(tanks[i], (object)null))
 			{
 				tanks.RemoveAt(i);
+				i--;
 			}
 		}
 	}
@@ -402,6 +403,7 @@ public class AIBigTankProperty_RealTank : MonoBehaviour
 		{
 			CancelInvoke("ResetEnemy");
 			InvokeRepeating("LookAtMoveTarget", (float)0, (float)1);
+			@bool = true;
 			bool2 = true;
 			STATE = MOVE;
 		}

@@ -163,6 +163,10 @@ public class PaoProperty : MonoBehaviour
                                 networkView.RPC("SetPaoEnemy",RPCMode.Others,new object[]{enemy.networkView.viewID});
                             }
                         }
+                        if (tanks.Count == 0) {
+                            enemy = null;
+                            networkView.RPC("ClearPaoEnemy",RPCMode.Others);
+                        }
                     }
                 }
             }
@@ -181,13 +185,19 @@ public class PaoProperty : MonoBehaviour
                 tanks.RemoveAt(0);
                 tanks.Add(front);
                 enemy = ((GameObject)(tanks[0]));
+                if (enemy != null) {
+                    networkView.RPC("SetPaoEnemy",RPCMode.Others,new object[]{enemy.networkView.viewID});
+                }
             }
         }
     }
     public virtual void CheckArr()
     {
         for (int counter = 0; counter < tanks.Count; counter++) {
-            if ((GameObject)tanks[counter] == null) tanks.RemoveAt(counter);
+            if ((GameObject)tanks[counter] == null) {
+                tanks.RemoveAt(counter);
+                counter--;
+            }
         }
     }
     public virtual int PaoLevelHp()
@@ -224,5 +234,10 @@ public class PaoProperty : MonoBehaviour
     public virtual void SetPaoEnemy(NetworkViewID ID)
     {
         enemy = NetworkView.Find(ID).gameObject;
+    }
+    [RPC]
+    public virtual void ClearPaoEnemy()
+    {
+        enemy = null;
     }
 }

@@ -158,11 +158,13 @@ public class TankBoxCapture_Local : MonoBehaviour
 			if(gameObject.name == "Tower a")
 			{
 				StaticSceneObj.GetATankBox1().GetComponent<Start_point_Local>().tanknumber = Level();
+				StaticSceneObj.GetBTankBox1().GetComponent<Start_point_Local>().tanknumber = AILevel();
 				notCapture = false;
 			}
 			else if(gameObject.name == "Tower b")
 			{
-				StaticSceneObj.GetATankBox2().GetComponent<Start_point_Local>().tanknumber = AILevel();
+				StaticSceneObj.GetATankBox2().GetComponent<Start_point_Local>().tanknumber = Level();
+				StaticSceneObj.GetBTankBox2().GetComponent<Start_point_Local>().tanknumber = AILevel();
 				notCapture = false;
 			}
 		}
@@ -422,11 +424,13 @@ public class TankBoxCapture_Local : MonoBehaviour
 		{
 			glowLight_blue.active = true;
 			// 小光柱这个是运动的
+			CancelInvoke("GlowLight_Blue_Offset");
 			InvokeRepeating("GlowLight_Blue_Offset", 0.05f, 0.05f);
 		}
 		else if(teamName == "B")
 		{
 			glowLight_red.active = true;
+			CancelInvoke("GlowLight_Red_Offset");
 			InvokeRepeating("GlowLight_Red_Offset", 0.05f, 0.05f);
 		}
 	}
