@@ -52,8 +52,6 @@ public class TestAddTypeNum : MonoBehaviour {
 		
 		if(w.error != null)	{
 		}			
-		else {
-		}
 		
 		w.Dispose();
 	}
