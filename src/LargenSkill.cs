@@ -1,9 +1,8 @@
 using System;
 using UnityEngine;
-using m = RotateShootSkill;
 
 [Serializable()]
-public class j : MonoBehaviour
+public class LargenSkill : MonoBehaviour
 {
     public PlayerProperty playerproperty;
     public Touchaddforce touchaddforce;
@@ -22,13 +21,10 @@ public class j : MonoBehaviour
     public bool bool2;
     public int STATE = 1;
     public Hide ownHideSkill;
-    public l ownMinifySkill;
-    public k ownLevitationSkill;
-    public m ownRotateShootSkill;
+    public MinifySkill ownMinifySkill;
+    public LevitationSkill ownLevitationSkill;
+    public RotateShootSkill ownRotateShootSkill;
     public string ownWhatSkill;
-    public j()
-    {
-    }
 
     public void Update()
     {
@@ -169,23 +165,23 @@ public class j : MonoBehaviour
         }
         else
         {
-            if (this.transform.root.GetComponentInChildren<l>() != null)
+            if (this.transform.root.GetComponentInChildren<MinifySkill>() != null)
             {
-                this.ownMinifySkill = this.transform.root.GetComponentInChildren<l>();
+                this.ownMinifySkill = this.transform.root.GetComponentInChildren<MinifySkill>();
                 this.ownWhatSkill = "Minify";
             }
             else
             {
-                if (this.transform.root.GetComponentInChildren<k>() != null)
+                if (this.transform.root.GetComponentInChildren<LevitationSkill>() != null)
                 {
-                    this.ownLevitationSkill = this.transform.root.GetComponentInChildren<k>();
+                    this.ownLevitationSkill = this.transform.root.GetComponentInChildren<LevitationSkill>();
                     this.ownWhatSkill = "Levitation";
                 }
                 else
                 {
-                    if (this.transform.root.GetComponentInChildren<m>() != null)
+                    if (this.transform.root.GetComponentInChildren<RotateShootSkill>() != null)
                     {
-                        this.ownRotateShootSkill = this.transform.root.GetComponentInChildren<m>();
+                        this.ownRotateShootSkill = this.transform.root.GetComponentInChildren<RotateShootSkill>();
                         this.ownWhatSkill = "RotateShoot";
                     }
                     else

@@ -1,9 +1,8 @@
 using System;
 using UnityEngine;
-using m = RotateShootSkill;
 
 [Serializable()]
-public class l : MonoBehaviour
+public class MinifySkill : MonoBehaviour
 {
     public PlayerProperty playerproperty;
     public Touchaddforce touchaddforce;
@@ -19,13 +18,10 @@ public class l : MonoBehaviour
     public bool bool2;
     public int STATE = 1;
     public Hide ownHideSkill;
-    public j ownLargenSkill;
-    public k ownLevitationSkill;
-    public m ownRotateShootSkill;
+    public LargenSkill ownLargenSkill;
+    public LevitationSkill ownLevitationSkill;
+    public RotateShootSkill ownRotateShootSkill;
     public string ownWhatSkill;
-    public l()
-    {
-    }
 
     public void Update()
     {
@@ -141,23 +137,23 @@ public class l : MonoBehaviour
         }
         else
         {
-            if (this.transform.root.GetComponentInChildren<j>() != null)
+            if (this.transform.root.GetComponentInChildren<LargenSkill>() != null)
             {
-                this.ownLargenSkill = this.transform.root.GetComponentInChildren<j>();
+                this.ownLargenSkill = this.transform.root.GetComponentInChildren<LargenSkill>();
                 this.ownWhatSkill = "Largen";
             }
             else
             {
-                if (this.transform.root.GetComponentInChildren<k>() != null)
+                if (this.transform.root.GetComponentInChildren<LevitationSkill>() != null)
                 {
-                    this.ownLevitationSkill = this.transform.root.GetComponentInChildren<k>();
+                    this.ownLevitationSkill = this.transform.root.GetComponentInChildren<LevitationSkill>();
                     this.ownWhatSkill = "Levitation";
                 }
                 else
                 {
-                    if (this.transform.root.GetComponentInChildren<m>() != null)
+                    if (this.transform.root.GetComponentInChildren<RotateShootSkill>() != null)
                     {
-                        this.ownRotateShootSkill = this.transform.root.GetComponentInChildren<m>();
+                        this.ownRotateShootSkill = this.transform.root.GetComponentInChildren<RotateShootSkill>();
                         this.ownWhatSkill = "RotateShoot";
                     }
                     else

@@ -1,7 +1,4 @@
 using UnityEngine;
-using Minify = l;
-using Largen = j;
-using Levitation = k;
 
 [System.Serializable]
 public class RotateShootSkill : MonoBehaviour {
@@ -29,9 +26,9 @@ public class RotateShootSkill : MonoBehaviour {
 	
 	
 	public Hide ownHideSkill;
-	public Minify ownMinifySkill;
-	public Largen ownLargenSkill;
-	public Levitation ownLevitationSkill;
+	public MinifySkill ownMinifySkill;
+	public LargenSkill ownLargenSkill;
+	public LevitationSkill ownLevitationSkill;
 	public string ownWhatSkill;
 	
 	// Update is called once per frame
@@ -201,14 +198,14 @@ public class RotateShootSkill : MonoBehaviour {
 		if (transform.root.GetComponentInChildren<Hide>() != null) {
 			ownHideSkill = transform.root.GetComponentInChildren<Hide>();
 			ownWhatSkill = "Hide";
-		}else if(transform.root.GetComponentInChildren<Minify>() != null) {
-			ownMinifySkill = transform.root.GetComponentInChildren<Minify>();
+		}else if(transform.root.GetComponentInChildren<MinifySkill>() != null) {
+			ownMinifySkill = transform.root.GetComponentInChildren<MinifySkill>();
 			ownWhatSkill = "Minify";
-		}else if(transform.root.GetComponentInChildren<Largen>() != null) {
-			ownLargenSkill = transform.root.GetComponentInChildren<Largen>();
+		}else if(transform.root.GetComponentInChildren<LargenSkill>() != null) {
+			ownLargenSkill = transform.root.GetComponentInChildren<LargenSkill>();
 			ownWhatSkill = "Largen";
-		}else if(transform.root.GetComponentInChildren<Levitation>() != null) {
-			ownLevitationSkill = transform.root.GetComponentInChildren<Levitation>();
+		}else if(transform.root.GetComponentInChildren<LevitationSkill>() != null) {
+			ownLevitationSkill = transform.root.GetComponentInChildren<LevitationSkill>();
 			ownWhatSkill = "Levitation";
 		}else
 			ownWhatSkill = "Nothing";

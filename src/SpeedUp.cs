@@ -13,9 +13,9 @@ public class SpeedUp : MonoBehaviour {
 	public GameObject						speedUpEffectObj;
 	
 	public Hide								ownHideSkill;
-	public j								ownLargenSkill;
-	public l								ownMinifySkill;
-	public k								ownLevitationSkill;
+	public LargenSkill						ownLargenSkill;
+	public MinifySkill						ownMinifySkill;
+	public LevitationSkill					ownLevitationSkill;
 	
 	public string							ownWhatSkill;
 	
@@ -72,23 +72,23 @@ public class SpeedUp : MonoBehaviour {
 			ownWhatSkill							= "Hide";
 		}
 		
-		else if ( transform.root.GetComponentInChildren<j>() ) {
+		else if ( transform.root.GetComponentInChildren<LargenSkill>() ) {
 			
-			ownLargenSkill							= transform.root.GetComponentInChildren<j>();
+			ownLargenSkill							= transform.root.GetComponentInChildren<LargenSkill>();
 			
 			ownWhatSkill							= "Largen";
 		}
 		
-		else if ( transform.root.GetComponentInChildren<l>() ) {
+		else if ( transform.root.GetComponentInChildren<MinifySkill>() ) {
 			
-			ownMinifySkill							= transform.root.GetComponentInChildren<l>();
+			ownMinifySkill							= transform.root.GetComponentInChildren<MinifySkill>();
 			
 			ownWhatSkill							= "Minify";
 		}
 		
-		else if ( transform.root.GetComponentInChildren<k>() ) {
+		else if ( transform.root.GetComponentInChildren<LevitationSkill>() ) {
 			
-			ownLevitationSkill						= transform.root.GetComponentInChildren<k>();
+			ownLevitationSkill						= transform.root.GetComponentInChildren<LevitationSkill>();
 			
 			ownWhatSkill							= "Levitation";
 		}

@@ -124,7 +124,7 @@ public static partial class Prefabs
 		"BodyNo03", "GunNo03", "TurretNo03", "BodyNo04", "TurretNo04", "BodyNo05", "GunNo05", "TurretNo05", "BodyNo06", "BodyNo06_1", "TurretNo06" };
 	static readonly string[] matParts = { "Body01", "Gun01", "Turret01", "Body02", "Body02_01", "Body02_02", "Gun02",
 		"Body03", "Gun03", "Turret03", "Body04", "Turret04", "Body05", "Gun05", "Turret05", "Body06", "Body06_01", "Turret06" };
-	static readonly Type[] skills = { null, typeof(SpeedUp), typeof(k), typeof(RotateShootSkill), typeof(Hide), typeof(j), typeof(l), typeof(GrenadeBomb) };
+	static readonly Type[] skills = { null, typeof(SpeedUp), typeof(LevitationSkill), typeof(RotateShootSkill), typeof(Hide), typeof(LargenSkill), typeof(MinifySkill), typeof(GrenadeBomb) };
 
 	static GameObject Tank(int n)
 	{
@@ -167,7 +167,7 @@ public static partial class Prefabs
 		Add<BloodVolumeWithPlayer>(Bar(blood, out size));
 		exSpriteFont playerName = Font(blood, "PlayerName", 0, 0.6f, 0, "");
 		playerName.enabled = false;
-		Add<e>(Part("Tracks", down, 0, 0.2f, 0).gameObject);
+		Add<TracksRotate>(Part("Tracks", down, 0, 0.2f, 0).gameObject);
 
 		GameObject up = Obj("TankUp", root, 0, 0, 0);
 		GameObject turret = Obj("Turret", up, 0, 2.27f, 0);

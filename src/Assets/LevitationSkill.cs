@@ -1,8 +1,7 @@
 using UnityEngine;
-using m = RotateShootSkill;
 
 [System.Serializable]
-public class k : MonoBehaviour
+public class LevitationSkill : MonoBehaviour
 {
 	public PlayerProperty playerproperty;
 	public Touchaddforce touchaddforce;
@@ -15,9 +14,9 @@ public class k : MonoBehaviour
 	public float time = 0.0f;
 	public int STATE = 1;
 	public Hide ownHideSkill = null;
-	public l ownMinifySkill = null;
-	public j ownLargenSkill = null;
-	public m ownRotateShootSkill = null;
+	public MinifySkill ownMinifySkill = null;
+	public LargenSkill ownLargenSkill = null;
+	public RotateShootSkill ownRotateShootSkill = null;
 	public string ownWhatSkill = null;
 	
 	public virtual void  FixedUpdate ()
@@ -184,14 +183,14 @@ public class k : MonoBehaviour
 		{
 			ownHideSkill = transform.root.GetComponentInChildren<Hide>();
 			ownWhatSkill = "Hide";
-		} else if (transform.root.GetComponentInChildren<l>() != null) {
-			ownMinifySkill = transform.root.GetComponentInChildren<l>();
+		} else if (transform.root.GetComponentInChildren<MinifySkill>() != null) {
+			ownMinifySkill = transform.root.GetComponentInChildren<MinifySkill>();
 			ownWhatSkill = "Minify";
-		} else if (transform.root.GetComponentInChildren<j>() != null) {
-			ownLargenSkill = transform.root.GetComponentInChildren<j>();
+		} else if (transform.root.GetComponentInChildren<LargenSkill>() != null) {
+			ownLargenSkill = transform.root.GetComponentInChildren<LargenSkill>();
 			ownWhatSkill = "Largen";
-		} else if (transform.root.GetComponentInChildren<m>() != null) {
-			ownRotateShootSkill = transform.root.GetComponentInChildren<m>();
+		} else if (transform.root.GetComponentInChildren<RotateShootSkill>() != null) {
+			ownRotateShootSkill = transform.root.GetComponentInChildren<RotateShootSkill>();
 			ownWhatSkill = "RotateShoot";
 		} else {
 			ownWhatSkill = "Nothing";

@@ -1,7 +1,4 @@
 using UnityEngine;
-using MinifySkill = l;
-using LargenSkill = j;
-using LevitationSkill = k;
 using System.Collections;
 
 [System.Serializable]

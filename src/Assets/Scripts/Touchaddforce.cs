@@ -1,5 +1,4 @@
 using UnityEngine;
-using m = RotateShootSkill;
 using System.Collections;
 
 [System.Serializable]
@@ -7,7 +6,7 @@ public class Touchaddforce : MonoBehaviour {
 	public PlayerProperty playerproperty;
 	public PlayerTankSound playerTankSound;
 	public RayTouchSkillButton rayTouchSkillButton;
-	public m rotateShoot;
+	public RotateShootSkill rotateShoot;
 
 	public float screenSize;
 

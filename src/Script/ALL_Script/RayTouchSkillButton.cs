@@ -1,9 +1,5 @@
 using System;
 using UnityEngine;
-using SkillLargen = j;
-using SkillMinify = l;
-using SkillLevitation = k;
-using SkillRotateShoot = RotateShootSkill;
 using Boo.Lang.Runtime;
 using UnityScript.Lang;
 using System.Runtime.CompilerServices;
@@ -66,10 +62,6 @@ public class RayTouchSkillButton : MonoBehaviour
 	public bool buttonTouchDownBool;
 
 	public exSpriteFont sensitivity;
-
-	public RayTouchSkillButton()
-	{
-	}
 
 	public virtual void Awake()
 	{
@@ -162,7 +154,7 @@ public class RayTouchSkillButton : MonoBehaviour
 									Player_Information.SetTurretRotationSpeed(touchaddforce.playerPrefs_TurretRotationSpeed);
 								}
 
-								if (k.collider.gameObject.GetComponent<SkillLargen>() != null)
+								if (k.collider.gameObject.GetComponent<LargenSkill>() != null)
 								{
 									if (!bool1)
 									{
@@ -173,7 +165,7 @@ public class RayTouchSkillButton : MonoBehaviour
 									}
 								}
 								
-								if (k.collider.gameObject.GetComponent<SkillMinify>() != null)
+								if (k.collider.gameObject.GetComponent<MinifySkill>() != null)
 								{
 									if (!bool2)
 									{
@@ -206,7 +198,7 @@ public class RayTouchSkillButton : MonoBehaviour
 									}
 								}
 								
-								if (k.collider.gameObject.GetComponent<SkillLevitation>() != null)
+								if (k.collider.gameObject.GetComponent<LevitationSkill>() != null)
 								{
 									if (!bool5)
 									{
@@ -217,7 +209,7 @@ public class RayTouchSkillButton : MonoBehaviour
 									}
 								}
 								
-								if (k.collider.gameObject.GetComponent<SkillRotateShoot>() != null)
+								if (k.collider.gameObject.GetComponent<RotateShootSkill>() != null)
 								{
 									if (!bool6)
 									{
@@ -247,15 +239,15 @@ public class RayTouchSkillButton : MonoBehaviour
 		
 		if( bool1 && Time.time - time1 > largenCD ){
 			bool1 = false;
-			if( GetComponentInChildren<SkillLargen>() != null ){
-				GetComponentInChildren<SkillLargen>().gameObject.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(0.5f, 0.5f, 0.5f, 0.5f));
+			if( GetComponentInChildren<LargenSkill>() != null ){
+				GetComponentInChildren<LargenSkill>().gameObject.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(0.5f, 0.5f, 0.5f, 0.5f));
 			}
 		}
 		
 		if( bool2 && Time.time -time2 > minifyCD ){
 			bool2 = false;
-			if( GetComponentInChildren<SkillMinify>() != null ){
-				GetComponentInChildren<SkillMinify>().gameObject.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(0.5f, 0.5f, 0.5f, 0.5f));
+			if( GetComponentInChildren<MinifySkill>() != null ){
+				GetComponentInChildren<MinifySkill>().gameObject.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(0.5f, 0.5f, 0.5f, 0.5f));
 			}
 		}
 		
@@ -275,15 +267,15 @@ public class RayTouchSkillButton : MonoBehaviour
 		
 		if( bool5 && Time.time -time5 > levitationCD ){
 			bool5 = false;
-			if( GetComponentInChildren<SkillLevitation>() != null ){
-				GetComponentInChildren<SkillLevitation>().gameObject.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(0.5f, 0.5f, 0.5f, 0.5f));
+			if( GetComponentInChildren<LevitationSkill>() != null ){
+				GetComponentInChildren<LevitationSkill>().gameObject.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(0.5f, 0.5f, 0.5f, 0.5f));
 			}
 		}
 		
 		if( bool6 && Time.time -time6 > rotateShootCD ){
 			bool6 = false;
-			if( GetComponentInChildren<SkillRotateShoot>() != null ){
-				GetComponentInChildren<SkillRotateShoot>().gameObject.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(0.5f, 0.5f, 0.5f, 0.5f));
+			if( GetComponentInChildren<RotateShootSkill>() != null ){
+				GetComponentInChildren<RotateShootSkill>().gameObject.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(0.5f, 0.5f, 0.5f, 0.5f));
 			}
 		}
 		
@@ -298,13 +290,13 @@ public class RayTouchSkillButton : MonoBehaviour
 	[RPC]
 	public virtual void RPCMinify(string rootname, string collidername)
 	{
-		transform.Find(RuntimeServices.op_Addition("TankUp/TurretPoint/Main Camera/", collidername)).GetComponent<SkillMinify>().@bool = true;
+		transform.Find(RuntimeServices.op_Addition("TankUp/TurretPoint/Main Camera/", collidername)).GetComponent<MinifySkill>().@bool = true;
 	}
 
 	[RPC]
 	public virtual void RPCLargen(string rootname, string collidername)
 	{
-		transform.Find(RuntimeServices.op_Addition("TankUp/TurretPoint/Main Camera/", collidername)).GetComponent<SkillLargen>().@bool = true;
+		transform.Find(RuntimeServices.op_Addition("TankUp/TurretPoint/Main Camera/", collidername)).GetComponent<LargenSkill>().@bool = true;
 	}
 	
 	[RPC]
@@ -316,7 +308,7 @@ public class RayTouchSkillButton : MonoBehaviour
 	[RPC]
 	public virtual void RPCLevitation(string rootname, string collidername)
 	{
-		transform.Find(RuntimeServices.op_Addition("TankUp/TurretPoint/Main Camera/", collidername)).GetComponent<SkillLevitation>().@bool = true;
+		transform.Find(RuntimeServices.op_Addition("TankUp/TurretPoint/Main Camera/", collidername)).GetComponent<LevitationSkill>().@bool = true;
 	}
 	
 	[RPC]
@@ -328,7 +320,7 @@ public class RayTouchSkillButton : MonoBehaviour
 	[RPC]
 	public virtual void RPCRotateShoot(string rootname, string collidername, NetworkPlayer info)
 	{
-		SkillRotateShoot skillRotateShoot = transform.Find(RuntimeServices.op_Addition("TankUp/TurretPoint/Main Camera/", collidername)).GetComponent<SkillRotateShoot>();
+		RotateShootSkill skillRotateShoot = transform.Find(RuntimeServices.op_Addition("TankUp/TurretPoint/Main Camera/", collidername)).GetComponent<RotateShootSkill>();
 		skillRotateShoot.@bool = true;
 		skillRotateShoot.sender = info;
 	}

@@ -11,10 +11,6 @@ public class RotateControl : MonoBehaviour
 
 	public float minHeight;
 
-	public RotateControl()
-	{
-	}
-	
 	public virtual void Start()
 	{
 		if (GetComponent<NetworkView>().isMine) 

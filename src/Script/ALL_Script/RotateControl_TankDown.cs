@@ -11,10 +11,6 @@ public class RotateControl_TankDown : MonoBehaviour
 
 	public float minHeight;
 
-	public RotateControl_TankDown()
-	{
-	}
-	
 	public virtual void Start()
 	{
 		if (GetComponent<NetworkView>().isMine) 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using m = RotateShootSkill;
 [System.Serializable]
 public partial class ChangeSkill : MonoBehaviour 
 {
@@ -53,16 +52,16 @@ public partial class ChangeSkill : MonoBehaviour
 			obj.AddComponent(typeof(Hide));
 			break;
 		case 3:
-			obj.AddComponent(typeof(j));
+			obj.AddComponent(typeof(LargenSkill));
 			break;
 		case 4:
-			obj.AddComponent(typeof(k));
+			obj.AddComponent(typeof(LevitationSkill));
 			break;
 		case 5:
-			obj.AddComponent(typeof(l));
+			obj.AddComponent(typeof(MinifySkill));
 			break;
 		case 6:
-			obj.AddComponent(typeof(m));
+			obj.AddComponent(typeof(RotateShootSkill));
 			break;
 		case 7:
 			obj.AddComponent(typeof(SpeedUp));
@@ -89,29 +88,29 @@ public partial class ChangeSkill : MonoBehaviour
 			target.renderer.material.SetColor("_TintColor",new Color(0.5f,0.5f,0.5f,0.5f));
 			Destroy(target.GetComponent<Hide>());
 		}
-		else if(target.GetComponent<j>() != null)
+		else if(target.GetComponent<LargenSkill>() != null)
 		{
-			target.GetComponent<j>().ownWhatSkill = "Largen";
+			target.GetComponent<LargenSkill>().ownWhatSkill = "Largen";
 			target.renderer.material.SetColor("_TintColor",new Color(0.5f,0.5f,0.5f,0.5f));
-			Destroy(target.GetComponent<j>());
+			Destroy(target.GetComponent<LargenSkill>());
 		}
-		else if(target.GetComponent<k>() != null)
+		else if(target.GetComponent<LevitationSkill>() != null)
 		{
-			target.GetComponent<k>().ownWhatSkill = "Levitation";
+			target.GetComponent<LevitationSkill>().ownWhatSkill = "Levitation";
 			target.renderer.material.SetColor("_TintColor",new Color(0.5f,0.5f,0.5f,0.5f));
-			Destroy(target.GetComponent<k>());
+			Destroy(target.GetComponent<LevitationSkill>());
 		}
-		else if(target.GetComponent<l>() != null)
+		else if(target.GetComponent<MinifySkill>() != null)
 		{
-			target.GetComponent<l>().ownWhatSkill = "Minify";
+			target.GetComponent<MinifySkill>().ownWhatSkill = "Minify";
 			target.renderer.material.SetColor("_TintColor",new Color(0.5f,0.5f,0.5f,0.5f));
-			Destroy(target.GetComponent<l>());
+			Destroy(target.GetComponent<MinifySkill>());
 		}
-		else if(target.GetComponent<m>() != null)
+		else if(target.GetComponent<RotateShootSkill>() != null)
 		{
-			target.GetComponent<m>().ownWhatSkill = "RotateShoot";
+			target.GetComponent<RotateShootSkill>().ownWhatSkill = "RotateShoot";
 			target.renderer.material.SetColor("_TintColor",new Color(0.5f,0.5f,0.5f,0.5f));
-			Destroy(target.GetComponent<m>());
+			Destroy(target.GetComponent<RotateShootSkill>());
 		}
 		else if(target.GetComponent<SpeedUp>() != null)
 		{
