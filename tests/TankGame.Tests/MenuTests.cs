@@ -5,7 +5,7 @@ using Xunit;
 public class MenuTests : Game
 {
 	[Fact]
-	public void M1_LogoLoadsProfileStartsBannerAndBillingThenMainMenu()
+	public void LogoLoadsProfileStartsBannerAndBillingThenMainMenu()
 	{
 		PlayerPrefs.SetString("PlayerName", "Ann");
 		PlayerPrefs.SetString("Experience", DataEncryption.InfoEncryptionExp(3500));
@@ -26,7 +26,7 @@ public class MenuTests : Game
 	}
 
 	[Fact]
-	public void M2_FirstRunRefusesBadNameSavesGoodOneAndNextRunSkipsTheWall()
+	public void FirstRunRefusesBadNameSavesGoodOneAndNextRunSkipsTheWall()
 	{
 		Begin("wait 1", "tap Textfield_userName", "type bad name!", "tap confirm");
 		Assert.Equal(Color.red, Find<exSpriteFont>("Message").topColor);
@@ -44,7 +44,7 @@ public class MenuTests : Game
 	}
 
 	[Fact]
-	public void M3_LeftRightShowOwnershipButtonsPerTank()
+	public void LeftRightShowOwnershipButtonsPerTank()
 	{
 		Player();
 		InstantiatePlayer ip = Find<InstantiatePlayer>("NetWork");
@@ -64,7 +64,7 @@ public class MenuTests : Game
 	}
 
 	[Fact]
-	public void M4_BuyGoesToBillingWhichAnswersUnpaid()
+	public void BuyGoesToBillingWhichAnswersUnpaid()
 	{
 		Player();
 		Run("wait 3");
@@ -79,7 +79,7 @@ public class MenuTests : Game
 	}
 
 	[Fact]
-	public void M5_SoundStoreLinkAndRoomList()
+	public void SoundStoreLinkAndRoomList()
 	{
 		Player();
 		AudioSource bgm = Obj("MenuBGM").GetComponent<AudioSource>();
@@ -101,7 +101,7 @@ public class MenuTests : Game
 	}
 
 	[Fact]
-	public void M6_StageSelectStartsUnlockedStageOnly()
+	public void StageSelectStartsUnlockedStageOnly()
 	{
 		PlayerPrefs.SetInt("PassSceneLevel", 1);
 		Player();
@@ -121,7 +121,7 @@ public class MenuTests : Game
 	}
 
 	[Fact]
-	public void M7_WonNewStageGivesExpAndUnlocksTheNext()
+	public void WonNewStageGivesExpAndUnlocksTheNext()
 	{
 		PlayerPrefs.SetString("Experience", DataEncryption.InfoEncryptionExp(83950));
 		PlayerPrefs.SetString("Level", DataEncryption.InfoEncryptionLevel(29));

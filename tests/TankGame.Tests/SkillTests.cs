@@ -3,12 +3,12 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class SkillJobs : Stage
+public class SkillTests : Stage
 {
 	static string[] Model(PlayerProperty p) { return p.tankRenderer.tankRendererArray_mini.Where(Shown).Select(r => r.name.Replace("_mini", "")).ToArray(); }
 
 	[Fact]
-	public void P8_GrenadeBarrageThrowsSixRisingVolleysThatBlastAnEnemyTower()
+	public void GrenadeBarrageThrowsSixRisingVolleysThatBlastAnEnemyTower()
 	{
 		PlayerProperty p = Mini(7);
 		Run("stick left 0 80 3.5");
@@ -30,7 +30,7 @@ public class SkillJobs : Stage
 	}
 
 	[Fact]
-	public void P9_HideDarkensTankAndBarsAndLiftsItsColliderForThreeSeconds()
+	public void HideDarkensTankAndBarsAndLiftsItsColliderForThreeSeconds()
 	{
 		PlayerProperty p = Mini(4);
 		Renderer bar = Part(p, "TankDown/Blood Volume With Player/Background").renderer;
@@ -47,7 +47,7 @@ public class SkillJobs : Stage
 	}
 
 	[Fact]
-	public void P10_LargenGrowsTheTankStopsItsDrivingAndShotsDo250ForEightSeconds()
+	public void LargenGrowsTheTankStopsItsDrivingAndShotsDo250ForEightSeconds()
 	{
 		PlayerProperty p = Mini(5);
 		Run("tap SkillButton1");
@@ -72,7 +72,7 @@ public class SkillJobs : Stage
 	}
 
 	[Fact]
-	public void P11_LevitationLiftsTheTankToHoverHeightForTenSeconds()
+	public void LevitationLiftsTheTankToHoverHeightForTenSeconds()
 	{
 		PlayerProperty p = Mini(2, "NewYork");
 		float ground = p.transform.position.y;
@@ -101,7 +101,7 @@ public class SkillJobs : Stage
 	}
 
 	[Fact]
-	public void P12_MinifyShrinksTheTankAndCutsItsShotsForEightSeconds()
+	public void MinifyShrinksTheTankAndCutsItsShotsForEightSeconds()
 	{
 		PlayerProperty p = Mini(6);
 		Run("tap SkillButton1");
@@ -119,7 +119,7 @@ public class SkillJobs : Stage
 	}
 
 	[Fact]
-	public void P13_RotateShootTurnsTheNextShotIntoAFanOfTwelve()
+	public void RotateShootTurnsTheNextShotIntoAFanOfTwelve()
 	{
 		PlayerProperty p = Mini(3);
 		Run("tap SkillButton1");
@@ -139,7 +139,7 @@ public class SkillJobs : Stage
 	}
 
 	[Fact]
-	public void P14_SpeedUpRaisesTankSpeedWithAFlickeringFlameForFiveSeconds()
+	public void SpeedUpRaisesTankSpeedWithAFlickeringFlameForFiveSeconds()
 	{
 		PlayerProperty p = Mini();
 		Run("tap SkillButton1");

@@ -2,10 +2,10 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class PlayerJobs : Stage
+public class PlayerTests : Stage
 {
 	[Fact]
-	public void P1_TankSpawnsAtBornPointWithLevelStatsTeamColoursAndOwnHud()
+	public void TankSpawnsAtBornPointWithLevelStatsTeamColoursAndOwnHud()
 	{
 		PlayerPrefs.SetString("Experience", DataEncryption.InfoEncryptionExp(3500));
 		PlayerPrefs.SetString("Level", DataEncryption.InfoEncryptionLevel(3));
@@ -26,7 +26,7 @@ public class PlayerJobs : Stage
 	}
 
 	[Fact]
-	public void P2_LeftStickDrivesRightStickAimsAndItsReleaseFiresAnAtkBullet()
+	public void LeftStickDrivesRightStickAimsAndItsReleaseFiresAnAtkBullet()
 	{
 		PlayerProperty p = Mini();
 		Vector3 at = p.transform.position;
@@ -53,7 +53,7 @@ public class PlayerJobs : Stage
 	}
 
 	[Fact]
-	public void P3_EnemyTowerBulletLowersHpBarAndShowsPopupWithoutTrippingAntiCheat()
+	public void EnemyTowerBulletLowersHpBarAndShowsPopupWithoutTrippingAntiCheat()
 	{
 		PlayerProperty p = Mini();
 		Run("stick left 0 80 4.4");
@@ -67,7 +67,7 @@ public class PlayerJobs : Stage
 	}
 
 	[Fact]
-	public void P4_DeathExplodesCreditsTheKillerHidesAndRespawnsAtBornPointAfterPenalty()
+	public void DeathExplodesCreditsTheKillerHidesAndRespawnsAtBornPointAfterPenalty()
 	{
 		PlayerProperty p = Mini();
 		Run("stick left 0 80 4.4");
@@ -91,7 +91,7 @@ public class PlayerJobs : Stage
 	}
 
 	[Fact]
-	public void P5_HpZoneHealsUpToMaxAndTheHpBoxGivesFifty()
+	public void HpZoneHealsUpToMaxAndTheHpBoxGivesFifty()
 	{
 		PlayerProperty p = Mini();
 		p.hp -= 3;
@@ -111,7 +111,7 @@ public class PlayerJobs : Stage
 	}
 
 	[Fact]
-	public void P6_SkillBoxGivesTheChangeButtonAWorkingSkill()
+	public void SkillBoxGivesTheChangeButtonAWorkingSkill()
 	{
 		PlayerProperty p = Mini();
 		Assert.True(Until(() => Obj("SkillBox(Clone)") != null, 12));
@@ -129,7 +129,7 @@ public class PlayerJobs : Stage
 	}
 
 	[Fact]
-	public void P7_SkillButtonActivatesItsSkillAndGreysUntilItsCooldownEnds()
+	public void SkillButtonActivatesItsSkillAndGreysUntilItsCooldownEnds()
 	{
 		PlayerProperty p = Mini();
 		float cd = p.GetComponent<RayTouchSkillButton>().speedUpCD, t0 = Time.time;
@@ -150,7 +150,7 @@ public class PlayerJobs : Stage
 	}
 
 	[Fact]
-	public void P15_MenuPausesChangesSensitivityResumesAndLeavesToTheEndScreen()
+	public void MenuPausesChangesSensitivityResumesAndLeavesToTheEndScreen()
 	{
 		PlayerProperty p = Mini();
 		Assert.False(On("ResumeButton"));
@@ -172,7 +172,7 @@ public class PlayerJobs : Stage
 	}
 
 	[Fact]
-	public void P16_HitsScaleTheTowerBarAndTheHudOverview()
+	public void HitsScaleTheTowerBarAndTheHudOverview()
 	{
 		PlayerProperty p = Mini();
 		Transform hud = Obj("bTeamTowerA").transform, bar = Obj("B_Pao1").transform.Find("Blood Volume/Left");
@@ -187,7 +187,7 @@ public class PlayerJobs : Stage
 	}
 
 	[Fact]
-	public void P17_TippedOrSunkenTankIsPutBack()
+	public void TippedOrSunkenTankIsPutBack()
 	{
 		PlayerProperty p = Mini();
 		RotateControl rc = p.GetComponent<RotateControl>();

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class OnlineJobs : Game
+public class OnlineTests : Game
 {
 	static string Match()
 	{
@@ -20,7 +20,7 @@ public class OnlineJobs : Game
 	[Theory]
 	[InlineData(null)]
 	[InlineData("PublicIPNoServerStarted")]
-	public void N1_RandomMatchHostsARoomWhenNoneFitsThenLoadsModern(string nat)
+	public void RandomMatchHostsARoomWhenNoneFitsThenLoadsModern(string nat)
 	{
 		Environment.SetEnvironmentVariable("TANKGAME_NAT", nat);
 		string said = Match();
@@ -35,7 +35,7 @@ public class OnlineJobs : Game
 	[InlineData("version", "WarningWall")]
 	[InlineData("silent", "WarningFrame")]
 	[InlineData("cancel", "1vs1")]
-	public void N1_OtherVersionSilentServerOrCancelStopTheMatch(string how, string shown)
+	public void OtherVersionSilentServerOrCancelStopTheMatch(string how, string shown)
 	{
 		string server = Environment.GetEnvironmentVariable("TANKGAME_SERVER"), version = GameServer.version;
 		try
@@ -62,7 +62,7 @@ public class OnlineJobs : Game
 	}
 
 	[Fact]
-	public void N2_FriendHostsWithItsNameAndJoinerWaitsForThatRoom()
+	public void FriendHostsWithItsNameAndJoinerWaitsForThatRoom()
 	{
 		Player();
 		Assert.Contains("net: room registered TankOfMini 1vs1 \"NAT fully,tanker_1\"", Run("tap PlayWithFriend1vs1", "tap Host", "wait 6"));
@@ -80,7 +80,7 @@ public class OnlineJobs : Game
 	}
 
 	[Fact]
-	public void N3_HostStartsTheBattleAndSpawnsItsTankAtItsBornPoint()
+	public void HostStartsTheBattleAndSpawnsItsTankAtItsBornPoint()
 	{
 		Match();
 		Assert.Equal(0, Time.timeScale);
@@ -98,7 +98,7 @@ public class OnlineJobs : Game
 	}
 
 	[Fact]
-	public void N4_BattleCountsDeathsKillsScoresPunishesRespawnAndCreditsTheWinningTeam()
+	public void BattleCountsDeathsKillsScoresPunishesRespawnAndCreditsTheWinningTeam()
 	{
 		Battle();
 		Run("wait 5.5");
@@ -128,7 +128,7 @@ public class OnlineJobs : Game
 	}
 
 	[Fact]
-	public void N5_OwnerWritesItsTankAndAIStateEachSend()
+	public void OwnerWritesItsTankAndAIStateEachSend()
 	{
 		Battle();
 		Run("stick left 0 80 1", "wait 4.5");
@@ -144,7 +144,7 @@ public class OnlineJobs : Game
 	}
 
 	[Fact]
-	public void N6_FpsLabelAndTestStartServerWorkWhenAttachedAndNoSceneHoldsConnect()
+	public void FpsLabelAndTestStartServerWorkWhenAttachedAndNoSceneHoldsConnect()
 	{
 		Player();
 		Assert.DoesNotContain(Engine.SceneObjects(), g => g.GetComponent<Connect>() != null);
@@ -178,7 +178,7 @@ public class OnlineJobs : Game
 	}
 
 	[Fact]
-	public void M8_LeavingAnOnlineBattleShowsTheScoresAndBackCleansThemUp()
+	public void LeavingAnOnlineBattleShowsTheScoresAndBackCleansThemUp()
 	{
 		Battle();
 		string said = Run("tap Menu", "tap MainmenuButton");

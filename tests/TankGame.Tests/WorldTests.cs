@@ -3,12 +3,12 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class WorldJobs : Stage
+public class WorldTests : Stage
 {
 	static AITankProperty Lane(string box) { return All<AITankProperty>().FirstOrDefault(a => a.boxname == box); }
 
 	[Fact]
-	public void W1_TankBoxesSpawnLaneTanksThatFollowTheirPathPoints()
+	public void TankBoxesSpawnLaneTanksThatFollowTheirPathPoints()
 	{
 		Mini();
 		Assert.True(Until(() => All<AITankProperty>().Count == 4, 6));
@@ -27,7 +27,7 @@ public class WorldJobs : Stage
 	}
 
 	[Fact]
-	public void W2_LaneTankStopsAndFiresAtAnEnemyInItsRadarAndDropsItWhenItDies()
+	public void LaneTankStopsAndFiresAtAnEnemyInItsRadarAndDropsItWhenItDies()
 	{
 		PlayerProperty p = Mini();
 		Run("stick left 0 80 4.4");
@@ -47,7 +47,7 @@ public class WorldJobs : Stage
 	}
 
 	[Fact]
-	public void W3_PlayerShotsLowerLaneTankHpAndTheKillCreditsThePlayer()
+	public void PlayerShotsLowerLaneTankHpAndTheKillCreditsThePlayer()
 	{
 		PlayerProperty p = Mini();
 		Run("stick left -80 0 0.45");
@@ -67,7 +67,7 @@ public class WorldJobs : Stage
 	}
 
 	[Fact]
-	public void W4_MiniBigTankSpawnsLevelScaledPatrolsShowsItsNameAndEngages()
+	public void MiniBigTankSpawnsLevelScaledPatrolsShowsItsNameAndEngages()
 	{
 		Mini(1, "MiniOfTank", 2);
 		Assert.True(Until(() => All<AIBigTankProperty>().Any(), 25));
@@ -85,7 +85,7 @@ public class WorldJobs : Stage
 	}
 
 	[Fact]
-	public void W5_NewYorkBigTanksPatrolAndTheLastOneDestroyedWinsTheStage()
+	public void NewYorkBigTanksPatrolAndTheLastOneDestroyedWinsTheStage()
 	{
 		PlayerProperty p = Mini(1, "NewYork");
 		AIBigTankProperty_RealTank[] bigs = All<AIBigTankProperty_RealTank>().ToArray();
@@ -109,7 +109,7 @@ public class WorldJobs : Stage
 	}
 
 	[Fact]
-	public void W5_NewYorkPlayerKilledLosesTheStage()
+	public void NewYorkPlayerKilledLosesTheStage()
 	{
 		Mini(1, "NewYork");
 		BatterScore score = Find<BatterScore>("NetWork");
@@ -122,7 +122,7 @@ public class WorldJobs : Stage
 	}
 
 	[Fact]
-	public void W6_NewYorkCarsDriveTheCarPathShowAndDropABoxWhenShot()
+	public void NewYorkCarsDriveTheCarPathShowAndDropABoxWhenShot()
 	{
 		Mini(1, "NewYork");
 		Assert.True(Until(() => All<CarAI>().Count == 2, 4));
@@ -151,7 +151,7 @@ public class WorldJobs : Stage
 	}
 
 	[Fact]
-	public void W7_TowerShotDownReportsFiftyTwentyAndDestroyed()
+	public void TowerShotDownReportsFiftyTwentyAndDestroyed()
 	{
 		PlayerProperty p = Mini();
 		PaoProperty pao = Find<PaoProperty>("B_Pao1");
@@ -171,7 +171,7 @@ public class WorldJobs : Stage
 	}
 
 	[Fact]
-	public void W8_EnemyBaseAtZeroWinsForTheOtherTeamAndLoadsTheLocalEndScreen()
+	public void EnemyBaseAtZeroWinsForTheOtherTeamAndLoadsTheLocalEndScreen()
 	{
 		PlayerProperty p = Mini();
 		Run("stick left 80 0 0.5", "wait 1");
@@ -188,7 +188,7 @@ public class WorldJobs : Stage
 	}
 
 	[Fact]
-	public void W9_PlayerAloneInTowerCapturesItForTeamA()
+	public void PlayerAloneInTowerCapturesItForTeamA()
 	{
 		PlayerProperty p = Mini();
 		TankBoxCapture_Local tower = Find<TankBoxCapture_Local>("Tower a");
@@ -213,7 +213,7 @@ public class WorldJobs : Stage
 	}
 
 	[Fact]
-	public void W9_TowerWonBackFromTeamBTakesItsBoxBonus()
+	public void TowerWonBackFromTeamBTakesItsBoxBonus()
 	{
 		Mini();
 		TankBoxCapture_Local tower = Find<TankBoxCapture_Local>("Tower a");
@@ -227,7 +227,7 @@ public class WorldJobs : Stage
 	}
 
 	[Fact]
-	public void W10_WallsGatesAndPopGunRiseAndFall()
+	public void WallsGatesAndPopGunRiseAndFall()
 	{
 		PlayerProperty p = Mini();
 		Run("key w");
@@ -249,7 +249,7 @@ public class WorldJobs : Stage
 	}
 
 	[Fact]
-	public void W11_EffectsRemoveThemselvesRenderQueuesAreSetAndTracksFollowTheBody()
+	public void EffectsRemoveThemselvesRenderQueuesAreSetAndTracksFollowTheBody()
 	{
 		PlayerProperty p = Mini();
 		Assert.Equal(3001, Obj("B_Pao1").transform.Find("Blood Volume/Background").renderer.material.renderQueue);
@@ -274,7 +274,7 @@ public class WorldJobs : Stage
 	}
 
 	[Fact]
-	public void W12_BackgroundingQuitsOnTheEndScreenButNotInAVsPcBattle()
+	public void BackgroundingQuitsOnTheEndScreenButNotInAVsPcBattle()
 	{
 		Mini();
 		Assert.DoesNotContain("quit", Run("pause"));
