@@ -1,4 +1,4 @@
-// Stands in for the Boo/UnityScript runtime the decompiled scripts call: Boo.Lang.Runtime.RuntimeServices and UnityScript.Lang.UnityBuiltins.
+// Stands in for the Boo/UnityScript runtime that the scripts call: Boo.Lang.Runtime.RuntimeServices and UnityScript.Lang.UnityBuiltins.
 using System;
 using System.Globalization;
 using System.Reflection;
