@@ -4,8 +4,8 @@ public class FirePointKeepZero : MonoBehaviour {
 	// Use this for initialization
 	public void Start () {
 		int newyroy = 0;
-		Vector3 newroy = transform.localEulerAngles;
-		newroy.y = newyroy;
-		transform.localEulerAngles = newroy;
+		Vector3 angles = transform.localEulerAngles;
+		angles.y = newyroy;
+		transform.localEulerAngles = angles;
 	}
 }

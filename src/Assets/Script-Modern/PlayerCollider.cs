@@ -52,9 +52,9 @@ public class PlayerCollider : MonoBehaviour {
 	}
 	
 	public void ShowHpDownUI(int damage,bool is_Player,NetworkPlayer player){
-		GameObject HpDownUI = (GameObject)Instantiate(playerHpDownUI,new Vector3(playerHP.position.x,playerHP.position.y+0.15f,playerHP.position.z),playerHP.rotation);
-		HpDownUI.GetComponent<PlayerHpDownUI>().ShowHpDownUI(damage);
-		HpDownUI.transform.parent = playerHP;
+		GameObject newHpDownUI = (GameObject)Instantiate(playerHpDownUI,new Vector3(playerHP.position.x,playerHP.position.y+0.15f,playerHP.position.z),playerHP.rotation);
+		newHpDownUI.GetComponent<PlayerHpDownUI>().ShowHpDownUI(damage);
+		newHpDownUI.transform.parent = playerHP;
 		if(is_Player){
 			if(player.ToString() == "0"){
 				networkView.RPC("RPCShowHpDownUI",player,damage);

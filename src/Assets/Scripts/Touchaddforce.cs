@@ -464,17 +464,17 @@ public class Touchaddforce : MonoBehaviour {
 						
 						float turnXa = 0;
 						turnXa = 0;
-						Vector3 vectorba;
-						vectorba = transform.localEulerAngles;
-						vectorba.x = turnXa;
-						transform.localEulerAngles = vectorba;
+						Vector3 noPitchAngles;
+						noPitchAngles = transform.localEulerAngles;
+						noPitchAngles.x = turnXa;
+						transform.localEulerAngles = noPitchAngles;
 						
 						float turnZa = 0;
 						turnZa = 0;
-						Vector3 vectorbb;
-						vectorbb = transform.localEulerAngles;
-						vectorbb.z = turnZa;
-						transform.localEulerAngles = vectorbb;
+						Vector3 noRollAngles;
+						noRollAngles = transform.localEulerAngles;
+						noRollAngles.z = turnZa;
+						transform.localEulerAngles = noRollAngles;
 					}
 					else
 						touchMoveVector = Vector2.zero;

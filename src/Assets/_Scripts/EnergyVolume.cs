@@ -20,13 +20,13 @@ public class EnergyVolume : MonoBehaviour {
 	
 	public virtual void UpdateATeamEnergy ( float maxhp , float nowhp  ){
 		if(nowhp<0) nowhp = 0;
-		float xx = A_X_size/maxhp*nowhp;
-		teamA_Energy.transform.localScale = new Vector3(xx,teamA_Energy.transform.localScale.y,teamA_Energy.transform.localScale.z);
+		float scaleX = A_X_size/maxhp*nowhp;
+		teamA_Energy.transform.localScale = new Vector3(scaleX,teamA_Energy.transform.localScale.y,teamA_Energy.transform.localScale.z);
 	}
 	public virtual void UpdateBTeamEnergy ( float maxhp , float nowhp  ){
 		if(nowhp<0) nowhp = 0;
-		float xx = B_X_size/maxhp*nowhp;
-		teamB_Energy.transform.localScale = new Vector3(xx,teamB_Energy.transform.localScale.y,teamB_Energy.transform.localScale.z);
+		float scaleX = B_X_size/maxhp*nowhp;
+		teamB_Energy.transform.localScale = new Vector3(scaleX,teamB_Energy.transform.localScale.y,teamB_Energy.transform.localScale.z);
 	}
 
 	public virtual void FindCamera (){

@@ -11,8 +11,8 @@ public class BloodVolumeWithPlayer : MonoBehaviour {
 	public void Start () {
 		if(transform.root.networkView.isMine){
 			Transform[] list  =	 gameObject.GetComponentsInChildren<Transform>();
-			foreach(Transform x in list)
-				x.gameObject.active = false;
+			foreach(Transform t in list)
+				t.gameObject.active = false;
 		}
 		X_size = bloodSize.transform.localScale.x;
 		Invoke ("FindCamera" , 0.5f);
