@@ -201,7 +201,7 @@ public class Touchaddforce : MonoBehaviour {
 						r_Handle.renderer.enabled = false;
 						r_HandlePoint.renderer.enabled = false;
 						
-						if(Time.time - firetime > 1 && playerproperty.STATE != 3 && playerproperty.STATE != 4){
+						if(Time.time - firetime > 1 && playerproperty.STATE != playerproperty.DESTROY && playerproperty.STATE != playerproperty.RENASCENCE){
 							if(!is_ClickButton){
 								if(is_rotateShoot){
 									if(rotateShoot != null){
@@ -243,7 +243,7 @@ public class Touchaddforce : MonoBehaviour {
 						r_Handle.renderer.enabled = false;
 						r_HandlePoint.renderer.enabled = false;
 						
-						if(Time.time - firetime > 1 && playerproperty.STATE != 3 && playerproperty.STATE != 4){
+						if(Time.time - firetime > 1 && playerproperty.STATE != playerproperty.DESTROY && playerproperty.STATE != playerproperty.RENASCENCE){
 							if(!is_ClickButton){
 								if(is_rotateShoot){
 									if(rotateShoot != null){
@@ -289,7 +289,7 @@ public class Touchaddforce : MonoBehaviour {
 						r_Handle.renderer.enabled = false;
 						r_HandlePoint.renderer.enabled = false;
 						
-						if(Time.time - firetime > 1 && playerproperty.STATE != 3 && playerproperty.STATE != 4){
+						if(Time.time - firetime > 1 && playerproperty.STATE != playerproperty.DESTROY && playerproperty.STATE != playerproperty.RENASCENCE){
 							if(!is_ClickButton){
 								if(is_rotateShoot){
 									if(rotateShoot != null){
@@ -358,7 +358,7 @@ public class Touchaddforce : MonoBehaviour {
 						r_Handle.renderer.enabled = false;
 						r_HandlePoint.renderer.enabled = false;
 						
-						if(Time.time - firetime > 1 && playerproperty.STATE != 3 && playerproperty.STATE != 4){
+						if(Time.time - firetime > 1 && playerproperty.STATE != playerproperty.DESTROY && playerproperty.STATE != playerproperty.RENASCENCE){
 							if(!is_ClickButton){
 								if(is_rotateShoot){
 									if(rotateShoot != null){
@@ -387,7 +387,7 @@ public class Touchaddforce : MonoBehaviour {
 						r_Handle.renderer.enabled = false;
 						r_HandlePoint.renderer.enabled = false;
 						
-						if(Time.time - firetime > 1 && playerproperty.STATE != 3 && playerproperty.STATE != 4){
+						if(Time.time - firetime > 1 && playerproperty.STATE != playerproperty.DESTROY && playerproperty.STATE != playerproperty.RENASCENCE){
 							if(!is_ClickButton){
 								if(is_rotateShoot){
 									if(rotateShoot != null){
