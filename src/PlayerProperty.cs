@@ -155,9 +155,8 @@ public class PlayerProperty : MonoBehaviour
 			obj_arr.Add(transform.root.Find("TankDown/Blood Volume With Player/Left/Texture").gameObject);
 			obj_arr.Add(transform.root.Find("TankDown/Blood Volume With Player/PlayerName").gameObject);
 
-			float low_h=100;
 			Vector3 tankdowncollider_localPosition=tankdowncollider.transform.localPosition;
-			tankdowncollider_localPosition.y=low_h;
+			tankdowncollider_localPosition.y=100;
 			tankdowncollider.transform.localPosition=tankdowncollider_localPosition;
 		}
 
@@ -227,9 +226,8 @@ public class PlayerProperty : MonoBehaviour
 					oldrenderer.enabled=true;
 			}
 			
-			float low_h=1;
 			Vector3 tankdowncollider_localPosition=tankdowncollider.transform.localPosition;
-			tankdowncollider_localPosition.y=low_h;
+			tankdowncollider_localPosition.y=1;
 			tankdowncollider.transform.localPosition=tankdowncollider_localPosition;
 
 			@bool=true;

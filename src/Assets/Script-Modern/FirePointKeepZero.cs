@@ -3,9 +3,8 @@ using UnityEngine;
 public class FirePointKeepZero : MonoBehaviour {
 	// Use this for initialization
 	public void Start () {
-		int newyroy = 0;
 		Vector3 angles = transform.localEulerAngles;
-		angles.y = newyroy;
+		angles.y = 0;
 		transform.localEulerAngles = angles;
 	}
 }

@@ -26,8 +26,7 @@ public class PlayerEquip : MonoBehaviour {
 					newgrenade_emitter.transform.parent = gun.transform;
 					newgrenade_emitter.transform.localPosition = new Vector3(0f,0.41f,-0.81f);
 					newgrenade_emitter.transform.localEulerAngles = Vector3.zero;
-					Renderer[] render = newgrenade_emitter.GetComponentsInChildren<Renderer>();
-					foreach(Renderer rd in render){
+					foreach(Renderer rd in newgrenade_emitter.GetComponentsInChildren<Renderer>()){
 						rd.material = PlayerWhoTeam();
 					}
 					grenade_emitter = newgrenade_emitter;

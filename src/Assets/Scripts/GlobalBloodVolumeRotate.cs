@@ -28,33 +28,33 @@ public class GlobalBloodVolumeRotate : MonoBehaviour
 	{
 		if (playerProperty.playerteam == "B")
 		{
-			Vector3 selfAngles = ((Component)this).transform.localEulerAngles;
+			Vector3 selfAngles = transform.localEulerAngles;
 			selfAngles.z = 180f;
-			((Component)this).transform.localEulerAngles = selfAngles;
-			Vector3 aTeamBaseAngles = ((Component)aTeamBase).transform.localEulerAngles;
+			transform.localEulerAngles = selfAngles;
+			Vector3 aTeamBaseAngles = aTeamBase.localEulerAngles;
 			aTeamBaseAngles.z = 180f;
-			((Component)aTeamBase).transform.localEulerAngles = aTeamBaseAngles;
-			Vector3 aTeamTowerAAngles = ((Component)aTeamTowerA).transform.localEulerAngles;
+			aTeamBase.localEulerAngles = aTeamBaseAngles;
+			Vector3 aTeamTowerAAngles = aTeamTowerA.localEulerAngles;
 			aTeamTowerAAngles.z = 180f;
-			((Component)aTeamTowerA).transform.localEulerAngles = aTeamTowerAAngles;
-			Vector3 aTeamTowerBAngles = ((Component)aTeamTowerB).transform.localEulerAngles;
+			aTeamTowerA.localEulerAngles = aTeamTowerAAngles;
+			Vector3 aTeamTowerBAngles = aTeamTowerB.localEulerAngles;
 			aTeamTowerBAngles.z = 180f;
-			((Component)aTeamTowerB).transform.localEulerAngles = aTeamTowerBAngles;
-			Vector3 bTeamBaseAngles = ((Component)bTeamBase).transform.localEulerAngles;
+			aTeamTowerB.localEulerAngles = aTeamTowerBAngles;
+			Vector3 bTeamBaseAngles = bTeamBase.localEulerAngles;
 			bTeamBaseAngles.z = 180f;
-			((Component)bTeamBase).transform.localEulerAngles = bTeamBaseAngles;
-			Vector3 bTeamTowerAAngles = ((Component)bTeamTowerA).transform.localEulerAngles;
+			bTeamBase.localEulerAngles = bTeamBaseAngles;
+			Vector3 bTeamTowerAAngles = bTeamTowerA.localEulerAngles;
 			bTeamTowerAAngles.z = 180f;
-			((Component)bTeamTowerA).transform.localEulerAngles = bTeamTowerAAngles;
-			Vector3 bTeamTowerBAngles = ((Component)bTeamTowerB).transform.localEulerAngles;
+			bTeamTowerA.localEulerAngles = bTeamTowerAAngles;
+			Vector3 bTeamTowerBAngles = bTeamTowerB.localEulerAngles;
 			bTeamTowerBAngles.z = 180f;
-			((Component)bTeamTowerB).transform.localEulerAngles = bTeamTowerBAngles;
-			Vector3 towerAAngles = ((Component)towerA).transform.localEulerAngles;
+			bTeamTowerB.localEulerAngles = bTeamTowerBAngles;
+			Vector3 towerAAngles = towerA.localEulerAngles;
 			towerAAngles.z = 180f;
-			((Component)towerA).transform.localEulerAngles = towerAAngles;
-			Vector3 towerBAngles = ((Component)towerB).transform.localEulerAngles;
+			towerA.localEulerAngles = towerAAngles;
+			Vector3 towerBAngles = towerB.localEulerAngles;
 			towerBAngles.z = 180f;
-			((Component)towerB).transform.localEulerAngles = towerBAngles;
+			towerB.localEulerAngles = towerBAngles;
 		}
 	}
 

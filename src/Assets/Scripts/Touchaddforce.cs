@@ -462,18 +462,14 @@ public class Touchaddforce : MonoBehaviour {
 						touchMoveVector = L_origin_position - L_move_position;
 						transform.forward = Vector3.Lerp(transform.forward,tankturret.transform.TransformDirection(new Vector3(touchMoveVector.x*1, 0, touchMoveVector.y*1)), Time.deltaTime * 5);
 						
-						float turnXa = 0;
-						turnXa = 0;
 						Vector3 noPitchAngles;
 						noPitchAngles = transform.localEulerAngles;
-						noPitchAngles.x = turnXa;
+						noPitchAngles.x = 0;
 						transform.localEulerAngles = noPitchAngles;
 						
-						float turnZa = 0;
-						turnZa = 0;
 						Vector3 noRollAngles;
 						noRollAngles = transform.localEulerAngles;
-						noRollAngles.z = turnZa;
+						noRollAngles.z = 0;
 						transform.localEulerAngles = noRollAngles;
 					}
 					else
@@ -509,12 +505,9 @@ public class Touchaddforce : MonoBehaviour {
 			}
 		
 		if(tankturret_updown.transform.localEulerAngles.x < 360 && tankturret_updown.transform.localEulerAngles.x > 320){
-			float TEMP01 = 0;
-			TEMP01 = remap(tankturret_updown.transform.localEulerAngles.x, 360f, 320, -7.5f, -5.5f);
-			
 			Vector3 vector_cam;
 			vector_cam = cam.transform.localPosition;	
-			vector_cam.z = TEMP01;
+			vector_cam.z = remap(tankturret_updown.transform.localEulerAngles.x, 360f, 320, -7.5f, -5.5f);
 			cam.transform.localPosition = vector_cam;
 		}
 	}

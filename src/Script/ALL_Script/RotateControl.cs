@@ -21,14 +21,11 @@ public class RotateControl : MonoBehaviour
 
 	public virtual void LimitHeightAndRotation()
 	{
-		float num;
 		Vector3 position;
 		if (!(gameObject.transform.position.y >= minHeight))
 		{
-			num = minHeight + 8;
 			position = gameObject.transform.position;
-			float single;
-            position.y = single = num;
+            position.y = minHeight + 8;
             gameObject.transform.position = position;
 		}
 		
@@ -82,18 +79,13 @@ public class RotateControl : MonoBehaviour
 			rotationZ = 360;
 		}
 		
-		float single1;
-        float single2;
-        Vector3 vector3;
-        Vector3 vector31;
-		single1 = rotationX;
-		vector3 = transform.eulerAngles;
-		vector3.x = single2 = single1;
-		transform.eulerAngles = vector3;
+		Vector3 angles;
+		angles = transform.eulerAngles;
+		angles.x = rotationX;
+		transform.eulerAngles = angles;
 		
-		single1 = rotationZ;
-		vector31 = transform.eulerAngles;
-		vector31.z = single2 = single1;
-		transform.eulerAngles = vector31;
+		angles = transform.eulerAngles;
+		angles.z = rotationZ;
+		transform.eulerAngles = angles;
 	}
 }

@@ -12,7 +12,7 @@ public class PlayerHpDownUI : MonoBehaviour
     }
     public virtual void ShowHpDownUI(int damage)
     {
-        ((exPlane)gameObject.GetComponent<exSpriteFont>()).renderCamera = cam;
+        gameObject.GetComponent<exSpriteFont>().renderCamera = cam;
         gameObject.GetComponent<exSpriteFont>().text = ("-" + damage);
     }
     public virtual void Update()
@@ -36,9 +36,8 @@ public class PlayerHpDownUI : MonoBehaviour
             angles = transform.eulerAngles;
             angles.z = 0;
             transform.eulerAngles = angles;
-            float camY = cam.transform.eulerAngles.y;
             angles = transform.eulerAngles;
-            angles.y = camY;
+            angles.y = cam.transform.eulerAngles.y;
             transform.eulerAngles = angles;
         }
     }

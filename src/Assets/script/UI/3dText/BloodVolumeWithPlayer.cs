@@ -10,8 +10,7 @@ public class BloodVolumeWithPlayer : MonoBehaviour {
 	// Use this for initialization
 	public void Start () {
 		if(transform.root.networkView.isMine){
-			Transform[] list  =	 gameObject.GetComponentsInChildren<Transform>();
-			foreach(Transform t in list)
+			foreach(Transform t in gameObject.GetComponentsInChildren<Transform>())
 				t.gameObject.active = false;
 		}
 		X_size = bloodSize.transform.localScale.x;
