@@ -12,16 +12,16 @@ public class MiniOrReal : MonoBehaviour {
 	public virtual void Awake () {
 		
 		if ( Game_Information.gameType == "Mini" ) {
-			foreach ( GameObject tanks in realTanks )
-				Destroy ( tanks );
+			foreach ( GameObject tank in realTanks )
+				Destroy ( tank );
 			
 			moerGamesIcon.material			= realIconMaterial;
 			
 		}
 		
 		else if ( Game_Information.gameType == "Real" ) {
-			foreach ( GameObject tanks in miniTanks )
-				Destroy ( tanks );
+			foreach ( GameObject tank in miniTanks )
+				Destroy ( tank );
 				
 			moerGamesIcon.material			= miniIconMaterial;
 		}

@@ -31,9 +31,9 @@ public class PlayerNetworkControl : MonoBehaviour
 		}
 		else
 		{
-			Transform[] tank_trans = bloodVolume.GetComponentsInChildren <Transform>();
-			for(int i = 0; i < tank_trans.Length; i ++)
-				tank_trans[i].gameObject.active = false;
+			Transform[] bloodChildren = bloodVolume.GetComponentsInChildren <Transform>();
+			for(int i = 0; i < bloodChildren.Length; i ++)
+				bloodChildren[i].gameObject.active = false;
 		}
 	}
 	

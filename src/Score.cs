@@ -91,40 +91,40 @@ public class Score : MonoBehaviour
 		if(batterScore.localPlayerTeam=="A"){
 			
 			float one;
-			Vector3 oneLocal;
+			Vector3 teamAPos;
 			
 			one=2.93f;
-			oneLocal=teamAFrame.localPosition;
-			oneLocal.y=one;
-			teamAFrame.localPosition=oneLocal;
+			teamAPos=teamAFrame.localPosition;
+			teamAPos.y=one;
+			teamAFrame.localPosition=teamAPos;
 			
 			float two;
-			Vector3 twoLocal;
+			Vector3 teamBPos;
 			
 			two=-0.5738632f;
-			twoLocal=teamBFrame.localPosition;
-			twoLocal.y=two;
-			teamBFrame.localPosition=twoLocal;
+			teamBPos=teamBFrame.localPosition;
+			teamBPos.y=two;
+			teamBFrame.localPosition=teamBPos;
 		}
 		
 		else if(batterScore.localPlayerTeam=="B"){
 			
 			
 			float one;
-			Vector3 oneLocal;
+			Vector3 teamAPos;
 			
 			one=-0.5738632f;
-			oneLocal=teamAFrame.localPosition;
-			oneLocal.y=one;
-			teamAFrame.localPosition=oneLocal;
+			teamAPos=teamAFrame.localPosition;
+			teamAPos.y=one;
+			teamAFrame.localPosition=teamAPos;
 			
 			float two;
-			Vector3 twoLocal;
+			Vector3 teamBPos;
 			
 			two=2.93f;
-			twoLocal=teamBFrame.localPosition;
-			twoLocal.y=two;
-			teamBFrame.localPosition=twoLocal;
+			teamBPos=teamBFrame.localPosition;
+			teamBPos.y=two;
+			teamBFrame.localPosition=teamBPos;
 		}
 
 		if((batterScore.player01_name==(string.Empty))||(batterScore.player01_name==(null)))
@@ -221,10 +221,10 @@ public class Score : MonoBehaviour
 			else
 				ScoringSound.Stop();
 			
-			float X_size2=(Player_Information.GetOldExperience()-Player_Information.GetOldUpLevelNeedExp(Player_Information.GetOldLevel()-1))/(Player_Information.GetOldUpLevelNeedExp(Player_Information.GetOldLevel())-Player_Information.GetOldUpLevelNeedExp(Player_Information.GetOldLevel()-1))*X_size;
+			float expScaleX=(Player_Information.GetOldExperience()-Player_Information.GetOldUpLevelNeedExp(Player_Information.GetOldLevel()-1))/(Player_Information.GetOldUpLevelNeedExp(Player_Information.GetOldLevel())-Player_Information.GetOldUpLevelNeedExp(Player_Information.GetOldLevel()-1))*X_size;
 			
 			Vector3 LeftLocalScale=expLeft.localScale;
-			LeftLocalScale.x=X_size2;
+			LeftLocalScale.x=expScaleX;
 			expLeft.localScale=LeftLocalScale;
 		}
 	}	

@@ -124,10 +124,10 @@ public class ScoreLocal : MonoBehaviour
 			else
 				ScoringSound.Stop();				
 			
-			float X_size2=(Player_Information.GetOldExperience()-Player_Information.GetOldUpLevelNeedExp(Player_Information.GetOldLevel()-1))/(Player_Information.GetOldUpLevelNeedExp(Player_Information.GetOldLevel())-Player_Information.GetOldUpLevelNeedExp(Player_Information.GetOldLevel()-1))*X_size;
+			float expScaleX=(Player_Information.GetOldExperience()-Player_Information.GetOldUpLevelNeedExp(Player_Information.GetOldLevel()-1))/(Player_Information.GetOldUpLevelNeedExp(Player_Information.GetOldLevel())-Player_Information.GetOldUpLevelNeedExp(Player_Information.GetOldLevel()-1))*X_size;
 			
 			Vector3 LeftLocalScale=expLeft.localScale;
-			LeftLocalScale.x=X_size2;
+			LeftLocalScale.x=expScaleX;
 			expLeft.localScale=LeftLocalScale;
 		}
 	}	

@@ -47,7 +47,7 @@ public class Network_Information : MonoBehaviour {
 		}
 	}
 	
-	static public void GetIs_PlayerWithFriend (bool @bool)
+	static public void SetIs_PlayerWithFriend (bool @bool)
 	{	is_PlayerWithFriend = @bool;	}
 
 }

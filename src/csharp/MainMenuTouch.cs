@@ -211,8 +211,8 @@ public class MainMenuTouch : MonoBehaviour
                     if (hit.collider.name == "1vs1")
                     {
                         AdMobAndroid.hideBanner(true);
-                        foreach (GameObject gameObject in loadingWallGroup)
-                            gameObject.active = true;
+                        foreach (GameObject wall in loadingWallGroup)
+                            wall.active = true;
 
                         nConnect.is_VSPC = false;
 
@@ -236,8 +236,8 @@ public class MainMenuTouch : MonoBehaviour
                     if (hit.collider.name == "2vs2")
                     {
                         AdMobAndroid.hideBanner(true);
-                        foreach (GameObject gameObject2 in loadingWallGroup)
-                            gameObject2.active = true;
+                        foreach (GameObject wall in loadingWallGroup)
+                            wall.active = true;
 
                         nConnect.is_VSPC = false;
 
@@ -339,15 +339,15 @@ public class MainMenuTouch : MonoBehaviour
                         touchButtonSound.Play();
                         AdMobAndroid.hideBanner(false);
                         nConnect.is_MatchCancel = true;
-                        foreach (GameObject gameObject3 in loadingWallGroup)
-                            gameObject3.active = false;
+                        foreach (GameObject wall in loadingWallGroup)
+                            wall.active = false;
                         ShowButton();
                     }
                     if (hit.collider.name == "WarningWallCancel")
                     {
                         touchButtonSound.Play();
-                        foreach (GameObject gameObject4 in warningWallGroup)
-                            gameObject4.active = false;
+                        foreach (GameObject wall in warningWallGroup)
+                            wall.active = false;
                         ShowButton();
                     }
                     if (hit.collider.name == "WarningWallUpdate")
@@ -364,18 +364,18 @@ public class MainMenuTouch : MonoBehaviour
                         touchButtonSound.Play();
                         AdMobAndroid.hideBanner(true);
                         HideButton();
-                        foreach (GameObject gameObject5 in playWithFriendFrame)
-                            gameObject5.active = true;
+                        foreach (GameObject frame in playWithFriendFrame)
+                            frame.active = true;
                     }
                     if (hit.collider.name == "Host")
                     {
                         touchButtonSound.Play();
                         if (nConnect.hostDataComment != "Only as Client")
                         {
-                            foreach (GameObject gameObject6 in playWithFriendFrame)
-                                gameObject6.active = false;
-                            foreach (GameObject gameObject7 in loadingWallGroup)
-                                gameObject7.active = true;
+                            foreach (GameObject frame in playWithFriendFrame)
+                                frame.active = false;
+                            foreach (GameObject wall in loadingWallGroup)
+                                wall.active = true;
 
                             nConnect.is_VSPC = false;
 
@@ -386,7 +386,7 @@ public class MainMenuTouch : MonoBehaviour
                             nConnect.tryingToConnectNumber = 0;
                             nConnect.FetchHostList("TankOfMini 1vs1");
                             Network_Information.SetPlayMode("TankOfMini 1vs1");
-                            Network_Information.GetIs_PlayerWithFriend(true);
+                            Network_Information.SetIs_PlayerWithFriend(true);
 
                             loadingWallFont.GetComponent<exSpriteFont>().text = "connecting";
 
@@ -394,28 +394,28 @@ public class MainMenuTouch : MonoBehaviour
                         }
                         else
                         {
-                            foreach (GameObject gameObject8 in playWithFriendFrame)
-                                if (gameObject8.name != "BlackBackGround")
-                                    gameObject8.active = false;
-                            foreach (GameObject gameObject9 in warningFrame)
-                                gameObject9.active = true;
+                            foreach (GameObject frame in playWithFriendFrame)
+                                if (frame.name != "BlackBackGround")
+                                    frame.active = false;
+                            foreach (GameObject frame in warningFrame)
+                                frame.active = true;
                         }
                     }
                     if (hit.collider.name == "Join")
                     {
                         touchButtonSound.Play();
-                        foreach (GameObject gameObject10 in playWithFriendFrame)
-                            if (gameObject10.name != "BlackBackGround")
-                                gameObject10.active = false;
-                        foreach (GameObject gameObject11 in JoinFrame)
-                            gameObject11.active = true;
+                        foreach (GameObject frame in playWithFriendFrame)
+                            if (frame.name != "BlackBackGround")
+                                frame.active = false;
+                        foreach (GameObject frame in JoinFrame)
+                            frame.active = true;
                     }
 
                     if (hit.collider.name == "CancelHostOrJoin")
                     {
                         touchButtonSound.Play();
-                        foreach (GameObject gameObject12 in playWithFriendFrame)
-                            gameObject12.active = false;
+                        foreach (GameObject frame in playWithFriendFrame)
+                            frame.active = false;
                         AdMobAndroid.hideBanner(false);
                         ShowButton();
                     }
@@ -424,12 +424,12 @@ public class MainMenuTouch : MonoBehaviour
                         touchButtonSound.Play();
                         if (friendNameText.text.Length > 0)
                         {
-                            foreach (GameObject gameObject13 in playWithFriendFrame)
-                                gameObject13.active = false;
-                            foreach (GameObject gameObject14 in JoinFrame)
-                                gameObject14.active = false;
-                            foreach (GameObject gameObject15 in loadingWallGroup)
-                                gameObject15.active = true;
+                            foreach (GameObject frame in playWithFriendFrame)
+                                frame.active = false;
+                            foreach (GameObject frame in JoinFrame)
+                                frame.active = false;
+                            foreach (GameObject wall in loadingWallGroup)
+                                wall.active = true;
 
 
                             nConnect.is_VSPC = false;
@@ -448,10 +448,10 @@ public class MainMenuTouch : MonoBehaviour
                     if (hit.collider.name == "CancelConnectToFriend")
                     {
                         touchButtonSound.Play();
-                        foreach (GameObject gameObject16 in JoinFrame)
-                            gameObject16.active = false;
-                        foreach (GameObject gameObject17 in playWithFriendFrame)
-                            gameObject17.active = true;
+                        foreach (GameObject frame in JoinFrame)
+                            frame.active = false;
+                        foreach (GameObject frame in playWithFriendFrame)
+                            frame.active = true;
                     }
                     if (hit.collider.name == "Textfield_FriendName")
                     {
@@ -462,8 +462,8 @@ public class MainMenuTouch : MonoBehaviour
                     if (hit.collider.name == "CancelCanNotStartServer")
                     {
                         touchButtonSound.Play();
-                        foreach (GameObject gameObject18 in warningFrame)
-                            gameObject18.active = false;
+                        foreach (GameObject frame in warningFrame)
+                            frame.active = false;
                         ShowButton();
                     }
 

@@ -127,9 +127,9 @@ public class NConnect : MonoBehaviour
 	
 	public void NatCapable()
 	{
-		ConnectionTesterStatus Checker;
-		Checker = Network.TestConnection();
-		if(Checker == ConnectionTesterStatus.Undetermined)
+		ConnectionTesterStatus connectionStatus;
+		connectionStatus = Network.TestConnection();
+		if(connectionStatus == ConnectionTesterStatus.Undetermined)
 		{
 			UndeterminedTime += 1;
 			if(UndeterminedTime >= 15)
@@ -143,7 +143,7 @@ public class NConnect : MonoBehaviour
 				
 				TestNatCapableAgain();
 			}
-		}else if(Checker == ConnectionTesterStatus.Error)
+		}else if(connectionStatus == ConnectionTesterStatus.Error)
 		{
 			//Show Reconnect Button
 			hostDataComment = "Error";
@@ -151,7 +151,7 @@ public class NConnect : MonoBehaviour
 			UndeterminedTime = 0;
 			
 			TestNatCapableAgain();
-		}else if(Checker == ConnectionTesterStatus.PublicIPPortBlocked)
+		}else if(connectionStatus == ConnectionTesterStatus.PublicIPPortBlocked)
 		{
 			//Port IS BLOCKED
 			//Only As Client
@@ -161,7 +161,7 @@ public class NConnect : MonoBehaviour
 			CancelInvoke("NatCapable");
 			UndeterminedTime = 0;
 			is_TestNatCapableAgain = false;
-		}else if(Checker == ConnectionTesterStatus.LimitedNATPunchthroughSymmetric)
+		}else if(connectionStatus == ConnectionTesterStatus.LimitedNATPunchthroughSymmetric)
 		{
 			//Symmetric NAT
 			//Only As Client
@@ -171,7 +171,7 @@ public class NConnect : MonoBehaviour
 			CancelInvoke("NatCapable");
 			UndeterminedTime = 0;
 			is_TestNatCapableAgain = false;
-		}else if(Checker == ConnectionTesterStatus.LimitedNATPunchthroughPortRestricted)
+		}else if(connectionStatus == ConnectionTesterStatus.LimitedNATPunchthroughPortRestricted)
 		{
 			//Port IS RESTRICTED
 			is_finishNatCapableTest = true;
@@ -179,7 +179,7 @@ public class NConnect : MonoBehaviour
 			CancelInvoke("NatCapable");
 			UndeterminedTime = 0;
 			is_TestNatCapableAgain = false;
-		}else if(Checker == ConnectionTesterStatus.PublicIPIsConnectable || Checker == ConnectionTesterStatus.PublicIPNoServerStarted)
+		}else if(connectionStatus == ConnectionTesterStatus.PublicIPIsConnectable || connectionStatus == ConnectionTesterStatus.PublicIPNoServerStarted)
 		{
 			//IP is UNLIMITED
 			
@@ -188,14 +188,14 @@ public class NConnect : MonoBehaviour
 			CancelInvoke("NatCapable");
 			UndeterminedTime = 0;
 			is_TestNatCapableAgain = false;
-		}else if(Checker == ConnectionTesterStatus.NATpunchthroughFullCone)
+		}else if(connectionStatus == ConnectionTesterStatus.NATpunchthroughFullCone)
 		{
 			is_finishNatCapableTest = true;
 			hostDataComment = "NAT fully";
 			CancelInvoke("NatCapable");
 			UndeterminedTime = 0;
 			is_TestNatCapableAgain = false;
-		}else if(Checker == ConnectionTesterStatus.NATpunchthroughAddressRestrictedCone)
+		}else if(connectionStatus == ConnectionTesterStatus.NATpunchthroughAddressRestrictedCone)
 		{
 			is_finishNatCapableTest = true;
 			hostDataComment = "NAT fully";
@@ -443,8 +443,8 @@ public class NConnect : MonoBehaviour
 	{
 		if(is_MatchCancel == false)
 		{
-			string Checker = hostDataComment;
-			if(Checker == "Only as Client")
+			string comment = hostDataComment;
+			if(comment == "Only as Client")
 			{
 				if(is_PlayWithFriend == true && is_PlayWithFriendHost == false)
 				{
@@ -454,7 +454,7 @@ public class NConnect : MonoBehaviour
 					CheckHostData_CanNotStartServer();
 				}
 			}
-			else if(Checker == "NAT Port")
+			else if(comment == "NAT Port")
 			{
 				if(is_PlayWithFriend == true && is_PlayWithFriendHost == false)
 				{
@@ -464,7 +464,7 @@ public class NConnect : MonoBehaviour
 					CheckHostData_CanStartServer();
 				}
 			}
-			else if(Checker == "NAT fully")
+			else if(comment == "NAT fully")
 			{
 				if(is_PlayWithFriend == true && is_PlayWithFriendHost == false)
 				{

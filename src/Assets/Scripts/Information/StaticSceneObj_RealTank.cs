@@ -36,21 +36,21 @@ public class StaticSceneObj_RealTank : MonoBehaviour
 			staticCarPathPoint = carPathPoint;
 			staticEnemyNum = 0;
 
-			string r = Game_Information.gameType == "Real" ? "_R" : "";
-			playerTankMaterial_No1_Blue = (Material)Resources.Load ("Tank/Materials/TankNo1_blue" + r, typeof(Material));
-			playerTankMaterial_No1_Red = (Material)Resources.Load ("Tank/Materials/TankNo1_red" + r, typeof(Material));
-			playerTankMaterial_No2_Blue = (Material)Resources.Load ("Tank/Materials/tankNo2_blue" + r, typeof(Material));
-			playerTankMaterial_No2_Red = (Material)Resources.Load ("Tank/Materials/tankNo2_red" + r, typeof(Material));
-			playerTankMaterial_No3_Blue = (Material)Resources.Load ("Tank/Materials/tankNo3_blue" + r, typeof(Material));
-			playerTankMaterial_No3_Red = (Material)Resources.Load ("Tank/Materials/tankNo3_red" + r, typeof(Material));
-			playerTankMaterial_No4_Blue = (Material)Resources.Load ("Tank/Materials/tankNo4_blue" + r, typeof(Material));
-			playerTankMaterial_No4_Red = (Material)Resources.Load ("Tank/Materials/tankNo4_red" + r, typeof(Material));
-			playerTankMaterial_No5_Blue = (Material)Resources.Load ("Tank/Materials/tankNo5_blue" + r, typeof(Material));
-			playerTankMaterial_No5_Red = (Material)Resources.Load ("Tank/Materials/tankNo5_red" + r, typeof(Material));
-			playerTankMaterial_No6_Blue = (Material)Resources.Load ("Tank/Materials/tankNo6_blue" + r, typeof(Material));
-			playerTankMaterial_No6_Red = (Material)Resources.Load ("Tank/Materials/tankNo6_red" + r, typeof(Material));
-			playerTankMaterial_No7_Blue = (Material)Resources.Load ("Tank/Materials/tankNo7_blue" + r, typeof(Material));
-			playerTankMaterial_No7_Red = (Material)Resources.Load ("Tank/Materials/tankNo7_red" + r, typeof(Material));
+			string suffix = Game_Information.gameType == "Real" ? "_R" : "";
+			playerTankMaterial_No1_Blue = (Material)Resources.Load ("Tank/Materials/TankNo1_blue" + suffix, typeof(Material));
+			playerTankMaterial_No1_Red = (Material)Resources.Load ("Tank/Materials/TankNo1_red" + suffix, typeof(Material));
+			playerTankMaterial_No2_Blue = (Material)Resources.Load ("Tank/Materials/tankNo2_blue" + suffix, typeof(Material));
+			playerTankMaterial_No2_Red = (Material)Resources.Load ("Tank/Materials/tankNo2_red" + suffix, typeof(Material));
+			playerTankMaterial_No3_Blue = (Material)Resources.Load ("Tank/Materials/tankNo3_blue" + suffix, typeof(Material));
+			playerTankMaterial_No3_Red = (Material)Resources.Load ("Tank/Materials/tankNo3_red" + suffix, typeof(Material));
+			playerTankMaterial_No4_Blue = (Material)Resources.Load ("Tank/Materials/tankNo4_blue" + suffix, typeof(Material));
+			playerTankMaterial_No4_Red = (Material)Resources.Load ("Tank/Materials/tankNo4_red" + suffix, typeof(Material));
+			playerTankMaterial_No5_Blue = (Material)Resources.Load ("Tank/Materials/tankNo5_blue" + suffix, typeof(Material));
+			playerTankMaterial_No5_Red = (Material)Resources.Load ("Tank/Materials/tankNo5_red" + suffix, typeof(Material));
+			playerTankMaterial_No6_Blue = (Material)Resources.Load ("Tank/Materials/tankNo6_blue" + suffix, typeof(Material));
+			playerTankMaterial_No6_Red = (Material)Resources.Load ("Tank/Materials/tankNo6_red" + suffix, typeof(Material));
+			playerTankMaterial_No7_Blue = (Material)Resources.Load ("Tank/Materials/tankNo7_blue" + suffix, typeof(Material));
+			playerTankMaterial_No7_Red = (Material)Resources.Load ("Tank/Materials/tankNo7_red" + suffix, typeof(Material));
 		}
 
 		//   the first path point of an AI tank is the one nearest to its born point
