@@ -98,7 +98,7 @@ public class PlayerSerializeNetworking : MonoBehaviour
 			if(networkView.isMine == false)
 			{
 				
-				if(playerProperty.STATE != 4)
+				if(playerProperty.STATE != playerProperty.RENASCENCE)
 				{
 					transform.position = Vector3.Lerp(transform.position,newPos,0.5f);
 					tankdown.rotation = Quaternion.Lerp(tankdown.rotation,newTankDownRot,0.1f);
