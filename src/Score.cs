@@ -90,40 +90,32 @@ public class Score : MonoBehaviour
 		
 		if(batterScore.localPlayerTeam=="A"){
 			
-			float one;
 			Vector3 teamAPos;
 			
-			one=2.93f;
 			teamAPos=teamAFrame.localPosition;
-			teamAPos.y=one;
+			teamAPos.y=2.93f;
 			teamAFrame.localPosition=teamAPos;
 			
-			float two;
 			Vector3 teamBPos;
 			
-			two=-0.5738632f;
 			teamBPos=teamBFrame.localPosition;
-			teamBPos.y=two;
+			teamBPos.y=-0.5738632f;
 			teamBFrame.localPosition=teamBPos;
 		}
 		
 		else if(batterScore.localPlayerTeam=="B"){
 			
 			
-			float one;
 			Vector3 teamAPos;
 			
-			one=-0.5738632f;
 			teamAPos=teamAFrame.localPosition;
-			teamAPos.y=one;
+			teamAPos.y=-0.5738632f;
 			teamAFrame.localPosition=teamAPos;
 			
-			float two;
 			Vector3 teamBPos;
 			
-			two=2.93f;
 			teamBPos=teamBFrame.localPosition;
-			teamBPos.y=two;
+			teamBPos.y=2.93f;
 			teamBFrame.localPosition=teamBPos;
 		}
 

@@ -105,8 +105,7 @@ public class NConnect : MonoBehaviour
 			string newVersion = testAddTypeNum.GetNewVersion();
 			if(newVersion != null)
 			{
-				int iNewVersion = int.Parse(newVersion);
-				if(iNewVersion != Game_Information.gameVersion)
+				if(int.Parse(newVersion) != Game_Information.gameVersion)
 				{
 					same_GameVersion = false;
 					is_CheckGameVersionFinish = true;

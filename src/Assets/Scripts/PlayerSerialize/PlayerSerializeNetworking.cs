@@ -78,7 +78,7 @@ public class PlayerSerializeNetworking : MonoBehaviour
 			Renderer[] render = cam.GetComponentsInChildren<Renderer>();
 			for(int i=0;i<render.Length;i++)
 			{
-				render[i].renderer.enabled = false;
+				render[i].enabled = false;
 			}
 	        cam.active = false;
 			
