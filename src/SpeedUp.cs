@@ -100,10 +100,10 @@ public class SpeedUp : MonoBehaviour {
 			
 		case "Hide":
 			if ( ownHideSkill.bool2 == true ) {
-				var rendererArray				= speedUpEffectObj.GetComponentsInChildren<Renderer>();
+				var speedUpEffectRendererList	= speedUpEffectObj.GetComponentsInChildren<Renderer>();
 				
-				foreach ( Renderer rendererFor in rendererArray ) {
-					rendererFor.renderer.enabled	= false;
+				foreach ( Renderer renderer in speedUpEffectRendererList ) {
+					renderer.renderer.enabled	= false;
 				}
 			}
 			break;
@@ -122,10 +122,10 @@ public class SpeedUp : MonoBehaviour {
 		
 		case "Levitation":
 				if ( ownLevitationSkill.STATE == 2 ) {
-					var r					= speedUpEffectObj.GetComponentsInChildren<Renderer>();
+					var speedUpEffectRendererList	= speedUpEffectObj.GetComponentsInChildren<Renderer>();
 				
-					foreach ( Renderer rr in r ) {
-						rr.renderer.enabled	= false;
+					foreach ( Renderer renderer in speedUpEffectRendererList ) {
+						renderer.renderer.enabled	= false;
 					}
 				}
 			break;

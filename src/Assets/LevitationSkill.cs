@@ -41,10 +41,10 @@ public class LevitationSkill : MonoBehaviour
 				}
 				if (speedUpEffect != null)
 				{
-					Renderer[] tmp_Renderers1 = speedUpEffect.GetComponentsInChildren<Renderer>();
-					for (int i = 0, isEnd = tmp_Renderers1.Length; i < isEnd; ++i)
+					Renderer[] speedUpEffectRendererList = speedUpEffect.GetComponentsInChildren<Renderer>();
+					for (int i = 0, count = speedUpEffectRendererList.Length; i < count; ++i)
 					{
-						tmp_Renderers1[i].renderer.enabled = false;
+						speedUpEffectRendererList[i].renderer.enabled = false;
 					}
 				}
 				break;
@@ -57,10 +57,10 @@ public class LevitationSkill : MonoBehaviour
 				ResetLevitation();
 				if (speedUpEffect != null)
 				{
-					Renderer[] tmp_Renderers1 = speedUpEffect.GetComponentsInChildren<Renderer>();
-					for (int i = 0, isEnd = tmp_Renderers1.Length; i < isEnd; ++i)
+					Renderer[] speedUpEffectRendererList = speedUpEffect.GetComponentsInChildren<Renderer>();
+					for (int i = 0, count = speedUpEffectRendererList.Length; i < count; ++i)
 					{
-						tmp_Renderers1[i].renderer.enabled = true;
+						speedUpEffectRendererList[i].renderer.enabled = true;
 					}
 				}
 				break;
@@ -98,30 +98,30 @@ public class LevitationSkill : MonoBehaviour
 	public virtual void  Levitation ()
 	{
 		tank_root.rigidbody.freezeRotation = true;
-		Vector3 x = tank_root.transform.eulerAngles;
-		x.x = 0;
-		tank_root.transform.eulerAngles = x;
-		Vector3 z = tank_root.transform.eulerAngles;
-		z.z = 0;
-		tank_root.transform.eulerAngles = z;
+		Vector3 anglesX = tank_root.transform.eulerAngles;
+		anglesX.x = 0;
+		tank_root.transform.eulerAngles = anglesX;
+		Vector3 anglesZ = tank_root.transform.eulerAngles;
+		anglesZ.z = 0;
+		tank_root.transform.eulerAngles = anglesZ;
 		if (Application.loadedLevelName == "RealTank_Modern")
 		{
 			if (tank_root.transform.position.y < 15)
 			{
 				tank_root.rigidbody.AddForce(Vector3.up * 20);
 			} else {
-				Vector3 y = tank_root.transform.position;
-				y.y = 15;
-				tank_root.transform.position = y;
+				Vector3 position = tank_root.transform.position;
+				position.y = 15;
+				tank_root.transform.position = position;
 			}
 		} else {
 			if (tank_root.transform.position.y < -4)
 			{
 				tank_root.rigidbody.AddForce(Vector3.up * 20);
 			} else {
-				Vector3 y1 = tank_root.transform.position;
-				y1.y = -4;
-				tank_root.transform.position = y1;
+				Vector3 position = tank_root.transform.position;
+				position.y = -4;
+				tank_root.transform.position = position;
 			}
 		}
 		if (Time.time - time > 10)
@@ -140,10 +140,10 @@ public class LevitationSkill : MonoBehaviour
 			}
 			if (speedUpEffect != null)
 			{
-				Renderer[] tmp_Renderers1 = speedUpEffect.GetComponentsInChildren<Renderer>();
-				for (int i = 0, isEnd = tmp_Renderers1.Length; i < isEnd; ++i)
+				Renderer[] speedUpEffectRendererList = speedUpEffect.GetComponentsInChildren<Renderer>();
+				for (int i = 0, count = speedUpEffectRendererList.Length; i < count; ++i)
 				{
-					tmp_Renderers1[i].renderer.enabled = true;
+					speedUpEffectRendererList[i].renderer.enabled = true;
 				}
 			}
 			STATE = 1;
@@ -162,10 +162,10 @@ public class LevitationSkill : MonoBehaviour
 		}
 		if (speedUpEffect != null)
 		{
-			Renderer[] tmp_Renderers1 = speedUpEffect.GetComponentsInChildren<Renderer>();
-			for (int i = 0, isEnd = tmp_Renderers1.Length; i < isEnd; ++i)
+			Renderer[] speedUpEffectRendererList = speedUpEffect.GetComponentsInChildren<Renderer>();
+			for (int i = 0, count = speedUpEffectRendererList.Length; i < count; ++i)
 			{
-				tmp_Renderers1[i].renderer.enabled = true;
+				speedUpEffectRendererList[i].renderer.enabled = true;
 			}
 		}
 	}

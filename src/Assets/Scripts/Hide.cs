@@ -47,10 +47,10 @@ public class Hide : MonoBehaviour {
 				speedUpEffect = transform.root.Find("TankDown/SpeedUpEffectPoint/SpeedUpEffect").gameObject;
 			if(speedUpEffect != null)
 			{
-				Renderer[] rendererarr = speedUpEffect.GetComponentsInChildren<Renderer>();
-				foreach(Renderer r in rendererarr)
+				Renderer[] speedUpEffectRendererList = speedUpEffect.GetComponentsInChildren<Renderer>();
+				foreach(Renderer renderer in speedUpEffectRendererList)
 				{
-					r.renderer.enabled = false;
+					renderer.renderer.enabled = false;
 				}
 			}
 			obj_arr.Add(transform.root.Find("TankDown/Blood Volume With Player/Background").gameObject);
@@ -60,8 +60,8 @@ public class Hide : MonoBehaviour {
 			{
 				if(t != null)
 					t.renderer.enabled = false;
-				foreach(Renderer tt in tankRenderer.tankRendererArray)
-					tt.enabled = false;
+				foreach(Renderer r in tankRenderer.tankRendererArray)
+					r.enabled = false;
 
 			}
 			if(Application.loadedLevelName == "Modern Local" || Application.loadedLevelName == "RealTank_Modern")		//在modern地图没有外部属性 关闭车身后 车身的判定属性下沉
@@ -81,16 +81,16 @@ public class Hide : MonoBehaviour {
 					if(t != null)
 						t.renderer.enabled = true;
 				}
-				foreach(Renderer tt in tankRenderer.tankRendererArray)
-					tt.enabled = true;
+				foreach(Renderer r in tankRenderer.tankRendererArray)
+					r.enabled = true;
 				if(speedUpEffect == null && transform.root.Find("TankDown/SpeedUpEffectPoint/SpeedUpEffect") != null)
 					speedUpEffect = transform.root.Find("TankDown/SpeedUpEffectPoint/SpeedUpEffect").gameObject;
 				if(speedUpEffect != null)
 				{
-					Renderer[] rendererarr = speedUpEffect.GetComponentsInChildren<Renderer>();
-					foreach(Renderer r in rendererarr)
+					Renderer[] speedUpEffectRendererList = speedUpEffect.GetComponentsInChildren<Renderer>();
+					foreach(Renderer renderer in speedUpEffectRendererList)
 					{
-						r.renderer.enabled = true;
+						renderer.renderer.enabled = true;
 					}
 				}
 				if(ownLargenSkill == null && ownMinifySkill == null && ownLevitationSkill == null && ownRotateShootSkill == null)		//查询变大或变小技能
@@ -122,10 +122,10 @@ public class Hide : MonoBehaviour {
 			speedUpEffect = transform.root.Find("TankDown/SpeedUpEffectPoint/SpeedUpEffect").gameObject;
 		if(speedUpEffect != null)
 		{
-			Renderer[] rendererarr = speedUpEffect.GetComponentsInChildren<Renderer>();
-			foreach(Renderer r in rendererarr)
+			Renderer[] speedUpEffectRendererList = speedUpEffect.GetComponentsInChildren<Renderer>();
+			foreach(Renderer renderer in speedUpEffectRendererList)
 			{
-				r.renderer.enabled = true;
+				renderer.renderer.enabled = true;
 			}
 		}
 		

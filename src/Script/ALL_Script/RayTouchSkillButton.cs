@@ -86,11 +86,11 @@ public class RayTouchSkillButton : MonoBehaviour
 				int i = default(int);
 				for (; i < Input.touchCount; i++)
 				{
-					Ray j = raycamera.ScreenPointToRay(new Vector3(Input.touches[i].position.x, Input.touches[i].position.y, 0));
-					RaycastHit k = new RaycastHit();
-					if (Physics.Raycast(j, out k))
+					Ray ray = raycamera.ScreenPointToRay(new Vector3(Input.touches[i].position.x, Input.touches[i].position.y, 0));
+					RaycastHit hit = new RaycastHit();
+					if (Physics.Raycast(ray, out hit))
 					{
-						if (Input.touches[i].phase == TouchPhase.Began && k.collider.tag == "skill")
+						if (Input.touches[i].phase == TouchPhase.Began && hit.collider.tag == "skill")
 						{
 							buttonTouchDownBool = true;
 							touchaddforce.is_ClickButton = true;
@@ -100,12 +100,12 @@ public class RayTouchSkillButton : MonoBehaviour
 						{
 							buttonTouchDownBool = false;
 							
-							if (k.collider.tag == "skill")
+							if (hit.collider.tag == "skill")
 							{
-								string rootName = k.collider.gameObject.transform.root.name;
-								string colliderName = k.collider.gameObject.name;
+								string rootName = hit.collider.gameObject.transform.root.name;
+								string colliderName = hit.collider.gameObject.name;
 								touchaddforce.is_ClickButton = true;
-								if (k.collider.name == "Menu")
+								if (hit.collider.name == "Menu")
 								{
 									if (Application.loadedLevelName == "Modern Local" || Application.loadedLevelName == "RealTank_Modern")
 									{
@@ -115,7 +115,7 @@ public class RayTouchSkillButton : MonoBehaviour
 									playerTankMenu.ShowButtons();
 								}
 								
-								if (k.collider.name == "MainmenuButton")
+								if (hit.collider.name == "MainmenuButton")
 								{
 									if (Application.loadedLevelName == "Modern")
 									{
@@ -130,103 +130,103 @@ public class RayTouchSkillButton : MonoBehaviour
 									}
 								}
 								
-								if (k.collider.name == "ResumeButton")
+								if (hit.collider.name == "ResumeButton")
 								{
 									Time.timeScale = 1;
 									playerTankMenu.HideButtons();
 								}
 								
-								if (k.collider.name == "Left" && (touchaddforce.playerPrefs_TurretRotationSpeed >= 0.2f))
+								if (hit.collider.name == "Left" && (touchaddforce.playerPrefs_TurretRotationSpeed >= 0.2f))
 								{
-									int l = UnityBuiltins.parseInt(touchaddforce.playerPrefs_TurretRotationSpeed * 10);
-									l--;
-									touchaddforce.playerPrefs_TurretRotationSpeed = l * 0.1f;
+									int speedTenths = UnityBuiltins.parseInt(touchaddforce.playerPrefs_TurretRotationSpeed * 10);
+									speedTenths--;
+									touchaddforce.playerPrefs_TurretRotationSpeed = speedTenths * 0.1f;
 									sensitivity.text = RuntimeServices.op_Addition(touchaddforce.playerPrefs_TurretRotationSpeed, string.Empty);
 									Player_Information.SetTurretRotationSpeed(touchaddforce.playerPrefs_TurretRotationSpeed);
 								}
 								
-								if (k.collider.name == "Right" && (touchaddforce.playerPrefs_TurretRotationSpeed <= 1.9f))
+								if (hit.collider.name == "Right" && (touchaddforce.playerPrefs_TurretRotationSpeed <= 1.9f))
 								{
-									int m = UnityBuiltins.parseInt(touchaddforce.playerPrefs_TurretRotationSpeed * 10);
-									m++;
-									touchaddforce.playerPrefs_TurretRotationSpeed = m * 0.1f;
+									int speedTenths = UnityBuiltins.parseInt(touchaddforce.playerPrefs_TurretRotationSpeed * 10);
+									speedTenths++;
+									touchaddforce.playerPrefs_TurretRotationSpeed = speedTenths * 0.1f;
 									sensitivity.text = RuntimeServices.op_Addition(touchaddforce.playerPrefs_TurretRotationSpeed, string.Empty);
 									Player_Information.SetTurretRotationSpeed(touchaddforce.playerPrefs_TurretRotationSpeed);
 								}
 
-								if (k.collider.gameObject.GetComponent<LargenSkill>() != null)
+								if (hit.collider.gameObject.GetComponent<LargenSkill>() != null)
 								{
 									if (!bool1)
 									{
 										bool1 = true;
 										time1 = Time.time;
-										k.collider.gameObject.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(0.5f, 0.5f, 0.5f, 0.2f));
+										hit.collider.gameObject.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(0.5f, 0.5f, 0.5f, 0.2f));
 										GetComponent<NetworkView>().RPC("RPCLargen", RPCMode.All, rootName, colliderName);
 									}
 								}
 								
-								if (k.collider.gameObject.GetComponent<MinifySkill>() != null)
+								if (hit.collider.gameObject.GetComponent<MinifySkill>() != null)
 								{
 									if (!bool2)
 									{
 										bool2 = true;
 										time2 = Time.time;
-										k.collider.gameObject.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(0.5f, 0.5f, 0.5f, 0.2f));
+										hit.collider.gameObject.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(0.5f, 0.5f, 0.5f, 0.2f));
 										GetComponent<NetworkView>().RPC("RPCMinify", RPCMode.All, rootName, colliderName);
 									}
 								}
 								
-								if (k.collider.gameObject.GetComponent<SpeedUp>() != null)
+								if (hit.collider.gameObject.GetComponent<SpeedUp>() != null)
 								{
 									if (!bool3)
 									{
 										bool3 = true;
 										time3 = Time.time;
-										k.collider.gameObject.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(0.5f, 0.5f, 0.5f, 0.2f));
+										hit.collider.gameObject.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(0.5f, 0.5f, 0.5f, 0.2f));
 										GetComponent<NetworkView>().RPC("RPCSpeedUp", RPCMode.All, rootName, colliderName);
 									}
 								}
 								
-								if (k.collider.gameObject.GetComponent<GrenadeBomb>() != null)
+								if (hit.collider.gameObject.GetComponent<GrenadeBomb>() != null)
 								{
 									if (!bool4)
 									{
 										bool4 = true;
 										time4 = Time.time;
-										k.collider.gameObject.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(0.5f, 0.5f, 0.5f, 0.2f));
+										hit.collider.gameObject.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(0.5f, 0.5f, 0.5f, 0.2f));
 										GetComponent<NetworkView>().RPC("RPCGrenadeBomb", RPCMode.All, rootName, colliderName, Network.player);
 									}
 								}
 								
-								if (k.collider.gameObject.GetComponent<LevitationSkill>() != null)
+								if (hit.collider.gameObject.GetComponent<LevitationSkill>() != null)
 								{
 									if (!bool5)
 									{
 										bool5 = true;
 										time5 = Time.time;
-										k.collider.gameObject.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(0.5f, 0.5f, 0.5f, 0.2f));
+										hit.collider.gameObject.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(0.5f, 0.5f, 0.5f, 0.2f));
 										GetComponent<NetworkView>().RPC("RPCLevitation", RPCMode.All, rootName, colliderName);
 									}
 								}
 								
-								if (k.collider.gameObject.GetComponent<RotateShootSkill>() != null)
+								if (hit.collider.gameObject.GetComponent<RotateShootSkill>() != null)
 								{
 									if (!bool6)
 									{
 										bool6 = true;
 										time6 = Time.time;
-										k.collider.gameObject.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(0.5f, 0.5f, 0.5f, 0.2f));
+										hit.collider.gameObject.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(0.5f, 0.5f, 0.5f, 0.2f));
 										GetComponent<NetworkView>().RPC("RPCRotateShoot", RPCMode.All, rootName, colliderName, Network.player);
 									}
 								}
 								
-								if (k.collider.gameObject.GetComponent<Hide>() != null)
+								if (hit.collider.gameObject.GetComponent<Hide>() != null)
 								{
 									if (!bool7)
 									{
 										bool7 = true;
 										time7 = Time.time;
-										k.collider.gameObject.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(0.5f, 0.5f, 0.5f, 0.2f));
+										hit.collider.gameObject.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(0.5f, 0.5f, 0.5f, 0.2f));
 										GetComponent<NetworkView>().RPC("RPCHide", RPCMode.All, rootName, colliderName);
 									}
 								}

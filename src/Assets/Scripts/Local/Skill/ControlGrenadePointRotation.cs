@@ -13,34 +13,34 @@ public class ControlGrenadePointRotation : MonoBehaviour
 	{
 		// 先设整体，再设局部
 		int num0 = -35;
-		Vector3 vecotrA1 = leftPoint.eulerAngles;
-		vecotrA1.x = num0;
-		leftPoint.eulerAngles = vecotrA1;
+		Vector3 leftAngles = leftPoint.eulerAngles;
+		leftAngles.x = num0;
+		leftPoint.eulerAngles = leftAngles;
 		
 		int num1 = 0;
-		Vector3 vecotrB1 = leftPoint.localEulerAngles;
-		vecotrB1.y = num1;
-		leftPoint.localEulerAngles = vecotrB1;
+		Vector3 leftLocalAnglesY = leftPoint.localEulerAngles;
+		leftLocalAnglesY.y = num1;
+		leftPoint.localEulerAngles = leftLocalAnglesY;
 		
 		int num2 = 0;
-		Vector3 vecotrC1 = leftPoint.localEulerAngles;
-		vecotrC1.z = num2;
-		leftPoint.localEulerAngles = vecotrC1;
+		Vector3 leftLocalAnglesZ = leftPoint.localEulerAngles;
+		leftLocalAnglesZ.z = num2;
+		leftPoint.localEulerAngles = leftLocalAnglesZ;
 		
 		
 		int num3 = -35;
-		Vector3 vecotrA2 = rightPoint.eulerAngles;
-		vecotrA2.x = num3;
-		rightPoint.eulerAngles = vecotrA2;
+		Vector3 rightAngles = rightPoint.eulerAngles;
+		rightAngles.x = num3;
+		rightPoint.eulerAngles = rightAngles;
 		
 		int num4 = 0;
-		Vector3 vecotrB2 = rightPoint.localEulerAngles;
-		vecotrB2.y = num4;
-		rightPoint.localEulerAngles = vecotrB2;
+		Vector3 rightLocalAnglesY = rightPoint.localEulerAngles;
+		rightLocalAnglesY.y = num4;
+		rightPoint.localEulerAngles = rightLocalAnglesY;
 		
 		int num5 = 0;
-		Vector3 vecotrC2 = rightPoint.localEulerAngles;
-		vecotrC2.z = num5;
-		rightPoint.localEulerAngles = vecotrC2;
+		Vector3 rightLocalAnglesZ = rightPoint.localEulerAngles;
+		rightLocalAnglesZ.z = num5;
+		rightPoint.localEulerAngles = rightLocalAnglesZ;
 	}
 }
