@@ -63,7 +63,7 @@ public class LargenSkill : MonoBehaviour
                 }
             }
         }
-        if (this.playerproperty.STATE == 4)
+        if (this.playerproperty.STATE == this.playerproperty.RENASCENCE)
         {
             if (this.bool2)
             {
@@ -89,7 +89,7 @@ public class LargenSkill : MonoBehaviour
         }
         else
         {
-            if (this.playerproperty.STATE == 0)
+            if (this.playerproperty.STATE == this.playerproperty.NORMAL)
             {
                 this.bool2 = true;
             }

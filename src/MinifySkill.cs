@@ -60,7 +60,7 @@ public class MinifySkill : MonoBehaviour
         {
             this.touchaddforce.is_minify = false;
         }
-        if (this.playerproperty.STATE == 4)
+        if (this.playerproperty.STATE == this.playerproperty.RENASCENCE)
         {
             if (this.bool2)
             {
@@ -78,7 +78,7 @@ public class MinifySkill : MonoBehaviour
         }
         else
         {
-            if (this.playerproperty.STATE == 0)
+            if (this.playerproperty.STATE == this.playerproperty.NORMAL)
             {
                 this.bool2 = true;
             }

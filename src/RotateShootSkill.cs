@@ -99,7 +99,7 @@ public class RotateShootSkill : MonoBehaviour {
 	
 		
 		//new add to fix the bug let rped to level >= 3 to skill be replace
-		if (playerproperty.STATE == 3 && bool2 == true) {
+		if (playerproperty.STATE == playerproperty.DESTROY && bool2 == true) {
 			bool2 = false;
 			touchaddforce.is_rotateShoot = false;
 			this.gameObject.collider.enabled = true;

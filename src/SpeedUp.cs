@@ -50,7 +50,7 @@ public class SpeedUp : MonoBehaviour {
 				Destroy ( speedUpEffectObj );
 		}
 		
-		if ( speedUpEffectObj && playerproperty.STATE == 3 ) {
+		if ( speedUpEffectObj && playerproperty.STATE == playerproperty.DESTROY ) {
 			Destroy ( speedUpEffectObj );
 		}
 	}

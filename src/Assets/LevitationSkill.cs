@@ -75,7 +75,7 @@ public class LevitationSkill : MonoBehaviour
 			Levitation();
 			break;
 		}
-		if (playerproperty.STATE == 3 && STATE != 1)
+		if (playerproperty.STATE == playerproperty.DESTROY && STATE != 1)
 		{
 			STATE = 1;
 			tank_root.rigidbody.freezeRotation = false;

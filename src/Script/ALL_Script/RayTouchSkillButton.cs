@@ -80,7 +80,7 @@ public class RayTouchSkillButton : MonoBehaviour
 	public virtual void Update()
 	{
 		bool flag = true;
-		if ((playerProperty.STATE != 3 && playerProperty.STATE != 4))
+		if ((playerProperty.STATE != playerProperty.DESTROY && playerProperty.STATE != playerProperty.RENASCENCE))
 		{
 			{
 				int i = default(int);
