@@ -42,7 +42,7 @@ public class LargenSkill : MonoBehaviour
                     var speedUpEffectRendererList = this.speedUpEffect.GetComponentsInChildren<Renderer>();
                     foreach (var renderer in speedUpEffectRendererList)
                     {
-                        renderer.renderer.enabled = false;
+                        renderer.enabled = false;
                     }
                 }
                 if (this.ownHideSkill == null && this.ownMinifySkill == null && this.ownLevitationSkill == null && this.ownRotateShootSkill == null)
@@ -114,7 +114,7 @@ public class LargenSkill : MonoBehaviour
             var speedUpEffectRendererList = this.speedUpEffect.GetComponentsInChildren<Renderer>();
             foreach (var renderer in speedUpEffectRendererList)
             {
-                renderer.renderer.enabled = true;
+                renderer.enabled = true;
             }
         }
     }

@@ -103,7 +103,7 @@ public class SpeedUp : MonoBehaviour {
 				var speedUpEffectRendererList	= speedUpEffectObj.GetComponentsInChildren<Renderer>();
 				
 				foreach ( Renderer renderer in speedUpEffectRendererList ) {
-					renderer.renderer.enabled	= false;
+					renderer.enabled	= false;
 				}
 			}
 			break;
@@ -125,7 +125,7 @@ public class SpeedUp : MonoBehaviour {
 					var speedUpEffectRendererList	= speedUpEffectObj.GetComponentsInChildren<Renderer>();
 				
 					foreach ( Renderer renderer in speedUpEffectRendererList ) {
-						renderer.renderer.enabled	= false;
+						renderer.enabled	= false;
 					}
 				}
 			break;

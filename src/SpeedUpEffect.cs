@@ -13,54 +13,46 @@ public class SpeedUpEffect : MonoBehaviour {
 	
 	public virtual void SpeedUp () {
 		if ( up_L.localScale.z == 0.12f ) {
-			var localScaleZ			= -0.12f;
 			var scale				= up_L.localScale;
-			scale.z					= localScaleZ;
+			scale.z					= -0.12f;
 			up_L.localScale			= scale;
 		}
 		else {
-			var localScaleZ2		= 0.12f;
 			var scale				= up_L.localScale;
-			scale.z					= localScaleZ2;
+			scale.z					= 0.12f;
 			up_L.localScale			= scale;
 		}
 		
 		if ( down_L.localScale.z == -0.12f ) {
-			var localScaleZLZ		= 0.12f;
 			var scale				= down_L.localScale;
-			scale.z					= localScaleZLZ;
+			scale.z					= 0.12f;
 			down_L.localScale		= scale;
 		}
 		else {
-			var localScaleZLZ2		= -0.12f;
 			var scale				= down_L.localScale;
-			scale.z					= localScaleZLZ2;
+			scale.z					= -0.12f;
 			down_L.localScale		= scale;
 		}
 		
 		if ( up_R.localScale.z == -0.12f ) {
-			var localScaleR			= 0.12f;
 			var scale				= up_R.localScale;
-			scale.z					= localScaleR;
+			scale.z					= 0.12f;
 			up_R.localScale			= scale;
 		}
 		else {
-			var localScaleR2		= -0.12f;
 			var scale				= up_R.localScale;
-			scale.z					= localScaleR2;
+			scale.z					= -0.12f;
 			up_R.localScale			= scale;
 		}
 		
 		if ( down_R.localScale.z == 0.12f ) {
-			var localScaleRZ		= -0.12f;
 			var scale				= down_R.localScale;
-			scale.z					= localScaleRZ;
+			scale.z					= -0.12f;
 			down_R.localScale		= scale;
 		}
 		else {
-			var localScaleRZ2		= 0.12f;
 			var scale				= down_R.localScale;
-			scale.z					= localScaleRZ2;
+			scale.z					= 0.12f;
 			down_R.localScale		= scale;
 		}
 	}

@@ -44,7 +44,7 @@ public class LevitationSkill : MonoBehaviour
 					Renderer[] speedUpEffectRendererList = speedUpEffect.GetComponentsInChildren<Renderer>();
 					for (int i = 0, count = speedUpEffectRendererList.Length; i < count; ++i)
 					{
-						speedUpEffectRendererList[i].renderer.enabled = false;
+						speedUpEffectRendererList[i].enabled = false;
 					}
 				}
 				break;
@@ -60,7 +60,7 @@ public class LevitationSkill : MonoBehaviour
 					Renderer[] speedUpEffectRendererList = speedUpEffect.GetComponentsInChildren<Renderer>();
 					for (int i = 0, count = speedUpEffectRendererList.Length; i < count; ++i)
 					{
-						speedUpEffectRendererList[i].renderer.enabled = true;
+						speedUpEffectRendererList[i].enabled = true;
 					}
 				}
 				break;
@@ -143,7 +143,7 @@ public class LevitationSkill : MonoBehaviour
 				Renderer[] speedUpEffectRendererList = speedUpEffect.GetComponentsInChildren<Renderer>();
 				for (int i = 0, count = speedUpEffectRendererList.Length; i < count; ++i)
 				{
-					speedUpEffectRendererList[i].renderer.enabled = true;
+					speedUpEffectRendererList[i].enabled = true;
 				}
 			}
 			STATE = 1;
@@ -165,7 +165,7 @@ public class LevitationSkill : MonoBehaviour
 			Renderer[] speedUpEffectRendererList = speedUpEffect.GetComponentsInChildren<Renderer>();
 			for (int i = 0, count = speedUpEffectRendererList.Length; i < count; ++i)
 			{
-				speedUpEffectRendererList[i].renderer.enabled = true;
+				speedUpEffectRendererList[i].enabled = true;
 			}
 		}
 	}

@@ -50,7 +50,7 @@ public class Hide : MonoBehaviour {
 				Renderer[] speedUpEffectRendererList = speedUpEffect.GetComponentsInChildren<Renderer>();
 				foreach(Renderer renderer in speedUpEffectRendererList)
 				{
-					renderer.renderer.enabled = false;
+					renderer.enabled = false;
 				}
 			}
 			obj_arr.Add(transform.root.Find("TankDown/Blood Volume With Player/Background").gameObject);
@@ -66,9 +66,8 @@ public class Hide : MonoBehaviour {
 			}
 			if(Application.loadedLevelName == "Modern Local" || Application.loadedLevelName == "RealTank_Modern")		//在modern地图没有外部属性 关闭车身后 车身的判定属性下沉
 			{
-				int interval = 100;
 				Vector3 temppos = playerproperty.tankdowncollider.transform.localPosition;
-				temppos.y = interval;
+				temppos.y = 100;
 				playerproperty.tankdowncollider.transform.localPosition = temppos;
 			}
 		}
@@ -90,7 +89,7 @@ public class Hide : MonoBehaviour {
 					Renderer[] speedUpEffectRendererList = speedUpEffect.GetComponentsInChildren<Renderer>();
 					foreach(Renderer renderer in speedUpEffectRendererList)
 					{
-						renderer.renderer.enabled = true;
+						renderer.enabled = true;
 					}
 				}
 				if(ownLargenSkill == null && ownMinifySkill == null && ownLevitationSkill == null && ownRotateShootSkill == null)		//查询变大或变小技能
@@ -100,9 +99,8 @@ public class Hide : MonoBehaviour {
 				bool2 = false;
 				if(Application.loadedLevelName == "Modern Local" || Application.loadedLevelName == "RealTank_Modern")		//还原车身判定点
 				{
-					int interval = 1;
 					Vector3 temppos = playerproperty.tankdowncollider.transform.localPosition;
-					temppos.y = interval;
+					temppos.y = 1;
 					playerproperty.tankdowncollider.transform.localPosition = temppos;
 				}
 			}
@@ -125,16 +123,15 @@ public class Hide : MonoBehaviour {
 			Renderer[] speedUpEffectRendererList = speedUpEffect.GetComponentsInChildren<Renderer>();
 			foreach(Renderer renderer in speedUpEffectRendererList)
 			{
-				renderer.renderer.enabled = true;
+				renderer.enabled = true;
 			}
 		}
 		
 		CheckSkillState(true);
 		if(Application.loadedLevelName == "Modern Local" || Application.loadedLevelName == "RealTank_Modern")
 		{
-			int interval = 1;
 			Vector3 temppos = playerproperty.tankdowncollider.transform.localPosition;
-			temppos.y = interval;
+			temppos.y = 1;
 			playerproperty.tankdowncollider.transform.localPosition = temppos;
 		}
 	}
@@ -168,18 +165,17 @@ public class Hide : MonoBehaviour {
 #region 根据玩家当前拥有的技能状态 来判断是否激活白烟筒
 	public virtual void CheckSkillState(bool is_Destroy)
 	{
-		bool temp = true;
 		switch(ownWhatSkill)
 		{
 		case "Hide":
-			if(is_Destroy == true && bool2 == temp)
+			if(is_Destroy == true && bool2 == true)
 			{
 				playerTankSound.WhiteSmokeSound();
 				Instantiate(whiteSmoke,transform.root.position,whiteSmoke.transform.rotation);
 			}
 			break;
 		case "Nothing":
-			if(is_Destroy == false || bool2 == temp)
+			if(is_Destroy == false || bool2 == true)
 			{
 				playerTankSound.WhiteSmokeSound();
 				Instantiate(whiteSmoke,transform.root.position,whiteSmoke.transform.rotation);
@@ -188,7 +184,7 @@ public class Hide : MonoBehaviour {
 		case "Minify":
 			if(is_Destroy == true)		//移除技能时
 			{
-				if(bool2 == temp)
+				if(bool2 == true)
 				{
 					if(ownMinifySkill.STATE == 1)
 					{
@@ -213,7 +209,7 @@ public class Hide : MonoBehaviour {
 				playerTankSound.WhiteSmokeSound();
 				Instantiate(whiteSmoke,transform.root.position,whiteSmoke.transform.rotation);
 			}
-			else if(bool2 == temp)
+			else if(bool2 == true)
 			{
 				if(ownMinifySkill.STATE == 1)		//STATE必须配合 else if使用   在CheckSkillState函数中使用 isDestroy判断技能 是否已摧毁 如果 没摧毁 并且在隐身状态  那么执行  判断 是否已激活变小技能
 				{
@@ -236,7 +232,7 @@ public class Hide : MonoBehaviour {
 		case "Largen":
 			if(is_Destroy == true)
 			{
-				if(bool2 == temp)
+				if(bool2 == true)
 				{
 					if(ownLargenSkill.STATE == 1)
 					{
@@ -262,7 +258,7 @@ public class Hide : MonoBehaviour {
 				playerTankSound.WhiteSmokeSound();
 				Instantiate(whiteSmoke,transform.root.position,whiteSmoke.transform.rotation);
 			}
-			else if(bool2 == temp)
+			else if(bool2 == true)
 			{
 				if(ownLargenSkill.STATE == 1)
 				{
@@ -285,7 +281,7 @@ public class Hide : MonoBehaviour {
 		case "Levitation":
 			if(is_Destroy == true)
 			{
-				if(bool2 == temp)
+				if(bool2 == true)
 				{
 					if(ownLevitationSkill.STATE == 1)
 					{
@@ -312,7 +308,7 @@ public class Hide : MonoBehaviour {
 				playerTankSound.WhiteSmokeSound();
 				Instantiate(whiteSmoke,transform.root.position,whiteSmoke.transform.rotation);
 			}
-			else if(bool2 == temp)
+			else if(bool2 == true)
 			{
 				if(ownLevitationSkill.STATE == 1)
 				{
@@ -336,7 +332,7 @@ public class Hide : MonoBehaviour {
 		case "RotateShoot":
 			if(is_Destroy == true)
 			{
-				if(bool2 == temp)
+				if(bool2 == true)
 				{
 					if(ownRotateShootSkill.bool2 == false)
 					{
@@ -361,7 +357,7 @@ public class Hide : MonoBehaviour {
 				playerTankSound.WhiteSmokeSound();
 				Instantiate(whiteSmoke,transform.root.position,whiteSmoke.transform.rotation);
 			}
-			else if(bool2 == temp)
+			else if(bool2 == true)
 			{
 				if(ownRotateShootSkill.bool2 == false)
 				{

@@ -79,7 +79,6 @@ public class RayTouchSkillButton : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		if ((playerProperty.STATE != playerProperty.DESTROY && playerProperty.STATE != playerProperty.RENASCENCE))
 		{
 			{
@@ -96,7 +95,7 @@ public class RayTouchSkillButton : MonoBehaviour
 							touchaddforce.is_ClickButton = true;
 						}
 						
-						if (Input.touches[i].phase == TouchPhase.Ended && buttonTouchDownBool == flag)
+						if (Input.touches[i].phase == TouchPhase.Ended && buttonTouchDownBool)
 						{
 							buttonTouchDownBool = false;
 							
