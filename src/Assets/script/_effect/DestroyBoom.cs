@@ -1,9 +1,6 @@
 using UnityEngine;
 
 public class DestroyBoom : MonoBehaviour {
-	public DestroyBoom(){
-	}
-
 	// Use this for initialization
 	public void Start () {
 		Invoke ("DesBoom",2);

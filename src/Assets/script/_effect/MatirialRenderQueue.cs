@@ -1,9 +1,6 @@
 using UnityEngine;
 
 public class MatirialRenderQueue : MonoBehaviour {
-	public MatirialRenderQueue(){
-	}
-
 	// Use this for initialization
 	public void Start () {
 		renderer.material.renderQueue = 3001;
