@@ -17,7 +17,7 @@ public class SceneControl : MonoBehaviour
 	public bool is_waitTimeStart;
 	public bool localPlayWaitSwitch;
 	public bool localPlaySoundSwith;
-	private bool bool1 = true;
+	private bool is_firstNatTest = true;
 	public float waitTime;
 	public float waitTime_Local;
 	public AudioListener audioListener;
@@ -142,10 +142,10 @@ public class SceneControl : MonoBehaviour
 		Time.timeScale = 1;
 		Network.Disconnect (200);
 
-		if(nConnect.is_finishNatCapableTest == thisbool || bool1 == thisbool)
+		if(nConnect.is_finishNatCapableTest == thisbool || is_firstNatTest == thisbool)
 		if(!nConnect.is_TestNatCapableAgain)
 		{
-			bool1 = false;
+			is_firstNatTest = false;
 			Network.natFacilitatorIP = "master.tank-lobby.example"; //IP位址
 			Network.natFacilitatorPort = 50005; //Port
 			MasterServer.ipAddress = "master.tank-lobby.example"; //IP位址

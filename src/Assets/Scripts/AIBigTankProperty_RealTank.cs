@@ -95,12 +95,12 @@ public class AIBigTankProperty_RealTank : MonoBehaviour
 
 	public virtual void Update()
 	{
-		int num = STATE;
-		if (num == MOVE)
+		int state = STATE;
+		if (state == MOVE)
 		{
 			Move();
 		}
-		else if (num == FIRE)
+		else if (state == FIRE)
 		{
 			Fire();
 		}
@@ -115,13 +115,13 @@ public class AIBigTankProperty_RealTank : MonoBehaviour
 	{
 		if (enemy != null)
 		{
-			float num = Quaternion.LookRotation(enemy.transform.position - tankup.transform.position).eulerAngles.y;
+			float angle = Quaternion.LookRotation(enemy.transform.position - tankup.transform.position).eulerAngles.y;
 			Vector3 tankupAngles = tankup.transform.eulerAngles;
-			tankupAngles.y = num;
+			tankupAngles.y = angle;
 			tankup.transform.eulerAngles = tankupAngles;
-			float num2 = Quaternion.LookRotation(enemy.transform.position - tankup.transform.position).eulerAngles.x;
+			float v2Angle = Quaternion.LookRotation(enemy.transform.position - tankup.transform.position).eulerAngles.x;
 			Vector3 turretAngles = turretpoint.transform.eulerAngles;
-			turretAngles.x = num2;
+			turretAngles.x = v2Angle;
 			turretpoint.transform.eulerAngles = turretAngles;
 			if (!(Time.time - time <= 2f))
 			{
@@ -172,14 +172,14 @@ public class AIBigTankProperty_RealTank : MonoBehaviour
 				CheckArr();
 				if (tanks.Count != 0)
 				{
-					object obj = tanks[0];
+					object newEnemy = tanks[0];
 					
-					if (!(obj is GameObject))
+					if (!(newEnemy is GameObject))
 					{
-						obj = Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(GameObject));
+						newEnemy = Boo.Lang.Runtime.RuntimeServices.Coerce(newEnemy, typeof(GameObject));
 					}
 					
-					this.enemy = (GameObject)obj;
+					this.enemy = (GameObject)newEnemy;
 				}
 			}
 			else
@@ -208,9 +208,9 @@ public class AIBigTankProperty_RealTank : MonoBehaviour
 		else
 		{
 			randomPos = new Vector3(originPos.x + UnityEngine.Random.Range(-5, 6), originPos.y, originPos.z + UnityEngine.Random.Range(-5, 6));
-			float num = Quaternion.LookRotation(randomPos - originPos).eulerAngles.y;
+			float angle = Quaternion.LookRotation(randomPos - originPos).eulerAngles.y;
 			Vector3 angles = transform.eulerAngles;
-			angles.y = num;
+			angles.y = angle;
 			transform.eulerAngles = angles;
 		}
 	}
@@ -235,14 +235,14 @@ public class AIBigTankProperty_RealTank : MonoBehaviour
 				if (other.transform.root.GetComponent<PlayerProperty>().playerteam != team)
 				{
 					tanks.Add((object)other.gameObject);
-					object obj = tanks[0];
+					object newEnemy = tanks[0];
 					
-					if (!(obj is GameObject))
+					if (!(newEnemy is GameObject))
 					{
-						obj = Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(GameObject));
+						newEnemy = Boo.Lang.Runtime.RuntimeServices.Coerce(newEnemy, typeof(GameObject));
 					}
 					
-					enemy = (GameObject)obj;
+					enemy = (GameObject)newEnemy;
 					STATE = FIRE;
 				}
 			}
@@ -251,14 +251,14 @@ public class AIBigTankProperty_RealTank : MonoBehaviour
 				if (other.transform.root.GetComponent<AITankProperty>().team != team)
 				{
 					tanks.Add((object)other.gameObject);
-					object obj2 = tanks[0];
+					object newEnemy = tanks[0];
 					
-					if (!(obj2 is GameObject))
+					if (!(newEnemy is GameObject))
 					{
-						obj2 = Boo.Lang.Runtime.RuntimeServices.Coerce(obj2, typeof(GameObject));
+						newEnemy = Boo.Lang.Runtime.RuntimeServices.Coerce(newEnemy, typeof(GameObject));
 					}
 					
-					enemy = (GameObject)obj2;
+					enemy = (GameObject)newEnemy;
 					STATE = FIRE;
 				}
 			}
@@ -267,14 +267,14 @@ public class AIBigTankProperty_RealTank : MonoBehaviour
 				if (other.transform.parent.GetComponent<PaoProperty>().team != team)
 				{
 					tanks.Add((object)other.gameObject);
-					object obj3 = tanks[0];
+					object newEnemy = tanks[0];
 					
-					if (!(obj3 is GameObject))
+					if (!(newEnemy is GameObject))
 					{
-						obj3 = Boo.Lang.Runtime.RuntimeServices.Coerce(obj3, typeof(GameObject));
+						newEnemy = Boo.Lang.Runtime.RuntimeServices.Coerce(newEnemy, typeof(GameObject));
 					}
 					
-					enemy = (GameObject)obj3;
+					enemy = (GameObject)newEnemy;
 					STATE = FIRE;
 				}
 			}
@@ -283,14 +283,14 @@ public class AIBigTankProperty_RealTank : MonoBehaviour
 				if (other.GetComponent<BaseProperty>().team != team)
 				{
 					tanks.Add((object)other.gameObject);
-					object obj4 = tanks[0];
+					object newEnemy = tanks[0];
 					
-					if (!(obj4 is GameObject))
+					if (!(newEnemy is GameObject))
 					{
-						obj4 = Boo.Lang.Runtime.RuntimeServices.Coerce(obj4, typeof(GameObject));
+						newEnemy = Boo.Lang.Runtime.RuntimeServices.Coerce(newEnemy, typeof(GameObject));
 					}
 					
-					enemy = (GameObject)obj4;
+					enemy = (GameObject)newEnemy;
 					STATE = FIRE;
 				}
 			}
@@ -308,14 +308,14 @@ public class AIBigTankProperty_RealTank : MonoBehaviour
 					tanks.RemoveAt(i);
 					if (!(tanks.Count == 0) && !(i != 0))
 					{
-						object obj = tanks[0];
+						object newEnemy = tanks[0];
 					
-						if (!(obj is GameObject))
+						if (!(newEnemy is GameObject))
 						{
-							obj = Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(GameObject));
+							newEnemy = Boo.Lang.Runtime.RuntimeServices.Coerce(newEnemy, typeof(GameObject));
 						}
 						
-						enemy = (GameObject)obj;
+						enemy = (GameObject)newEnemy;
 					}
 				}
 			}
@@ -355,24 +355,24 @@ public class AIBigTankProperty_RealTank : MonoBehaviour
 			{
 				if (tanks.Count > 1)
 				{
-					object obj = tanks[0];
+					object first = tanks[0];
 					
-					if (!(obj is GameObject))
+					if (!(first is GameObject))
 					{
-						obj = Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(GameObject));
+						first = Boo.Lang.Runtime.RuntimeServices.Coerce(first, typeof(GameObject));
 					}
 					
-					var firstTank = (GameObject)obj;
+					var firstTank = (GameObject)first;
 					tanks.RemoveAt(0);
 					tanks.Add((object)firstTank);
-					object obj2 = tanks[0];
+					object newEnemy = tanks[0];
 					
-					if (!(obj2 is GameObject))
+					if (!(newEnemy is GameObject))
 					{
-						obj2 = Boo.Lang.Runtime.RuntimeServices.Coerce(obj2, typeof(GameObject));
+						newEnemy = Boo.Lang.Runtime.RuntimeServices.Coerce(newEnemy, typeof(GameObject));
 					}
 					
-					enemy = (GameObject)obj2;
+					enemy = (GameObject)newEnemy;
 				}
 				hitTarget = 0;
 			}
@@ -412,14 +412,14 @@ public class AIBigTankProperty_RealTank : MonoBehaviour
 			Ray ray;
 			RaycastHit hit;
 			LayerMask layerMask;
-			GameObject tempEnemy;
-			float num = Quaternion.LookRotation(enemy.transform.position - tankup.transform.position).eulerAngles.y;
+			GameObject firstTank;
+			float angle = Quaternion.LookRotation(enemy.transform.position - tankup.transform.position).eulerAngles.y;
 			Vector3 tankupAngles = tankup.transform.eulerAngles;
-			tankupAngles.y = num;
+			tankupAngles.y = angle;
 			tankup.transform.eulerAngles = tankupAngles;
-			float num2 = Quaternion.LookRotation(enemy.transform.position - tankup.transform.position).eulerAngles.x;
+			float v2Angle = Quaternion.LookRotation(enemy.transform.position - tankup.transform.position).eulerAngles.x;
 			Vector3 turretAngles = turretpoint.transform.eulerAngles;
-			turretAngles.x = num2;
+			turretAngles.x = v2Angle;
 			turretpoint.transform.eulerAngles = turretAngles;
 			ray = new Ray(firepoint.transform.position, firepoint.transform.forward);
 			hit = default(RaycastHit);
@@ -432,24 +432,24 @@ public class AIBigTankProperty_RealTank : MonoBehaviour
 				}
 				else if (tanks.Count > 1)
 				{
-					object obj = tanks[0];
+					object first = tanks[0];
 					
-					if (!(obj is GameObject))
+					if (!(first is GameObject))
 					{
-						obj = Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(GameObject));
+						first = Boo.Lang.Runtime.RuntimeServices.Coerce(first, typeof(GameObject));
 					}
 					
-					tempEnemy = (GameObject)obj;
+					firstTank = (GameObject)first;
 					tanks.RemoveAt(0);
-					tanks.Add((object)tempEnemy);
-					object obj2 = tanks[0];
+					tanks.Add((object)firstTank);
+					object newEnemy = tanks[0];
 					
-					if (!(obj2 is GameObject))
+					if (!(newEnemy is GameObject))
 					{
-						obj2 = Boo.Lang.Runtime.RuntimeServices.Coerce(obj2, typeof(GameObject));
+						newEnemy = Boo.Lang.Runtime.RuntimeServices.Coerce(newEnemy, typeof(GameObject));
 					}
 					
-					enemy = (GameObject)obj2;
+					enemy = (GameObject)newEnemy;
 				}
 			}
 		}

@@ -22,8 +22,8 @@ public class CarAI : MonoBehaviour
 
 	public virtual void Start()
 	{
-		int num = UnityEngine.Random.Range(5, 20);
-		Invoke("ShowCar", (float)num);
+		int showDelay = UnityEngine.Random.Range(5, 20);
+		Invoke("ShowCar", (float)showDelay);
 		moveTarget = StaticSceneObj_RealTank.staticCarPathPoint[0];
 		transform.LookAt(moveTarget);
 	}
@@ -55,30 +55,30 @@ public class CarAI : MonoBehaviour
 
 	public virtual void RandomBox()
 	{
-		int num = UnityEngine.Random.Range(0, 2);
-		GameObject boxA;
-		Vector3 v;
-		float y;
-		GameObject boxB;
-		Vector3 vv;
-		float y2;
-		if (num == 0)
+		int boxType = UnityEngine.Random.Range(0, 2);
+		GameObject skillBoxClone;
+		Vector3 skillBoxPos;
+		float skillBoxY;
+		GameObject hpBoxClone;
+		Vector3 hpBoxPos;
+		float hpBoxY;
+		if (boxType == 0)
 		{
-			boxA = (GameObject)UnityEngine.Object.Instantiate(skillBox, gameObject.transform.position, skillBox.transform.rotation);
-			boxA.transform.localScale = boxA.transform.localScale * 0.6f;
-			y = boxA.transform.position.y + 1;
-			v = boxA.transform.position;
-			v.y = y;
-			boxA.transform.position = v;
+			skillBoxClone = (GameObject)UnityEngine.Object.Instantiate(skillBox, gameObject.transform.position, skillBox.transform.rotation);
+			skillBoxClone.transform.localScale = skillBoxClone.transform.localScale * 0.6f;
+			skillBoxY = skillBoxClone.transform.position.y + 1;
+			skillBoxPos = skillBoxClone.transform.position;
+			skillBoxPos.y = skillBoxY;
+			skillBoxClone.transform.position = skillBoxPos;
 		}
 		else
 		{
-			boxB = (GameObject)UnityEngine.Object.Instantiate(hpBox, gameObject.transform.position, hpBox.transform.rotation);
-			boxB.transform.localScale = boxB.transform.localScale * 0.8f;
-			y2 = boxB.transform.position.y + 1;
-			vv = boxB.transform.position;
-			vv.y = y2;
-			boxB.transform.position = vv;
+			hpBoxClone = (GameObject)UnityEngine.Object.Instantiate(hpBox, gameObject.transform.position, hpBox.transform.rotation);
+			hpBoxClone.transform.localScale = hpBoxClone.transform.localScale * 0.8f;
+			hpBoxY = hpBoxClone.transform.position.y + 1;
+			hpBoxPos = hpBoxClone.transform.position;
+			hpBoxPos.y = hpBoxY;
+			hpBoxClone.transform.position = hpBoxPos;
 		}
 	}
 

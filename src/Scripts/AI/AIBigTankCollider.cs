@@ -30,23 +30,23 @@ public class AIBigTankCollider : MonoBehaviour
 			}
 			if (other.tag == "bullet")
 			{
-				BulletProperty bp = other.GetComponent<BulletProperty>();
-				if (bp.team != AIbigTankproperty.team && AIbigTankproperty.hp > 0)
+				BulletProperty bulletProperty = other.GetComponent<BulletProperty>();
+				if (bulletProperty.team != AIbigTankproperty.team && AIbigTankproperty.hp > 0)
 				{
-					AIbigTankproperty.whoLastHit = bp.tankname;
-					networkView.RPC("AIBeHit", RPCMode.All, bp.tankname == "AITank" ? GlobalStaticValue.s_bulletDamage - 5 : bp.tankname == "defensive tower" ? GlobalStaticValue.s_grenadeDamage * 3 : bp.damage);
-					if (bp.is_player)
-						PlayerHit(bp.sender, bp.damage, bp.playerTank);
+					AIbigTankproperty.whoLastHit = bulletProperty.tankname;
+					networkView.RPC("AIBeHit", RPCMode.All, bulletProperty.tankname == "AITank" ? GlobalStaticValue.s_bulletDamage - 5 : bulletProperty.tankname == "defensive tower" ? GlobalStaticValue.s_grenadeDamage * 3 : bulletProperty.damage);
+					if (bulletProperty.is_player)
+						PlayerHit(bulletProperty.sender, bulletProperty.damage, bulletProperty.playerTank);
 				}
 			}
 			if (other.tag == "grenade")
 			{
-				GrenadeProperty gp = other.GetComponent<GrenadeProperty>();
-				if (gp.team != AIbigTankproperty.team && AIbigTankproperty.hp > 0)
+				GrenadeProperty grenadeProperty = other.GetComponent<GrenadeProperty>();
+				if (grenadeProperty.team != AIbigTankproperty.team && AIbigTankproperty.hp > 0)
 				{
-					AIbigTankproperty.whoLastHit = gp.tankname;
-					networkView.RPC("AIBeHit", RPCMode.All, gp.damage);
-					PlayerHit(gp.sender, gp.damage, gp.playerTank);
+					AIbigTankproperty.whoLastHit = grenadeProperty.tankname;
+					networkView.RPC("AIBeHit", RPCMode.All, grenadeProperty.damage);
+					PlayerHit(grenadeProperty.sender, grenadeProperty.damage, grenadeProperty.playerTank);
 				}
 			}
 		}
@@ -74,9 +74,9 @@ public class AIBigTankCollider : MonoBehaviour
 	[RPC]
 	public virtual void RPCShowHpDownUI(int damage)
 	{
-		GameObject p = (GameObject)Instantiate(HpDownUI, new Vector3(transform.root.position.x, transform.root.position.y + 4, transform.root.position.z), transform.root.rotation);
-		p.transform.localScale = new Vector3(20, 20, 20);
-		p.GetComponent<PlayerHpDownUI>().ShowHpDownUI(damage);
+		GameObject aiDeductionHP = (GameObject)Instantiate(HpDownUI, new Vector3(transform.root.position.x, transform.root.position.y + 4, transform.root.position.z), transform.root.rotation);
+		aiDeductionHP.transform.localScale = new Vector3(20, 20, 20);
+		aiDeductionHP.GetComponent<PlayerHpDownUI>().ShowHpDownUI(damage);
 	}
 
 	[RPC]

@@ -38,10 +38,10 @@ public class AIBigTankProperty : MonoBehaviour
 	
 	public virtual void Awake()
 	{
-		int aa = UnityEngine.Random.Range(0, 2);
-		if(aa==0)
+		int boxIndex = UnityEngine.Random.Range(0, 2);
+		if(boxIndex==0)
 		boxname = "B_TankBox1";
-		else if(aa==1)
+		else if(boxIndex==1)
 		boxname = "B_TankBox2";
 		
 		if (LocalSceneLevel_Information.lvNum > 1)
@@ -201,13 +201,13 @@ public class AIBigTankProperty : MonoBehaviour
 	//开火
 	public virtual void OpenFire()
 	{
-		GameObject newFire = null;
-		newFire = (GameObject)Instantiate(bullet, this.firepoint.transform.position, firepoint.transform.rotation);
-		newFire.GetComponent<BulletProperty>().damage = atk;
-		newFire.GetComponent<BulletProperty>().team = team;
-		newFire.GetComponent<BulletProperty>().tankname = "Computer";
-		newFire.GetComponent<BulletProperty>().is_network = true;
-		newFire.GetComponent<BulletProperty>().is_AI = true;
+		GameObject aiBullet = null;
+		aiBullet = (GameObject)Instantiate(bullet, this.firepoint.transform.position, firepoint.transform.rotation);
+		aiBullet.GetComponent<BulletProperty>().damage = atk;
+		aiBullet.GetComponent<BulletProperty>().team = team;
+		aiBullet.GetComponent<BulletProperty>().tankname = "Computer";
+		aiBullet.GetComponent<BulletProperty>().is_network = true;
+		aiBullet.GetComponent<BulletProperty>().is_AI = true;
 		this.networkView.RPC("RpcAIOpenFire", RPCMode.Others);
 	}
 
@@ -329,10 +329,10 @@ public class AIBigTankProperty : MonoBehaviour
 	//检测是否射到最近的目标,默认的打击范围要求设置的足够大,正好和sphere碰撞体范围一样
 	public virtual bool RayCheck()
 	{	
-		Ray rayC = new Ray(this.firepoint.transform.position, firepoint.transform.forward);
+		Ray ray = new Ray(this.firepoint.transform.position, firepoint.transform.forward);
 		RaycastHit hit = new RaycastHit();
 		LayerMask layerMask = -1 - (1 << LayerMask.NameToLayer("FirePoint") | 1 << LayerMask.NameToLayer("RayCast"));		
-		if (Physics.Raycast(rayC, out hit, 100, layerMask))
+		if (Physics.Raycast(ray, out hit, 100, layerMask))
 		{
 			if (hit.collider.tag == "Player" || hit.collider.tag == "AITank" || hit.collider.tag == "BigAITank" || hit.collider.tag == "Base" || hit.collider.tag == "Pao")
 			{
@@ -342,9 +342,9 @@ public class AIBigTankProperty : MonoBehaviour
 			{				
 				if (tanks.Count > 1)
 				{
-					GameObject temp = (GameObject)tanks[0];
+					GameObject firstTank = (GameObject)tanks[0];
 					tanks.RemoveAt(0);
-					tanks.Add(temp);
+					tanks.Add(firstTank);
 
 					enemy = (GameObject)tanks[0];
 					if (enemy != null)
@@ -390,10 +390,10 @@ public class AIBigTankProperty : MonoBehaviour
 			float v2Angle = Quaternion.LookRotation(enemy.transform.position - tankup.transform.position).eulerAngles.x;
 			turretpoint.transform.eulerAngles = new Vector3(v2Angle, turretpoint.transform.eulerAngles.y, turretpoint.transform.eulerAngles.z);
 
-			Ray rayC = new Ray(this.firepoint.transform.position, firepoint.transform.forward);
+			Ray ray = new Ray(this.firepoint.transform.position, firepoint.transform.forward);
 			RaycastHit hit = new RaycastHit();
 			LayerMask layerMask = -1 - (1 << LayerMask.NameToLayer("FirePoint") | 1 << LayerMask.NameToLayer("RayCast"));
-			if (Physics.Raycast(rayC, out hit, 100, layerMask))
+			if (Physics.Raycast(ray, out hit, 100, layerMask))
 			{
 				if (hit.collider.tag == "Player" || hit.collider.tag == "AITank" || hit.collider.tag == "BigAITank" || hit.collider.tag == "Base" || hit.collider.tag == "Pao")
 				{
@@ -403,9 +403,9 @@ public class AIBigTankProperty : MonoBehaviour
 				{					
 					if (tanks.Count > 1)
 					{
-						GameObject temp = (GameObject)tanks[0];
+						GameObject firstTank = (GameObject)tanks[0];
 						tanks.RemoveAt(0);
-						tanks.Add(temp);
+						tanks.Add(firstTank);
 
 						enemy = (GameObject)tanks[0];
 						if (enemy != null)
@@ -428,13 +428,13 @@ public class AIBigTankProperty : MonoBehaviour
         float v2Angle = Quaternion.LookRotation(enemy.transform.position - tankup.transform.position).eulerAngles.x;
         turretpoint.transform.eulerAngles = new Vector3(v2Angle, turretpoint.transform.eulerAngles.y, turretpoint.transform.eulerAngles.z);
 
-        GameObject newFire = null;
-        newFire = (GameObject)Instantiate(bullet, this.firepoint.transform.position, firepoint.transform.rotation);
-		newFire.GetComponent<BulletProperty>().is_network = true;
-        newFire.GetComponent<BulletProperty>().damage = atk;
-		newFire.GetComponent<BulletProperty>().tankname = "Computer";
-        newFire.GetComponent<BulletProperty>().team = team;
-		newFire.GetComponent<BulletProperty>().is_AI = true;
+        GameObject aiBullet = null;
+        aiBullet = (GameObject)Instantiate(bullet, this.firepoint.transform.position, firepoint.transform.rotation);
+		aiBullet.GetComponent<BulletProperty>().is_network = true;
+        aiBullet.GetComponent<BulletProperty>().damage = atk;
+		aiBullet.GetComponent<BulletProperty>().tankname = "Computer";
+        aiBullet.GetComponent<BulletProperty>().team = team;
+		aiBullet.GetComponent<BulletProperty>().is_AI = true;
 		        
     }
 

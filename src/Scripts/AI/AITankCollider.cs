@@ -19,7 +19,7 @@ public class AITankCollider : MonoBehaviour {
 
     public virtual void OnTriggerEnter(Collider other)
     {
-		bool isReading = true;
+		bool isPlayerBullet = true;
         if(Network.isServer)
 		{
 			if (other.tag == "PathPoint" && other.gameObject != oldPathPoint)
@@ -45,7 +45,7 @@ public class AITankCollider : MonoBehaviour {
 						AItankproperty.whoLastHit = other_bp.tankname;
 						this.networkView.RPC("AIBeHit", RPCMode.AllBuffered, GlobalStaticValue.s_grenadeDamage * 3);
 					}
-					else if (other_bp.is_player == isReading)
+					else if (other_bp.is_player == isPlayerBullet)
 					{
 						AItankproperty.whoLastHit = other_bp.tankname;
 						if (other_bp.sender.ToString() == "0")
@@ -119,7 +119,7 @@ public class AITankCollider : MonoBehaviour {
 						AItankproperty.whoLastHit = other_bp.tankname;
 						this.networkView.RPC("AIBeHit", RPCMode.AllBuffered, GlobalStaticValue.s_grenadeDamage * 3);
 					}
-					else if (other_bp.is_player == isReading)
+					else if (other_bp.is_player == isPlayerBullet)
 					{
 						AItankproperty.whoLastHit = other_bp.tankname;
 						if (other_bp.sender.ToString() == "0")

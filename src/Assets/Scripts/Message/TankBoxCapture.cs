@@ -230,27 +230,27 @@ public void OnTriggerEnter (Collider other){
 				} else if (playerTeams.Count > 1) {
 						//   开关变量   
 						//   攻占有进入的参数   
-						bool bo = true;
-						System.String str1 = string.Empty;
-						System.String str2 = string.Empty;
+						bool isFirstTeam = true;
+						System.String savedTeam = string.Empty;
+						System.String testingTeam = string.Empty;
 						//   判断坦克箱内是否有两队进入坦克箱区域，有的话坦克箱跑动光源不进行更换，直到跑出坦克箱了即下一帧进行   
 						for (int i = 0; i < playerTeams.Count; i++) {
-								if (bo) {
+								if (isFirstTeam) {
 										if (object.Equals (playerTeams [i], "A")) {
-												str1 = "A";
-												bo = false;
+												savedTeam = "A";
+												isFirstTeam = false;
 										} else if (object.Equals (playerTeams [i], "B")) {
-												str1 = "B";
-												bo = false;
+												savedTeam = "B";
+												isFirstTeam = false;
 										}
 								} else {
 										if (object.Equals (playerTeams [i], "A")) {
-												str2 = "A";
+												testingTeam = "A";
 										} else if (object.Equals (playerTeams [i], "B")) {
-												str2 = "B";
+												testingTeam = "B";
 										}
 										// 解除上一个参数身上的队伍BOOL属性占领状态设置为假     
-										if (str1 != str2) {
+										if (savedTeam != testingTeam) {
 												//   解决上一次标记的队伍采集点停止计算攻占活动  
 												whoTeamEnter = string.Empty;
 												playerIsEnter = false;					//   表明攻击点已经解除占有
@@ -275,7 +275,7 @@ public void OnTriggerEnter (Collider other){
 				globalBloodUI = Camera.main.GetComponentInChildren<GlobalBloodUI> ();
 		}
 		//   获得关卡的级别
-		public int Leve (){
+		public int Level (){
 				return LocalSceneLevel_Information.lvNum < 25 ? LocalSceneLevel_Information.lvNum % 3 != 1 ? LocalSceneLevel_Information.lvNum % 3 != 2 ? LocalSceneLevel_Information.lvNum % 3 != 0 ? 0 : 3 : 2 : 1 : 3;
 		}
 		/// <summary>

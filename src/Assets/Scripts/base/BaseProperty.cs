@@ -49,19 +49,19 @@ public class BaseProperty : MonoBehaviour
                     }
                 }
             }
-            GrenadeProperty bulletPropertyFromOther1;
+            GrenadeProperty grenadePropertyFromOther;
             int localnewdamage;
             if (other.tag == "grenade") {
-                bulletPropertyFromOther1 = other.GetComponent<GrenadeProperty>();
-                if (bulletPropertyFromOther1.team != team) {
-                    localnewdamage = bulletPropertyFromOther1.damage;
+                grenadePropertyFromOther = other.GetComponent<GrenadeProperty>();
+                if (grenadePropertyFromOther.team != team) {
+                    localnewdamage = grenadePropertyFromOther.damage;
                     if (localnewdamage > 20) {
                         localnewdamage = 20;
                     }
                     networkView.RPC("BaseBeHit",RPCMode.All,new object[]{localnewdamage});
-                    if (bulletPropertyFromOther1.sender.ToString() == "0") {
+                    if (grenadePropertyFromOther.sender.ToString() == "0") {
                         this.ShowHpDownUI(localnewdamage);
-                    } else networkView.RPC("RPCShowHpDownUI",bulletPropertyFromOther1.sender,new object[]{localnewdamage});
+                    } else networkView.RPC("RPCShowHpDownUI",grenadePropertyFromOther.sender,new object[]{localnewdamage});
                 }
             }
         }

@@ -278,7 +278,7 @@ public class TankBoxCapture_Local : MonoBehaviour
 		else if (playerTeams.Count != 1)
 		{
 			// 表示arr里面所有人的team都是相同的
-			bool isRight = true;
+			bool isFirstTeam = true;
 			// 纪录进入攻占范围的Team值
 			string savedTeam = string.Empty;
 			string testingTeam = string.Empty;
@@ -286,17 +286,17 @@ public class TankBoxCapture_Local : MonoBehaviour
 			for (int i = 0; i < playerTeams.Count; ++ i)
 			{
 				// 表示循环到数组的第一个值
-				if (isRight)
+				if (isFirstTeam)
 				{
 					if ((string)playerTeams[i] == "A")
 					{
 						savedTeam = "A";
-						isRight = false;
+						isFirstTeam = false;
 					}
 					else if ((string)playerTeams[i] == "B")
 					{
 						savedTeam = "B";
-						isRight = false;
+						isFirstTeam = false;
 					}
 				}
 				// 剩下的
