@@ -332,10 +332,7 @@ public class AIBigTankProperty_RealTank : MonoBehaviour
 
 	public virtual int AIBigTankLv()
 	{
-		int result;
-
-		result = (LocalSceneLevel_Information.realTankLvNum % 3 != 1) ? ((LocalSceneLevel_Information.realTankLvNum % 3 != 2) ? ((LocalSceneLevel_Information.realTankLvNum % 3 != 0) ? 0 : 4) : 3) : 2;
-		return result;
+		return (LocalSceneLevel_Information.realTankLvNum % 3 != 1) ? ((LocalSceneLevel_Information.realTankLvNum % 3 != 2) ? ((LocalSceneLevel_Information.realTankLvNum % 3 != 0) ? 0 : 4) : 3) : 2;
 	}
 
 	public virtual bool RayCheck()

@@ -32,10 +32,9 @@ public class BloodVolumeWithBigAI_RealTank : MonoBehaviour
 		{
 			nowhp = 0;
 		}
-		float num = X_size / maxhp * nowhp;
-		Vector3 v = bloodSize.transform.localScale;
-		v.x = num;
-		bloodSize.transform.localScale = v;
+		Vector3 scale = bloodSize.transform.localScale;
+		scale.x = X_size / maxhp * nowhp;
+		bloodSize.transform.localScale = scale;
 	}
 
 	public virtual void FindCamera()
@@ -53,9 +52,8 @@ public class BloodVolumeWithBigAI_RealTank : MonoBehaviour
 			angles = transform.eulerAngles;
 			angles.z = 0;
 			transform.eulerAngles = angles;
-			float y = cam.transform.eulerAngles.y;
 			angles = transform.eulerAngles;
-			angles.y = y;
+			angles.y = cam.transform.eulerAngles.y;
 			transform.eulerAngles = angles;
 		}
 	}

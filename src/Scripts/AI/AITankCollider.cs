@@ -95,8 +95,7 @@ public class AITankCollider : MonoBehaviour {
 		{
 			for (int i = 0; i < 20; i++)
 			{
-				string iStr = i.ToString();
-				if (other.tag == iStr && other.gameObject != oldPathPoint)
+				if (other.tag == i.ToString() && other.gameObject != oldPathPoint)
 				{			
 					oldPathPoint = other.gameObject;
 					AItankproperty.move_target = AItankproperty.pathPoint[i];
