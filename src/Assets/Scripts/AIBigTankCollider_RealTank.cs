@@ -28,8 +28,8 @@ public class AIBigTankCollider_RealTank : MonoBehaviour
 	{
 		if (Network.isServer)
 		{
-			InvokeRepeating("CheckHP", (float)1, 0.5f);
-			InvokeRepeating("CheckIsEnterWall", (float)0, (float)1);
+			InvokeRepeating("CheckHP", 1, 0.5f);
+			InvokeRepeating("CheckIsEnterWall", 0, 1);
 		}
 		batterScore = StaticSceneObj_RealTank.batterScore;
 	}
@@ -170,7 +170,7 @@ public class AIBigTankCollider_RealTank : MonoBehaviour
 	public virtual void ShowHpDownUI(int damage)
 	{
 		GameObject aiDeductionHP = (GameObject)UnityEngine.Object.Instantiate(HpDownUI, new Vector3(transform.root.position.x, transform.root.position.y + 4, transform.root.position.z), transform.root.rotation);
-		aiDeductionHP.transform.localScale = new Vector3((float)20, (float)20, (float)20);
+		aiDeductionHP.transform.localScale = new Vector3(20, 20, 20);
 		aiDeductionHP.GetComponent<PlayerHpDownUI>().ShowHpDownUI(damage);
 	}
 
@@ -183,7 +183,7 @@ public class AIBigTankCollider_RealTank : MonoBehaviour
 	public virtual void RPCShowHpDownUI(int damage)
 	{
 		GameObject aiDeductionHP = (GameObject)UnityEngine.Object.Instantiate(HpDownUI, new Vector3(transform.root.position.x, transform.root.position.y + 4, transform.root.position.z), transform.root.rotation);
-		aiDeductionHP.transform.localScale = new Vector3((float)20, (float)20, (float)20);
+		aiDeductionHP.transform.localScale = new Vector3(20, 20, 20);
 		aiDeductionHP.GetComponent<PlayerHpDownUI>().ShowHpDownUI(damage);
 	}
 

@@ -85,7 +85,7 @@ public class AIBigTankProperty_RealTank : MonoBehaviour
 			checkOutRadar.radius = 37 + (AIBigTankLv() - 1) * 9.5f;
 		}
 		hp = maxhp;
-		InvokeRepeating("LookAtMoveTarget", (float)0, 0.5f);
+		InvokeRepeating("LookAtMoveTarget", 0, 0.5f);
 	}
 
 	public virtual void Start()
@@ -147,8 +147,8 @@ public class AIBigTankProperty_RealTank : MonoBehaviour
 					{
 						@bool = false;
 						CancelInvoke("FengSaoMoShi");
-						InvokeRepeating("LookAtMoveTarget", (float)0, (float)1);
-						InvokeRepeating("ResetEnemy", (float)1, (float)1);
+						InvokeRepeating("LookAtMoveTarget", 0, 1);
+						InvokeRepeating("ResetEnemy", 1, 1);
 					}
 				}
 			}
@@ -160,7 +160,7 @@ public class AIBigTankProperty_RealTank : MonoBehaviour
 				{
 					CancelInvoke("LookAtMoveTarget");
 				}
-				InvokeRepeating("FengSaoMoShi", (float)0, (float)2);
+				InvokeRepeating("FengSaoMoShi", 0, 2);
 			}
 			Move();
 		}
@@ -187,7 +187,7 @@ public class AIBigTankProperty_RealTank : MonoBehaviour
 				tankup.transform.localEulerAngles = Vector3.zero;
 				turretpoint.transform.localEulerAngles = Vector3.zero;
 				CancelInvoke("FengSaoMoShi");
-				InvokeRepeating("LookAtMoveTarget", (float)0, (float)1);
+				InvokeRepeating("LookAtMoveTarget", 0, 1);
 				bool2 = true;
 				STATE = MOVE;
 			}
@@ -234,7 +234,7 @@ public class AIBigTankProperty_RealTank : MonoBehaviour
 			{
 				if (other.transform.root.GetComponent<PlayerProperty>().playerteam != team)
 				{
-					tanks.Add((object)other.gameObject);
+					tanks.Add(other.gameObject);
 					object newEnemy = tanks[0];
 					
 					if (!(newEnemy is GameObject))
@@ -250,7 +250,7 @@ public class AIBigTankProperty_RealTank : MonoBehaviour
 			{
 				if (other.transform.root.GetComponent<AITankProperty>().team != team)
 				{
-					tanks.Add((object)other.gameObject);
+					tanks.Add(other.gameObject);
 					object newEnemy = tanks[0];
 					
 					if (!(newEnemy is GameObject))
@@ -266,7 +266,7 @@ public class AIBigTankProperty_RealTank : MonoBehaviour
 			{
 				if (other.transform.parent.GetComponent<PaoProperty>().team != team)
 				{
-					tanks.Add((object)other.gameObject);
+					tanks.Add(other.gameObject);
 					object newEnemy = tanks[0];
 					
 					if (!(newEnemy is GameObject))
@@ -282,7 +282,7 @@ public class AIBigTankProperty_RealTank : MonoBehaviour
 			{
 				if (other.GetComponent<BaseProperty>().team != team)
 				{
-					tanks.Add((object)other.gameObject);
+					tanks.Add(other.gameObject);
 					object newEnemy = tanks[0];
 					
 					if (!(newEnemy is GameObject))
@@ -342,7 +342,7 @@ public class AIBigTankProperty_RealTank : MonoBehaviour
 		hit = default(RaycastHit);
 		LayerMask layerMask = -1 - (1 << 8) - (1 << 9) - (1 << 10) - (1 << 11) - (1 << 12) - (1 << 13);
 		int hitTarget;
-		if (Physics.Raycast(ray, out hit, (float)100, layerMask))
+		if (Physics.Raycast(ray, out hit, 100, layerMask))
 		{
 			if (hit.collider.tag == "Player" || hit.collider.tag == "AITank" || hit.collider.tag == "BigAITank" || hit.collider.tag == "Base" || hit.collider.tag == "Pao")
 			{
@@ -361,7 +361,7 @@ public class AIBigTankProperty_RealTank : MonoBehaviour
 					
 					var firstTank = (GameObject)first;
 					tanks.RemoveAt(0);
-					tanks.Add((object)firstTank);
+					tanks.Add(firstTank);
 					object newEnemy = tanks[0];
 					
 					if (!(newEnemy is GameObject))
@@ -385,7 +385,7 @@ public class AIBigTankProperty_RealTank : MonoBehaviour
 	{
 		for (int i = 0; i < tanks.Count; i++)
 		{
-			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(tanks[i], (object)null))
+			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(tanks[i], null))
 			{
 				tanks.RemoveAt(i);
 				i--;
@@ -399,7 +399,7 @@ public class AIBigTankProperty_RealTank : MonoBehaviour
 		if (tanks.Count == 0)
 		{
 			CancelInvoke("ResetEnemy");
-			InvokeRepeating("LookAtMoveTarget", (float)0, (float)1);
+			InvokeRepeating("LookAtMoveTarget", 0, 1);
 			@bool = true;
 			bool2 = true;
 			STATE = MOVE;
@@ -421,7 +421,7 @@ public class AIBigTankProperty_RealTank : MonoBehaviour
 			ray = new Ray(firepoint.transform.position, firepoint.transform.forward);
 			hit = default(RaycastHit);
 			layerMask = -1 - (1 << 8) - (1 << 9) - (1 << 10) - (1 << 11) - (1 << 12) - (1 << 13);
-			if (Physics.Raycast(ray, out hit, (float)100, layerMask))
+			if (Physics.Raycast(ray, out hit, 100, layerMask))
 			{
 				if (hit.collider.tag == "Player" || hit.collider.tag == "AITank" || hit.collider.tag == "BigAITank" || hit.collider.tag == "Base" || hit.collider.tag == "Pao")
 				{
@@ -438,7 +438,7 @@ public class AIBigTankProperty_RealTank : MonoBehaviour
 					
 					firstTank = (GameObject)first;
 					tanks.RemoveAt(0);
-					tanks.Add((object)firstTank);
+					tanks.Add(firstTank);
 					object newEnemy = tanks[0];
 					
 					if (!(newEnemy is GameObject))

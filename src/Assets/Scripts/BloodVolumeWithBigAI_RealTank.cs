@@ -23,7 +23,7 @@ public class BloodVolumeWithBigAI_RealTank : MonoBehaviour
 		X_size = bloodSize.transform.localScale.x;
 		Invoke("FindCamera", 0.5f);
 		InvokeRepeating("LookAtObj", 0.5f, 0.1f);
-		Invoke("AITankName", (float)3);
+		Invoke("AITankName", 3);
 	}
 
 	public virtual void UpdateBlood(int maxhp, int nowhp)

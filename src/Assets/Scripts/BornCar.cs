@@ -16,20 +16,20 @@ public class BornCar : MonoBehaviour
 
 	public virtual void Start()
 	{
-		Invoke("InstantiateCar1", (float)3);
-		Invoke("InstantiateCar2", (float)6);
-		InvokeRepeating("CheckCar", (float)10, (float)10);
+		Invoke("InstantiateCar1", 3);
+		Invoke("InstantiateCar2", 6);
+		InvokeRepeating("CheckCar", 10, 10);
 	}
 
 	public virtual void CheckCar()
 	{
 		if (car1 == null)
 		{
-			Invoke("InstantiateCar1", (float)0);
+			Invoke("InstantiateCar1", 0);
 		}
 		if (car2 == null)
 		{
-			Invoke("InstantiateCar2", (float)0);
+			Invoke("InstantiateCar2", 0);
 		}
 	}
 

@@ -316,7 +316,7 @@ public void OnTriggerEnter (Collider other){
 		//   通过中间变量传递能量值来响应平和更新两个队伍的能量条     
 		[RPC]
 		public void UpdateATeamEnergy (float eng){
-				energyVolume.UpdateATeamEnergy ((float)10, -eng);
+				energyVolume.UpdateATeamEnergy (10, -eng);
 		}
 		//   关闭A队伍的区域   
 		[RPC]
@@ -332,7 +332,7 @@ public void OnTriggerEnter (Collider other){
 		}
 		[RPC]
 		public void UpdateBTeamEnergy (float eng){
-				energyVolume.UpdateBTeamEnergy ((float)10, eng);		//  在这里反过来更新（加只有10，减只有0）	
+				energyVolume.UpdateBTeamEnergy (10, eng);		//  在这里反过来更新（加只有10，减只有0）	
 		}
 		[RPC]
 		public void DontShowBTeamEnergy (){
